@@ -1,0 +1,725 @@
+using UnityEngine;
+
+public static class PatterConstant
+{
+    /// <summary>
+    /// Format string for DateTime.ToString and ParseExact: 24-hour clock with seconds.
+    /// </summary>
+    public const string DATETIME_PATTER = "yyyy-MM-dd HH:mm:ss";
+}
+
+public delegate void CustomNetworkMessageDelegate(CustomMessageBase netMsg);
+
+/// <summary>
+/// network extended messages
+/// </summary>
+
+
+#region 第一大类
+public enum eCA_CATEGORY : byte
+{
+	/// <summary>
+	/// CA_MAX becomes 11 automatically; add new categories before it.
+	/// </summary>
+	CA_CONNECTION = 10, 
+	CA_MAX,
+}
+
+public enum eCA_CONNECTION_PROTOCOL : byte
+{
+	/// <summary>
+	/// The values are protocol ids shared with the server. SYN is a request, ACK a reply, NAK a
+	/// failure and CMD a push from the server, so none may be renumbered.
+	/// </summary>
+	CA_VERSION_VERIFY_SYN = 0, 
+	CA_VERSION_VERIFY_ACK = 1, 
+	CA_VERIFY_SDK_TOKEN_SYN = 2, 
+	CA_VERIFY_SDK_TOKEN_ACK = 3, 
+	CA_VERIFY_SDK_TOKEN_NAK = 4,
+    CA_SRP_LOGIN_SYN = 5, 
+    CA_SRP_LOGIN_ACK = 6, 
+    CA_SRP_LOGIN_NAK = 7, 
+    CA_LOGIN_PROOF_SYN = 8, 
+    CA_LOGIN_PROOF_ACK = 9, 
+    CA_LOGIN_RECONNECTION_SYN = 10, 
+    CA_LOGIN_RECONNECTION_ACK = 11, 
+    CA_LOGIN_RECONNECTION_NAK = 12, 
+    CA_LOGIN_RECONNECTION2_SYN = 13, 
+    CA_LOGIN_RECONNECTION2_ACK = 14,
+	CA_LOGIN_SYN = 15, 
+	CA_LOGIN_ACK = 16, 
+	CA_GAMESERVERLIST_SYN = 17, 
+	CA_GAMESERVERLIST_ACK = 18, 
+	CA_ROLE_CREATE_SYN = 19, 
+	CA_ROLE_CREATE_ACK = 20, 
+	CA_GAMESERVER_SELECTED_SYN = 21, 
+	CA_GAMESERVER_SELECTED_ACK = 22, 
+	CA_GAMESERVER_SELECTED_NAK = 23, 
+    CA_LOGIN_GATEPING_SYN = 24,
+    CA_LOGIN_GATEPING_ACK = 25,
+    CA_GATE_LOGONOTHERWISE_CMD = 26,
+	CA_GATE_PACKETID_ERROR_CMD = 27,
+};
+
+#endregion
+
+#region 第二大类
+public enum eCB_CATEGORY : byte
+{
+	CB_CONNECTION = 30, 
+	CB_MAX,
+}
+
+public enum eCB_CONNECTION_PROTOCOL : byte
+{
+	CB_GATE_MINLOAD_CMD = 0, 
+}
+#endregion
+
+#region 第四大类 客户端-中心服务器
+/// <summary>
+/// Categories 80 to 91 are fixed numbers, and CG_MAX follows automatically as 92.
+/// </summary>
+public enum eCG_CATEGORY : byte
+{
+	CG_CHARINFO = 80, 
+	CG_ITEM = 81, 
+	CG_FRIEND = 82, 
+	CG_BATTLE = 83, 
+	CG_MISSION = 84, 
+	CG_STORE = 85, 
+	CG_MAIL = 86, 
+	CG_ACTIVITY = 87, 
+	CG_PVP = 88,
+	CG_OTHER = 89,
+    CG_PAY = 90,
+    CG_ACHIEVEMENT = 91,
+    CG_MAX
+};
+
+public enum eCG_CHARINFO_PROTOCOL : byte
+{
+	/// <summary>
+	/// The same byte value is reused in each category, so the category is needed to tell the
+	/// messages apart.
+	/// </summary>
+	CG_CHARINFO_ROLEBASEINFO_CMD=	0,// 服务器向客户端同步玩家角色信息数据包
+	CG_CHARINFO_PRIZE_PACKET_CMD=	1,// 获取到的新手礼包
+	CG_CHARINFO_CARDINFO_CMD=	2,// 同步卡牌信息
+	CG_CHARINFO_ITEMINFO_CMD=	3,// 同步道具信息
+	CG_CHARINFO_BATTLESCENESTATEQUERY_CMD=	4,// 战场副本进入状态查询指令
+	CG_CHARINFO_SERVERPING_SYN=	5,// 服务器客户端延时
+	CG_CHARINFO_SERVERPING_ACK=	6,// 服务器客户端延时
+	CG_CHARINFO_FAILEDREASON_CMD=	7,
+	CG_CHARINFO_CHANGEENERGY_CMD=	8,// 体力值修改
+	CG_CHARINFO_CHANGEDIAMOND_CMD=	9,// 钻石修改
+	CG_CHARINFO_CHANGEWEIMING_CMD=	10,// 威名修改
+	CG_CHARINFO_CHANGEMONEY_CMD=	11,// 货币修改
+	CG_CHARINFO_CHANGESOULPOINT_CMD=	12,// 将魂点值修改
+	CG_CHARINFO_CHANGEFRIENDPOINT_CMD=	13,// 友情点修改
+    CG_CHARINFO_CHANGEPVPPOINT_CMD = 14,//竞技点修改
+	CG_CHARINFO_CHANGEPLAYERPVEBATTLEARRAY_CMD=	15,// 修改pve卡牌位置
+	CG_CHARINFO_CHANGEOVERBATTLESTATE_CMD=	16,
+	CG_CHARINFO_CHANGERMB_CMD=	17,
+	CG_CHARINFO_CHANGE_BATTLE_CHALLENGE_COUNT_CMD=	18,// 战场挑战剩余次数修改
+	CG_CHARINFO_CHANGE_DODAY_BATTLE_BUY_TIMES_CMD=	19,// 通知客户端玩家今日购买过的战场次数
+	CG_CHARINFO_CHANGE_BATTLE_BUY_LEFT_TIMES_CMD=	20,// 通知客户端当前战场剩余购买次数的指令
+	CG_CHARINFO_CHANGE_TODAY_SELECT_REINFORCEMENT_TIMES_CMD=	21,// 服务端通知客户端今日已选择过英雄助战的次数
+	CG_CHARINFO_CHANGE_MATH_CENT_CMD=	22,// 修改paper数据
+};
+
+public enum eCG_FRIEND_PROTOCOL : byte
+{
+	CG_FRIEND_FRIENDADD_SYN=	0,//请求添加好友
+	CG_FRIEND_FRIENDADD_ACK=	1,//请求添加好友
+	CG_FRIEND_CONFIRMATIONFRIENDADD_SYN=	2,//确认好友添加
+	CG_FRIEND_CONFIRMATIONFRIENDADD_ACK=	3,//确认好友添加
+	CG_FRIEND_FRIENDINFOADD_CMD=	4,//加玩家信息
+	CG_FRIEND_APPLYFRIEND_CMD=	5,// CG_FRIEND_APPLYFRIEND_NUL
+	CG_FRIEND_FRIENDDEL_SYN=	6,//删除好友
+	CG_FRIEND_FRIENDDELME_ACK=	7,//删除好友
+	CG_FRIEND_FRIENDDELOTHER_CMD=	8,//删除好友
+	CG_FRIEND_FRIENDDEL_NAK=	9,//未知好友
+	CG_FRIEND_FRIENDLIST_SYN=	10,// 请求查看好友列表
+	CG_FRIEND_FRIENDLIST_ACK=	11,// 请求查看好友列表应答
+	CG_FRIEND_APPLYFRIENDLIST_SYN=	12,//请求查看好友申请列表
+	CG_FRIEND_APPLYFRIENDLIST_ACK=	13,//请求查看好友申请列表应答
+	CG_FRIEND_REFUSEONEAPPLYFRIEND_SYN=	14,//单个拒绝好友申请
+	CG_FRIEND_REFUSEONEAPPLYFRIEND_ACK=	15,//单个拒绝好友申请应答
+	CG_FRIEND_REFUSEALLAPPLYFRIEND_SYN=	16,//全部拒绝好友申请
+	CG_FRIEND_REFUSEALLAPPLYFRIEND_ACK=	17,//全部拒绝好友申请应答
+};
+
+/// <summary>
+/// Unlike the public byte enums, this enum has the default int type and internal access, so it is
+/// cast before being put into a byte field.
+/// </summary>
+enum eCG_ITEM_PROTOCOL
+{
+	CG_ITEM_USE_SYN=	0,// 使用道具请求
+	CG_ITEM_USE_ACK=	1,// 使用道具应答
+	CG_ITEM_SELL_SYN=	2,// 出售道具
+	CG_ITEM_SELL_ACK=	3,// 出售道具
+	CG_ITEM_DROPINITEMINFO_CMD=	4,
+	CG_ITEM_CHANGEITEMINFO_CMD=	5,// 道具改变指令
+	CG_ITEM_REFINE_BREAK_THROUGH_SYN=	6,// 普通锻造
+	CG_ITEM_REFINE_BREAK_THROUGH_ACK=	7,// 普通锻造
+	CG_ITEM_MATERIAL_REFINE_BREAK_THROUGH_SYN=	8,// 材料锻造突破请求
+	CG_ITEM_MATERIAL_REFINE_BREAK_THROUGH_ACK=	9,// 材料锻造突破回应
+	CG_ITEM_MATERIAL_REFINE_SYN=	10,
+	CG_ITEM_MATERIAL_REFINE_ACK=	11,//装备合成
+	CG_ITEM_MATERIAL_REFINE_PRICE_SYN=	12,//材料锻造套装打折价格
+	CG_ITEM_MATERIAL_REFINE_PRICE_ACK=	13,//材料锻造套装打折价格
+};
+
+public enum eCG_ACHIEVEMENT_PROTOCOL : byte
+{
+	CG_ACHIEVEMENT_INIT_SYN=	0,
+	CG_ACHIEVEMENT_INIT_ACK=	1,
+	CG_ACHIEVEMENT_UPDATEACHEVEMENT_STATUS_CMD=	2,
+	CG_ACHIEVEMENT_INSERTACHEVEMENT_CMD=	3,
+	CG_ACHIEVEMENT_DELETEACHEVEMENT_CMD=	4,
+	CG_ACHIEVEMENT_GIVEACHIEVEMENTPRIZE_SYN=	5,
+	CG_ACHIEVEMENT_GIVEACHIEVEMENTPRIZE_ACK=	6,
+	CG_ACHIEVEMENT_GIVEACHIEVEMENTPRIZE_NAK=	7,
+};
+
+public enum eCG_ACTIVITY_PROTOCOL : byte
+{
+	CG_ACTIVITY_START_ACTIVITY_BRD=	0,// 启动一个活动
+	CG_ACTIVITY_CLOSE_ACTIVITY_BRD=	1,// 删除一个活动
+	CG_ACTIVITY_INIT_ACTIVITY_SYN=	2,// 活动初始化
+	CG_ACTIVITY_INIT_ACTIVITY_ACK=	3,// 活动初始化
+	CG_ACTIVITY_INIT_ACTIVITY_NOBATTLE_CMD=	4,// 活动初始化
+	CG_ACTIVITY_INIT_ACTIVITY_BATTLE_CMD=	5,// 活动初始化
+	CG_ACTIVITY_INSERT_ACTIVITY_NOBATTLE_CMD=	6,// 插入活动数据
+	CG_ACTIVITY_INSERT_ACTIVITY_BATTLE_CMD=	7,// 插入活动数据
+	CG_ACTIVITY_DELETE_ACTIVITY_CMD=	8,// 删除活动数据
+	CG_ACTIVITY_UPDATE_NOBATTLE_CONDITION_CMD=	9,// 同步活动奖励条件
+	CG_ACTIVITY_UPDATE_NOBATTLE_REWARDS_CMD=	10,// 更新活动条件状态
+	CG_ACTIVITY_UPDATE_BATTLE_CONDITION_CMD=	11,// 更新战场活动奖励条件
+	CG_ACTIVITY_RESET_BATTLE_CONDITION_CMD=	12,// 重置战场活动奖励条件
+	CG_ACTIVITY_RESET_NOBATTLE_CONDITION_CMD=	13,// 重置活动奖励条件
+	CG_ACTIVITY_LINQUTILI_SYN=	14,// 领取体力
+	CG_ACTIVITY_LINQUTILI_ACK=	15,// 领取体力
+	CG_ACTIVITY_PLAYERSIGNIN_SYN=	16,// 玩家签到
+	CG_ACTIVITY_PLAYERSIGNIN_ACK=	17,// 玩家签到
+	CG_ACTIVITY_ZHAOCAIJINGBAO_SYN=	18,// 招财进宝
+	CG_ACTIVITY_ZHAOCAIJINGBAO_ACK=	19,// 招财进宝
+	CG_ACTIVITY_QIFUJIANGHUN_SYN=	20,// 祈福降魂
+	CG_ACTIVITY_QIFUJIANGHUN_ACK=	21,// 祈福降魂
+	CG_ACTIVITY_JITIANFANLI_SYN=	22,// 祭天返利
+	CG_ACTIVITY_JITIANFANLI_ACK=	23,// 祭天返利
+	CG_ACTIVITY_LIANDENGSONGLI_SYN=	24,// 掼灯送礼
+	CG_ACTIVITY_LIANDENGSONGLI_ACK=	25,// 掼灯送礼
+	CG_ACTIVITY_CHONGJIYOULI_SYN=	26,// 充击有礼
+	CG_ACTIVITY_CHONGJIYOULI_ACK=	27,// 充击有礼
+	CG_ACTIVITY_PRIZE_ERROR_NAK=	28,// 兑换奖励前置
+	CG_ACTIVITY_GIVEPRIZE_SYN=	29,// 活动兑换道具
+	CG_ACTIVITY_GIVEPRIZE_ACK=	30,// 活动兑换道具
+	CG_ACTIVITY_CDKEYLIBAO_SYN=	31,// CDKEY礼包
+	CG_ACTIVITY_CDKEYLIBAO_ACK=	32,// CDKEY礼包
+	CG_ACTIVITY_PINGTAILIBAO_SYN=	33,// 平台礼包
+	CG_ACTIVITY_PINGTAILIBAO_ACK=	34,// 平台礼包
+	CG_ACTIVITY_GMPUSHPRIZE_CMD=	35,// 平台礼包
+	CG_ACTIVITY_IMMEDIATELYPRIZEPACK_CMD=	36,//立即获得礼包
+};
+
+enum eCG_OTHER_PROTOCOL
+{
+	CG_CHATDATA_SYN=	0,//聊天数据
+	CG_CHATDATA_ACK=	1,//聊天数据
+	CG_CHATDATA_NAK=	2,//聊天数据
+	CG_CHATSYSDATA_BRD=	3,//聊天数据
+	CG_VIPCHATDATA_SYN=	4,//聊天数据
+	CG_VIPCHATDATA_ACK=	5,//聊天数据
+	CG_CHATDATA_QUERY_ITEM_INFO_SYN=	6,//查询信息
+	CG_CHATDATA_QUERY_ITEM_INFO_ACK=	7,//查询信息
+	CG_CHATDATA_QUERY_ITEM_INFO_NAK=	8,//查询信息
+	CG_OTHERGETGIFT_PROTOCOL_SYN=	9,//领取公告礼包
+	CG_OTHERGETGIFT_PROTOCOL_ACK=	10,//领取公告礼包
+	CG_OTHERGETGIFT_PROTOCOL_NAK=	11,//领取公告礼包
+	CG_OTHERQUERYGIFT_PROTOCOL_SYN=	12,//查询副本通关奖励
+	CG_OTHERQUERYGIFT_PROTOCOL_ACK=	13,//查询副本通关奖励
+	CG_OTHERSYSTEMNOTIFY_PROTOCOL_BRD=	14,// 系统通知
+	CG_ADCQUERY_PROTOCOL_CMD=	15,//AdcQuery
+	CG_ADCSERVERNUM_PROTOCOL_CMD=	16,//AdcServerNum
+	CG_ADCTASK_PROTOCOL_CMD=	17,//AdcTask
+	CG_ADCENTERGAME_PROTOCOL_CMD=	18,//AdcEnterGame
+	CG_ADCLEVELUP_PROTOCOL_CMD=	19,//AdcLevelUp
+	CG_ADCBATTLESTART_PROTOCOL_CMD=	20,//AdcBattleStart
+	CG_ADCBATTLEEND_PROTOCOL_CMD=	21,//AdcBattleEnd
+	CG_ADCENTERROOM_PROTOCOL_CMD=	22,//AdcEnterRoom
+	CG_ADCCHAPTER_PROTOCOL_CMD=	23,//Adcchapter
+	CG_ADCPLAYER_NVALUE_PROTOCOL_CMD=	24,//AdcPlayerNValue
+	CG_ADCROLETASK_PROTOCOL_CMD=	25,//AdcRoleTask
+	CG_ADCROLELOGIN_PROTOCOL_CMD=	26,//AdcRoleLogin
+	CG_ADCROMOTEWAY_PROTOCOL_CMD=	27,//联动
+	CG_OTHERSYSTEMNOTIFY_GET_CMD=	28,// 获取系统消息通知（增量）
+};
+
+enum eCG_PAY_PROTOCOL
+{
+	CG_PAYONLINE_PROTOCOL_SYN=	0,// 在线充值
+	CG_PAYONLINE_PROTOCOL_ACK=	1,// 在线充值
+	CG_PAYONLINE_PROTOCOL_NAK=	2,// 在线充值
+	CG_VIPLEVELUP_PROTOCOL_CMD=	3,
+	CG_ONLINEPAY_PROTOCOL_CMD=	4,
+};
+
+enum eCG_PVP_PROTOCOL
+{
+	CG_PVP_INIT_SYN=	0,// 初始化竞技场信息
+	CG_PVP_INIT_ACK=	1,// 初始化竞技场信息
+	CG_PVP_REFRESHCHANGELLENGER_SYN=	2,// 刷新周围排名
+	CG_PVP_REFRESHCHANGELLENGER_ACK=	3,// 刷新周围排名
+	CG_PVP_CHALLENGE_SYN=	4,// 竞技场挑战
+	CG_PVP_CHALLENGE_ACK=	5,// 竞技场挑战
+	CG_PVP_CHALLENGE_WIN_BROADCAST=	6,// 竞技场挑战成功广播
+	CG_PVP_CHALLENGE_UPDATERANK_CMD=	7,// 玩家竞技排名变更通知
+	CG_PVP_CHANGERANKRECORD_CMD=	8,// 竞技场挑战记录通知
+	CG_PVP_ADDTOPTHREERECORD_CMD=	9,// 更新记录
+	CG_PVP_ADDOTHERRECORD_CMD=	10,//记录其他玩家的竞技场信息
+	CG_PVP_QUERYTOPRANK_SYN=	11 ,
+	CG_PVP_QUERYTOPRANK_ACK=	12,
+	CG_PVP_QUERYTOPBATTLE_SYN=	13,
+	CG_PVP_QUERYTOPBATTLE_ACK=	14,
+};
+
+	enum eCG_STORE_PROTOCOL
+	{
+		CG_STORE_BUYSTORE_SYN=	0,// 购买商店商品请求
+		CG_STORE_BUYSTORE_ACK=	1,// 购买商店商品应答
+		CG_STORE_BUYSTORE_CMD=	2,// 定时刷新商店
+		CG_STORE_BUYSTORELESSMONEY_NAK=	3,// 货币不足
+		CG_STORE_BUYSTORELESSCOUNT_NAK=	4,// 超出次数
+		CG_STORE_BUYSTORESTORELESS_NAK=	5,// 商品不足
+		/// <summary>
+		/// There is no value 6, so the numbers after this one do not follow the declaration order.
+		/// </summary>
+		CG_STORE_MILITARYDATA_SYN=	7,//臣庭数据
+		CG_STORE_MILITARYDATA_ACK=	8,//臣庭数据
+		CG_STORE_MILITARYDATA_NAK=	9,//臣庭数据
+		CG_STORE_MILITARY_BUY_SYN=	10,//购买臣庭
+		CG_STORE_MILITARY_BUY_ACK=	11,//购买臣庭
+		CG_STORE_MILITARY_ADDSPP_CMD=	12,//购买臣庭增加的天书点
+		CG_STORE_MILITARY_UPDATE_CMD=	13,//更新公告栏
+		CG_STORE_MILITARY_TIPS_CMD=	14,//公告栏布告
+		CG_STORE_MILITARY_SPPINFO_CMD=	15,//天书点信息
+		CG_STORE_MILITARY_SPPBROADCAST_CMD=	16,//天书点广播消息
+		CG_STORE_MILITARY_SPPPRIZE_CMD=	17,//天书点奖励领取
+		CG_STORE_NOTIFYBATTLESTORE_SYN=	18,//通知场景刷新商店
+		CG_STORE_NOTIFYBATTLESTORE_ACK=	19,//通知场景刷新商店
+		CG_STORE_CHECKBATTLESTORE_SYN=	20,//查看战斗中的商店
+		CG_STORE_CHECKBATTLESTORE_ACK=	21,//查看战斗中的商店
+	};
+
+	enum eCG_MAIL_PROTOCOL
+	{
+		CG_MAIL_INIT_SYN=	0,// 邮件初始化
+		CG_MAIL_INIT_ACK=	1,// 邮件初始化
+		CG_MAIL_INSERT_CMD=	2,// 插入邮件
+		CG_MAIL_READMAIL_SYN=	3,// 阅读邮件
+		CG_MAIL_READMAIL_ACK=	4,// 阅读邮件
+		CG_MAIL_FETCHITEM_SYN=	5,// 收取邮件中的道具
+		CG_MAIL_FETCHITEM_ACK=	6,// 收取邮件中的道具
+		CG_MAIL_DELETEMAIL_SYN=	7,// 删除邮件
+		CG_MAIL_DELETEMAIL_ACK=	8,// 删除邮件
+		CG_MAIL_DELETEMAIL_NAK=	9,// 删除邮件导致的邮箱剔除
+		CG_MAIL_CHANGEMAIL_CMD=	10,// 修改邮件状态
+		CG_MAIL_SEND_SYN=	11,// 发送邮件
+		CG_MAIL_SEND_ACK=	12,// 发送邮件
+		CG_MAIL_SEND_RECEIVER_CMD=	13,// 发送邮件给客户端
+		CG_MAIL_DELETE_CMD=	14,// 删除邮件
+	};
+
+	public enum eCG_BATTLE_PROTOCOL : byte
+	{
+		CG_BATTLE_SAVEPLAYERPVEBATTLEARRAY_SYN=	0,
+		CG_BATTLE_SAVEPLAYERPVEBATTLEARRAY_ACK=	1,
+		CG_BATTLE_DISSOLVEPLAYERPVEBATTLEARRAY_SYN=	2,
+		CG_BATTLE_DISSOLVEPLAYERPVEBATTLEARRAY_ACK=	3,
+		CG_BATTLE_REINFORCEMENTSLIST_SYN=	4,// 第一次查看助战列表
+		CG_BATTLE_REINFORCEMENTSLIST_ACK=	5,// 第一次查看助战列表的回应
+		CG_BATTLE_REINFORCEMENTSLIST_NAK=	6,// 查看助战失败的回应
+		CG_BATTLE_ENTERBATTLE_SYN=	7,// 请求进入战场
+		CG_BATTLE_ENTERBATTLE_ACK=	8,// 请求进入战场的回应
+		CG_BATTLE_GAMEREVIVE_SYN=	9,// 战场复活请求
+		CG_BATTLE_GAMEREVIVE_ACK=	10,// 战场复活回应
+		CG_BATTLE_OVERBATTLE_SYN=	11,// 结束战场
+		CG_BATTLE_OVERBATTLE_ACK=	12,// 结束战场
+		CG_BATTLE_BUY_BATTLE_TIMES_SYN=	13,// 购买战场剩余
+		CG_BATTLE_BUY_BATTLE_TIMES_ACK=	14,// 购买战场剩余
+		CG_BATTLE_BATTLESWEEP_SYN=	15,// 战场扫荡请求
+		CG_BATTLE_BATTLESWEEP_ACK=	16,// 战场扫荡回应
+		CG_BATTLE_BATTLESWEEP_NAK=	17,// 战场扫荡失败的回应
+		CG_BATTLE_BATTLESCENEDROP_CMD=	18,// 战场掉落同步
+	};
+
+	enum eCG_PLUNDER_PROTOCOL
+	{
+		CG_PLUNDER_PLAYERLISTQUERY_SYN=	0,// 查看玩家列表请求
+		CG_PLUNDER_PLAYERLISTQUERY_ACK=	1,// 查看玩家列表回应
+		CG_PLUNDER_PLAYERLISTQUERY_NAK=	2,// 查看玩家列表回应失败
+		CG_PLUNDER_USERPLUNDER_SYN=	3,// 开始掠夺玩家资源
+		CG_PLUNDER_USERPLUNDER_ACK=	4,// 开始掠夺玩家资源
+		CG_PLUNDER_USERPLUNDER_NAK=	5,// 开始掠夺玩家资源失败
+		CG_PLUNDER_PLUNDERSTART_CMD=	6,// 掠夺玩家资源广播
+		CG_PLUNDER_PLUNDEREND_CMD=	7,// 结束掠夺玩家资源广播
+	};
+#endregion
+
+#region 第五大类 中心服务器-DB服务器
+/// <summary>
+/// Not given explicit values, so the ids follow declaration order starting at 0; inserting an entry
+/// shifts every later id.
+/// </summary>
+enum eGD_CATEGORY
+{
+	GD_COMMAND_CATEGORY, 
+	GD_MAX,
+}
+
+enum eGD_COMMAND_PROTOCOL
+{
+	GD_INITCHARINFO_SYN, 
+	GD_INITCHARINFO_ACK, 
+	GD_INITBATTLE_SYN, 
+	GD_INITBATTLE_ACK, 
+	GD_INITOTHER_SYN, 
+	GD_INITOTHER_ACK, 
+	GD_INITRESOURCE_SYN, 
+	GD_INITRESOURCE_ACK, 
+	GD_INITITEM_SYN, 
+	GD_INITITEM_ACK, 
+	GD_INITMISSION_SYN, 
+	GD_INITMISSION_ACK,
+	GD_INITMAIL_SYN, 
+	GD_INITMAIL_ACK,
+	GD_INITACTIVITY_SYN,
+	GD_INITACTIVITY_ACK,
+	GD_INITPVP_SYN,
+	GD_INITPVP_ACK,
+    GD_INITFRIEND_SYN,
+    GD_INITFRIEND_ACK,
+    GD_INITPAY_SYN,
+    GD_INITPAY_ACK,
+    GD_INITACHEVEMENT_SYN,
+    GD_INITACHEVEMENT_ACK
+};
+#endregion
+
+#region eCARD_RANK_UP_RESOULTCODE
+public enum eCARD_RANK_UP_RESOULTCODE
+{
+	RC_CARD_RANKUP_INVALID = 37, 
+	RC_CARD_RANKUP_FAILED = 38, 
+	RC_CARD_RANKUP_SUCCESS = 39, 
+	RC_CARD_RANKUP_INVALIDSTATE = 40, 
+	RC_CARD_RANKUP_INVALIDPOS = 41, 
+	RC_CARD_RANKUP_NEEDMATERIALSNOEXITS = 42, 
+	RC_CARD_RANKUP_NEEDMATERIALSNOENOUGH = 43, 
+	RC_CARD_RANKUP_MAXLV = 44, 
+	RC_CARD_RANKUP_CARDNOEXITS = 45, 
+	/// <summary>
+	/// Counting on from 45, the star-up codes run from 46 to 55.
+	/// </summary>
+	RC_CARD_STARUP_INVALID, 
+	RC_CARD_STARUP_FAILED, 
+	RC_CARD_STARUP_SUCCESS, 
+	RC_CARD_STARUP_INVALIDSTATE, 
+	RC_CARD_STARUP_INVALIDPOS, 
+	RC_CARD_STARUP_NORANKUP, 
+	RC_CARD_STARUP_LV_ERROR, 
+	RC_CARD_STARUP_NEEDMATERIALSNOEXITS, 
+	RC_CARD_STARUP_NEEDMATERIALSNOENOUGH, 
+	RC_CARD_STARUP_CARDNOEXITS
+};
+#endregion
+
+#region eACTIVITY_RESULTCODE
+public enum eACTIVITY_RESULTCODE
+{
+	RC_ACTIVITYPRIZE_NOGOODSPRIZE = 0,
+	RC_ACTIVITYPRIZE_FAILE = 1,
+	RC_ACTIVITYPRIZE_GETFAILE = 2,
+	RC_ACTIVITYPRIZE_SUCCESS = 3,
+	RC_ACTIVITY_DATA_NOEXIT = 4,
+	RC_ACTIVITY_GOODSMATERIAL_FAILURE = 5,
+	RC_ACTIVITY_SIGNIN_GIVE_FAILURE = 6,
+	RC_ACTIVITY_LINQUTILI_GIVE_FAILURE = 7,
+	RC_ACTIVITY_ZHAOCAIJINGBAO_GIVE_FAILURE = 8,
+	RC_ACTIVITY_QIFUJIANGHUN_GIVE_FAILURE = 9,
+	RC_ACTIVITY_JITIANFANLI_GIVE_FAILURE = 10,
+	RC_ACTIVITY_LIANDENGSONGLI_GIVE_FAILURE = 11,
+	RC_ACTIVITY_CHONGJIYOULI_GIVE_FAILURE = 12,
+	RC_ACTIVITY_XIANGSHIWUPING_GIVE_FAILURE = 13,
+};
+#endregion
+
+#region eBATTLE_RESULTCODE
+public enum eBATTLE_RESULTCODE
+{
+	RC_ENTER_BATTLE_FAILED = 0,
+	RC_ENTER_BATTLE_SUCCESS = 1,
+	RC_BATTLESCENE_ENTERROOM_NEED_SUCCESS = 2,
+	RC_BATTLESCENE_SCENEINFO_PARSER_FAILED = 3,
+	RC_BATTLESCENE_ENERGY_FAILED = 4,
+	RC_BATTLESCENE_MATERIAL_FAILED = 5,
+	RC_BATTLESCENE_CHECKBIOGRAPHY_FAILED = 6,
+	RC_BATTLESCENE_CHECK_ACTIVITYTYPE_FAILED = 7,
+	RC_BATTLESCENE_SCENETYPE_ERROR = 8,
+	RC_CANENTERROOM_CARDMANAGER_NULL = 9,
+	RC_CANENTERROOM_GET_CARDSLOTCONTAINER_FAILED = 10,
+	RC_CANENTERROOM_PLAYERBATTLEARRAY_ERROR = 11,
+	RC_BATTLESCENE_CANENTERROOM_SUCCESS = 12,
+	RC_BATTLESCENE_SELECTREINFORCEMENT_FAILED = 13,
+	RC_OVER_BATTLE_FAILED = 14,
+	RC_OVER_BATTLE_CARDBIOGRAPHY_FAILED = 15,
+	RC_OVER_BATTLE_SUCCESS = 16,
+	RC_OVER_BATTLE_STATE_ERROR = 17,
+	RC_OVER_BATTLE_SAVE_BATTLESENCE_ERROR = 18,
+	RC_OVER_BATTLE_CHECKBIOGRAPHYSCENE_ERROR = 19,
+	RC_OVER_BATTLE_CARDMANAGER_NULL = 20,
+	RC_OVER_BATTLE_FIND_BATTLESENCE_ERROR = 21,
+	/// <summary>
+	/// Implicit values: this one is 22, and the sweep codes run from 23 to 29, so the explicit 30
+	/// below follows on with no gap and no overlap.
+	/// </summary>
+	RC_OVER_BATTLE_BATTLESCENEID_ERROR,
+	RC_BATTLESWEEP_SUCCESS, 
+	RC_BATTLESWEEP_FAILED, 
+	RC_BATTLESWEEP_POINTNOTENOUGH, 
+	RC_BATTLESWEEP_NONORMALBATTLE, 
+	RC_BATTLESWEEP_NEEDMATERIALS, 
+	RC_BATTLESWEEP_POINTFAILED, 
+	RC_BATTLESWEEP_DEDUCT_ENERGY_FAILED, 
+	/// <summary>
+	/// Reset to 30; the codes after it run from 31 to 45.
+	/// </summary>
+	RC_BATTLE_REVIVE_SUCCESS = 30, 
+	RC_BATTLE_REVIVE_FAILE, 
+	RC_BATTLE_USEKITS_SUCCESS, 
+	RC_BATTLE_USEKITS_FAILE, 
+	RC_BATTLE_GUOGUANZHANJIANG_SELECTREINFORCEMENT_FAILED, 
+	RC_BATTLE_GUOGUANZHANJIANG_CARDMANAGER_FAILD, 
+	RC_BATTLE_GUOGUANZHANJIANG_BATLLECOUNTNOFULL, 
+	RC_BATTLE_GUOGUANZHANJIANG_BATLLENOEXIST, 
+	RC_BATTLE_GUOGUANZHANJIANG_INVALIDPOS, 
+	RC_BATTLE_GUOGUANZHANJIANG_LVINSUFFICIENT, 
+	RC_BATTLE_GUOGUANZHANJIANG_SUCESS, 
+	RC_BATTLE_GUOGUANZHANJIANG_STEP_FAILED, 
+	RC_BATTLE_GUOGUANZHANJIANG_STEP_SUCESS, 
+	RC_BATTLE_GUOGUANZHANJIANG_BATTLE_STATE_ZERO, 
+	RC_BATTLE_GUOGUANZHANJIANG_BATTLE_STATE_ERROR, 
+	RC_BATTLE_GUOGUANZHANJIANG_BATTLE_STATE_SUCESS
+};
+
+public enum eBattleSceneType
+{
+	None,
+	Normal,
+	Boss
+};
+
+public enum eBattleType
+{
+	None,
+	NormalBattle,
+	EndlessBattle,
+	ActivityBattle,
+	GuidanceBattle,
+	Max
+};
+
+#endregion
+
+#region eBALANCE_RESULTCODE
+public enum eBALANCE_RESULTCODE
+{
+	RC_BALANCE_MINLOADSRV_SUCCESS=	0,
+	RC_BALANCE_MINLOADSRV_ERROR=	1,
+};
+#endregion
+
+#region UNITY DEFINE
+
+public enum NpcBehaviour
+{
+    Stand,
+    Walk,
+    Attack,
+    PlayAdmissionAni,
+    /// <summary>
+    /// Set to 10, leaving 4 to 9 unused; the movement values after it are 11 to 15.
+    /// </summary>
+    Move2charater = 10,
+    Move2charaterFast,
+    Move_Z,    // 左右移动
+    Move_back, //角色后退
+    Move2center,
+    Move_Atk_Back, //一边攻击一边退
+}
+
+public enum BullteFrom
+{
+    Monster,
+    Role,
+    Item
+}
+
+public enum CharacterType
+{
+    Idle,
+    Run,
+    Alert,
+    Attack,
+    QTEAttack,
+    QTEJump,
+    QTERolling,
+    UseSkill,
+    Hit,
+    Dead,
+    Busy,
+    OverBusy,
+    OutMap,
+    InMap,
+    Winner,
+    Interlude
+}
+
+public enum AnimationName
+{
+    run,
+    atk1,
+    atk2,
+    conjure,
+    shotkill,
+    passive,
+    stand,
+    gethit,
+    gethit2,
+    die,
+    admission,
+    win,
+    levelup,
+    fly,
+    getflyprop,
+    ride,
+    getrideprop,
+    start,
+    start01,
+    start02,
+}
+
+public enum NumericalType
+{
+    Attack,
+    Critical,
+    Skill,
+    Recovery,
+    Hurt,
+    Combo,
+    Settle_Score,
+    Settle_Coin,
+}
+
+public enum GenerateObjType
+{
+    None,
+    Monster,
+    Prop,
+    Boss,
+    Obstacle,
+    SpecialMonster,
+}
+
+public enum ResourcesType
+{
+    Role,
+    Effect,
+    Skill,
+    Monster,
+    Map,
+    Sound,
+    UI,
+    Item
+}
+
+/// <summary>
+/// Values follow declaration order, so Shield, Chest and TransferGate are 6, 7 and 8.
+/// </summary>
+public enum PropType//0金币，1回血，2回蓝，3无敌，4坐骑，5分数
+{
+    Coin,
+    HP,
+    MP,
+    Fly, 
+    Ride,
+    Score,
+    Shield,
+    Chest,
+    TransferGate
+};
+
+/// <summary>
+/// 0无 1矩形 2圆形 3扇形 4全体 5-自己，6-友方随机，7-敌方随机
+/// </summary>
+public enum RangeType
+{
+    None,
+    Rectangle,
+    Circle,
+    Sector,
+    All,
+    Self,
+    SelfRandom,  // 友方随机
+    EnemyRandom  // 敌方随机
+}
+
+public enum QTEType
+		{
+				None,
+				Up,
+				Down,
+				Click,
+				Left,
+				Right
+		}
+
+public enum SkillTiggerType
+{
+    None,
+    Coin,//金币
+    EnergyCan,//能量罐
+    Hit30,//被击30%
+    HP30, //血量30%
+    Dead,//死亡
+    Attack5, //普攻5次
+    GameStart,//战斗开始
+    /// <summary>
+    /// Set to 9, so 8 is not used.
+    /// </summary>
+    Score = 9, //战斗积分
+		
+};
+
+public enum SkillBaseValueType
+{
+    None,
+    FixedValue,//固定值
+    Percentage//百分比
+}
+#endregion
+
+public enum Fragment
+{
+		Fragment01
+}
+#region pay
+public enum EVERSION_RESULTCODE
+{
+    RC_GATE_SERVERCLIENT_VERSION_SUCCESS = 0,
+    RC_GATE_SERVERCLIENT_VERSION_FAILED = 1,
+};
+#endregion

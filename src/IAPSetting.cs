@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class IAPSetting{
+
+    public string time;
+
+    public int[] switchs = new int[11];
+	
+}

@@ -1,0 +1,9 @@
+namespace ServerSimulation
+{
+    /// <summary>
+    /// Holds no members; account handling lives elsewhere.
+    /// </summary>
+    public class AccountManager
+    {
+    }
+}

@@ -1,0 +1,60 @@
+/// <summary>
+/// Values travel as a single byte, so the list must stay under 256 entries and existing numbers
+/// must not move. Requests end in SYN, success replies in ACK, failure replies in NAK, and server
+/// pushes in CMD.
+/// </summary>
+public enum eCG_ITEM_PROTOCOL : byte
+{
+	CG_ITEM_CARDRECRUIT_SYN	= 0,
+	CG_ITEM_CARDRECRUIT_ACK	= 1,
+	CG_ITEM_CARDRECRUIT_NAK	= 2,
+	CG_ITEM_CARDSTARUP_SYN	= 3,
+	CG_ITEM_CARDSTARUP_ACK	= 4,
+	CG_ITEM_CARDSTARUP_NAK	= 5,
+	CG_ITEM_CARDRANKUP_SYN	= 6,
+	CG_ITEM_CARDRANKUP_ACK	= 7,
+	CG_ITEM_CARDRANKUP_NAK	= 8,
+	CG_ITEM_ITEM_SELL_SYN	= 9,
+	CG_ITEM_ITEM_SELL_ACK	= 10,
+	CG_ITEM_ITEM_SELL_NAK	= 11,
+	/// <summary>
+	/// Evolve has only a CMD and a NAK, with no SYN/ACK pair, so the client sees no success reply
+	/// under this name.
+	/// </summary>
+	CG_ITEM_CARDEVOLVE_CMD	= 12,
+	CG_ITEM_CARDEVOLVE_NAK	= 13,
+	CG_ITEM_MATERIALCOMPOSITE_SYN	= 14,
+	CG_ITEM_MATERIALCOMPOSITE_ACK	= 15,
+	CG_ITEM_MATERIALCOMPOSITE_NAK	= 16,
+	CG_ITEM_USE_SYN	= 17,
+	CG_ITEM_USE_ACK	= 18,
+	CG_ITEM_USE_NAK	= 19,
+	CG_ITEM_INDEX_CHANGE_CMD	= 20,
+	CG_ITEM_CARDLOSE_CMD	= 21,
+	CG_ITEM_ITEMLOSE_CMD	= 22,
+	CG_ITEM_ITEMADD_CMD	= 23,
+	CG_ITEM_EQUIPLOAD_SYN	= 24,
+	CG_ITEM_EQUIPLOAD_ACK	= 25,
+	CG_ITEM_EQUIPLOAD_NAK	= 26,
+	CG_ITEM_EQUIPUNLOAD_SYN	= 27,
+	CG_ITEM_EQUIPUNLOAD_ACK	= 28,
+	CG_ITEM_EQUIPUNLOAD_NAK	= 29,
+	CG_ITEM_GEMLOAD_SYN	= 30,
+	CG_ITEM_GEMLOAD_ACK	= 31,
+	CG_ITEM_GEMLOAD_NAK	= 32,
+	CG_ITEM_GEMUNLOAD_SYN	= 33,
+	CG_ITEM_GEMUNLOAD_ACK	= 34,
+	CG_ITEM_GEMUNLOAD_NAK	= 35,
+	CG_ITEM_EQUIPCOMPOSITE_SYN	= 36,
+	CG_ITEM_EQUIPCOMPOSITE_ACK	= 37,
+	CG_ITEM_EQUIPCOMPOSITE_NAK	= 38,
+	CG_ITEM_GEMCOMPOSITE_SYN	= 39,
+	CG_ITEM_GEMCOMPOSITE_ACK	= 40,
+	CG_ITEM_GEMCOMPOSITE_NAK	= 41,
+	/// <summary>
+	/// Recruit init and change are server pushes added after the gem codes. Appending keeps every
+	/// earlier value unchanged.
+	/// </summary>
+	CG_ITEM_CARDRECRUIT_INIT_CMD	= 42,
+	CG_ITEM_CARDRECRUIT_CHANGE_CMD	= 43,
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Speaker kind for a chat line. None is the default zero value.
+/// </summary>
+public enum eChatType
+{
+    None,
+    Role,
+    Monster,
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// Saving the PVP formation. Value 3 is sent when it is refused during PVP settlement.
+/// </summary>
+public enum ePVP_CHANGE_PLAYER_PVP_BATTLEARRAY_RESULTCODE
+{
+	RC_DB_CLEINT_PVP_CHANGE_PLAYER_PVP_BATTLEARRAY_SUCCESS	= 0,
+	RC_DB_CLEINT_PVP_CHANGE_PLAYER_PVP_BATTLEARRAY_FAILED	= 1,	// PVP阵型保存失败
+	RC_DB_CLEINT_PVP_CHANGE_PLAYER_PVP_BATTLEARRAY_UNKNOW_ERROR	= 2,	// PVP阵型保存未知错误
+	RC_DB_CLEINT_PVP_CHANGE_PLAYER_PVP_BATTLEARRAY_IsSettle	= 3,	// 当前处于PVP结算时间，不允许整理PVP阵型
+}

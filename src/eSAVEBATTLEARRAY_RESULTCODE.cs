@@ -1,0 +1,17 @@
+/// <summary>
+/// Formation results. Zero means invalid, so an unset value reads as a failure. The success codes
+/// are 2, 6, 7 and 9.
+/// </summary>
+public enum eSAVEBATTLEARRAY_RESULTCODE
+{
+	RC_SAVE_PLAYERPVEBATTLEARRAY_INVALID	= 0,	// 存储战斗阵型非法
+	RC_SAVE_PLAYERPVEBATTLEARRAY_FAILED	= 1,	// 存储战斗阵型失败
+	RC_SAVE_PLAYERPVEBATTLEARRAY_SUCCESS	= 2,	// 存储战斗阵型成功
+	RC_SAVE_PLAYERPVEBATTLEARRAY_INVALIDSTATE	= 3,	// 存储战斗阵型状态非法
+	RC_SAVE_PLAYERPVEBATTLEARRAY_INVALIDPOS	= 4,	// 存储战斗阵型位置非法
+	RC_DISSOLVE_PLAYERPVEBATTLEARRAY_FAILED	= 5,	// 解散战斗阵型失败
+	RC_DISSOLVE_PLAYERPVEBATTLEARRAY_SUCCESS	= 6,	// 解散PVE阵型
+	RC_SAVEPLAYERFORMATION_SUCCESS	= 7,	// 保存整体阵型
+	RC_RESETPLAYERPVEARRAY_ONEARRAY_FAILED	= 8,	// 一键设置战斗阵型失败
+	RC_RESETPLAYERPVEARRAY_SUCCESS	= 9,	// 一键设置战斗阵型成功
+}
