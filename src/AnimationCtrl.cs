@@ -75,7 +75,7 @@ public class AnimationCtrl : MonoBehaviour
 		return AnimPlay(_animName, 1, _delayPercent, _delayAction, _onComplete, WrapMode.Once);
 	}
 
-	public bool AnimPlayOnce(int _animID, System.Action _onComplete)
+	public bool AnimPlayOnce(int _animID, System.Action _onComplete = null)
 	{
 		if (_animID == 0)
 		{

@@ -97,6 +97,8 @@ public class EnermyReward
     ///</summary>
     public int enermyId;
     public int number;
+    public int EnermyId { get { return enermyId; } }
+    public int Number { get { return number; } }
 }
 
 public class ItemReward
@@ -110,4 +112,5 @@ public class ItemReward
     /// </summary>
     public int number;
 
+    public int ItemId { get { return itemId; } }
 }

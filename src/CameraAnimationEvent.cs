@@ -1,4 +1,3 @@
-using CoreScripts.NView;
 using System;
 using UnityEngine;
 

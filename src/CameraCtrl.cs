@@ -269,7 +269,7 @@ public class CameraCtrl : MonoBehaviour
     /// <param name="_animName"></param>
     /// <param name="_onComplete"></param>
     /// <returns></returns>
-    public IEnumerator ClseupAnimPlay(string _animName,  Action _onComplete)
+    public IEnumerator ClseupAnimPlay(string _animName,  Action _onComplete = null)
     {
         // Same manual sampling as CloseupAnimPlay, but it does not move a character or change
         // forward motion.

@@ -36,7 +36,7 @@ public class ChatManager
     /// </summary>
     /// <param name="_id"></param>
     /// <param name="_onComplete"></param>
-    public void ShowChat(int _id, Action _onComplete)
+    public void ShowChat(int _id, Action _onComplete = null)
     {
         chatCtrl.gameObject.SetActive(true);
         chatCtrl.StartCoroutine(Show(_id, _onComplete));

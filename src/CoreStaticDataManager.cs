@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Net;
 
-using ICSharpCode.SharpZipLib.Zip;
 using System;
 
 //静态数据管理器

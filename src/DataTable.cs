@@ -84,6 +84,8 @@ public class DataRow : System.Collections.Generic.List<string>
         return ret;
     }
 }
+namespace EVNELOR
+{
 /// <summary>
 /// Splits the text on newline and keeps one DataRow per data line, in file order.
 /// </summary>
@@ -108,4 +110,5 @@ public class DataTable : System.Collections.Generic.List<DataRow>
         }
 
     }
+}
 }

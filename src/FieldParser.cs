@@ -5,6 +5,8 @@ using System.IO;
 using System.Reflection;
 using System.Text;
 
+namespace EVNELOR
+{
 public class FieldParser
 {
 	public const char SPLIT_CHAR = ',';
@@ -222,4 +224,5 @@ public class FieldParser
 		}
 		return dict;
 	}
+}
 }

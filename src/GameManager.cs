@@ -1,4 +1,3 @@
-using GameConfig;
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;

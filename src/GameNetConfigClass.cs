@@ -1107,6 +1107,8 @@ public class C2S_GuidanceIndex : C2SMessageBase
 
 public class SignInData
 {
+    public enum ItemType { Gold = 1, Cost, Dragon, Item, Npc }
+
     private readonly S2C_SignData signInData;
     public SignInData(S2C_SignData _data)
     {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using mProject;
 
 /// <summary>
 /// Tutorial driver. GuidanceIndex holds the saved step; -1 and 11 both mean the scripted tutorial

@@ -1,4 +1,3 @@
-using Iphone.NetMessage;
 using System;
 using System.Collections;
 using System.Collections.Generic;

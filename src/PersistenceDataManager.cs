@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.IO;
-using ICSharpCode.SharpZipLib.GZip;
 
 public class PersistenceDataManager
 {

@@ -1,6 +1,4 @@
  using UnityEngine;
-using CoreScripts;
-using CoreScripts.NRole;
 
         /// <summary>
         /// Loads assets from Resources by category folder and name.

@@ -1,10 +1,9 @@
+using System.Collections;
 using System.Collections.Generic;
-using Configs;
 using LitJson;
 using System.Reflection;
 using System;
 using UnityEngine;
-using XETool;
 
 #region 技能数值结构体
 
@@ -17,9 +16,14 @@ public struct StaticSkillProperty
 {
     public int n_id;           //技能ID
     public int n_skillType;    //技能类型
+    public SkillTiggerType e_tigerType; //触发类型
     public int n_targetScope;  //施放目标
     public int n_targetType;   //目标类型
     public int n_targetNum;    //目标数量
+    public RangeType e_rangeType;    //范围类型
+    public float n_rangeParameter1;  //范围参数1
+    public float n_rangeParameter2;  //范围参数2
+    public float n_rangeParameter3;  //范围参数3
     public int n_attackEffectID1;//攻击特效ID1
     public int n_attackEffectID2;//攻击特效ID2
     public int n_baseHitEffectID;//攻击命中特效ID
@@ -40,6 +44,7 @@ public struct StaticSkillProperty
     public float n_parameter3;  //参数3
     public float n_parameter4;  //参数4
     public float n_parameter5;  //参数5
+    public float n_parameter6;  //参数6
 
 }
 
@@ -1294,4 +1299,210 @@ public class Skill
     }
 
     #endregion
+}
+
+/// <summary>
+/// Every skill of a run goes through here: auto-attacks, the active and shield skills, monster
+/// skills, pickups, cooldowns and passives. The bodies are Skill's SkillBase_ methods, chosen by
+/// each property's n_skillType.
+/// </summary>
+public class SkillManager
+{
+    static SkillManager m_instance;
+
+    /// <summary>
+    /// True while the active skill's close-up plays.
+    /// </summary>
+    public static bool isUseSkill;
+
+    /// <summary>
+    /// GameManager.ReleaseGameData sets this to null; the next use makes a new one. A close-up cut
+    /// off by that teardown would leave isUseSkill set, so a new manager clears it.
+    /// </summary>
+    public static SkillManager instance
+    {
+        get
+        {
+            if (m_instance == null)
+            {
+                m_instance = new SkillManager();
+            }
+            return m_instance;
+        }
+        set { m_instance = value; }
+    }
+
+    SkillManager()
+    {
+        isUseSkill = false;
+    }
+
+    /// <summary>
+    /// A skill can be used once its cooldown has run out.
+    /// </summary>
+    public bool CanUseSkill(Role _role, SkillInfo _skill)
+    {
+        return _skill.skillBase != null && _skill.currentCD <= 0;
+    }
+
+    /// <summary>
+    /// Fires the passives whose trigger fits the moment: GameStart, Coin, EnergyCan and Score when
+    /// neither hit nor attacking (the start of the run), Hit30 on a hit, which it then blocks,
+    /// HP30 below 30% HP (once), Attack5 on every fifth attack. A trigger fires with a chance of
+    /// skillReleaseOpportunity / 10000.
+    /// </summary>
+    public void CheckPassiveSkill(Role _role)
+    {
+        bool isHit = _role.type == CharacterType.Hit;
+        bool isAttack = _role.lastType == CharacterType.Attack;
+        if (isAttack) _role.skillCondition.attackCount++;
+        foreach (SkillInfo _skill in _role.characterInfo.passiveSkills)
+        {
+            if (!_skill.passiveSkillCanUse) continue;
+            for (int i = 0; i < _skill.skillTiggerTypes.Length; i++)
+            {
+                bool trigger;
+                switch (_skill.skillTiggerTypes[i])
+                {
+                    case SkillTiggerType.GameStart:
+                    case SkillTiggerType.Coin:
+                    case SkillTiggerType.EnergyCan:
+                    case SkillTiggerType.Score:
+                        trigger = !isHit && !isAttack;
+                        break;
+                    case SkillTiggerType.Hit30:
+                        trigger = isHit;
+                        break;
+                    case SkillTiggerType.HP30:
+                        trigger = _role.characterInfo._hp < _role.characterInfo.max_hp * 0.3f;
+                        break;
+                    case SkillTiggerType.Attack5:
+                        trigger = isAttack && _role.skillCondition.attackCount % 5 == 0;
+                        break;
+                    default:
+                        trigger = false;
+                        break;
+                }
+                if (!trigger || UnityEngine.Random.Range(0, 10000) >= _skill.skillReleaseOpportunity) continue;
+                UseSkillBase(_role, _skill.skillBase.skillBasePropertys[i], i);
+                if (_skill.skillTiggerTypes[i] == SkillTiggerType.Hit30) (_role.characterInfo as RoleInfo).block = 1;
+                if (_skill.skillTiggerTypes[i] == SkillTiggerType.HP30) _skill.passiveSkillCanUse = false;
+            }
+        }
+    }
+
+    /// <summary>
+    /// During an attack the role plays its attack clip (model name + "_atk1"); a skill cast
+    /// outside one (the shield, a revive) fires at once. Either way the role is handed back with
+    /// lastType = OverBusy when done.
+    /// </summary>
+    public void PlayerUseSkill(Role _role, SkillInfo _skill)
+    {
+        ReleaseSkill(_role, _skill, _role.lastType == CharacterType.Attack ? AttackAnimName(_role, _skill) : null, () =>
+        {
+            _role.lastType = CharacterType.OverBusy;
+        });
+    }
+
+    /// <summary>
+    /// The monster plays its attack clip (n_atk_actID), fires, goes on cooldown and is handed back.
+    /// </summary>
+    public void MonsterUseSkill(CharacterBase _monster, SkillInfo _skill)
+    {
+        int animID = ((MonsterInfo)_monster.characterInfo).monsterData.n_atk_actID;
+        ReleaseSkill(_monster, _skill, animID == 0 ? null : CoreStaticDataManager.instance.GetResourceById(animID).str_ResourceName, () =>
+        {
+            _monster.lastType = CharacterType.OverBusy;
+        });
+    }
+
+    /// <summary>
+    /// A pickup's skill applies at once to the role that took it.
+    /// </summary>
+    public void ItemUseSkill(Role _role, SkillInfo _skill)
+    {
+        for (int i = 0; i < _skill.skillBase.skillBasePropertys.Length; i++)
+        {
+            UseSkillBase(_role, _skill.skillBase.skillBasePropertys[i], i);
+        }
+    }
+
+    /// <summary>
+    /// Sets the skill's cooldown to its full length and counts it down in scaled time to exactly 0.
+    /// </summary>
+    public IEnumerator SkillCDTimer(CharacterBase _character, SkillInfo _skill)
+    {
+        _skill.currentCD = _skill.skillCD;
+        while (_skill.currentCD > 0)
+        {
+            yield return null;
+            _skill.currentCD -= Time.deltaTime;
+        }
+        _skill.currentCD = 0;
+    }
+
+    /// <summary>
+    /// The active skill: the camera plays the close-up clip named by cameraId (a resource id) with
+    /// the role held at the camera's target, then the role casts the skill. Refused while on
+    /// cooldown or while another close-up runs.
+    /// </summary>
+    public IEnumerator UseCloseupSkill(Role _role, SkillInfo _skill, int cameraId)
+    {
+        if (isUseSkill || CameraCtrl.isCloseUp || !CanUseSkill(_role, _skill)) yield break;
+        isUseSkill = true;
+        _role.type = CharacterType.UseSkill;
+        string cameraAnim = CoreStaticDataManager.instance.GetResourceById(cameraId).str_ResourceName;
+        yield return _role.mono.StartCoroutine(GameManager.instance.mainCamera.CloseupAnimPlay(cameraAnim, _role, () =>
+        {
+            ReleaseSkill(_role, _skill, AttackAnimName(_role, _skill), () =>
+            {
+                _role.lastType = CharacterType.OverBusy;
+                _role.type = CharacterType.Run;
+            });
+        }));
+        isUseSkill = false;
+    }
+
+    string AttackAnimName(Role _role, SkillInfo _skill)
+    {
+        return CoreStaticDataManager.instance.GetResourceById((_role.characterInfo as RoleInfo).roleStaticData.modId).str_ResourceName + "_" + (AnimationName.atk1 + _skill.animIndex);
+    }
+
+    /// <summary>
+    /// Starts the cooldown and plays _animName at the skill's release speed. The properties fire at
+    /// skillReleaseOpportunity / 10000 of the clip, or when it ends if that comes first; with no
+    /// clip they fire at once. _onComplete runs when the clip ends.
+    /// </summary>
+    void ReleaseSkill(CharacterBase _character, SkillInfo _skill, string _animName, System.Action _onComplete)
+    {
+        _character.mono.StartCoroutine(SkillCDTimer(_character, _skill));
+        bool released = false;
+        System.Action release = () =>
+        {
+            if (released) return;
+            released = true;
+            for (int i = 0; i < _skill.skillBase.skillBasePropertys.Length; i++)
+            {
+                UseSkillBase(_character, _skill.skillBase.skillBasePropertys[i], i);
+            }
+        };
+        if (_animName == null || !_character.animation.AnimPlayOnce(_animName, () => { release(); _onComplete(); }))
+        {
+            release();
+            _onComplete();
+            return;
+        }
+        AnimationState state = _character.animation.anim[_animName];
+        state.speed = _skill.skillReleaseSpeed;
+        _character.mono.StartCoroutine(TimerControl.Timer(new TimerControl(state.length / state.speed * _skill.skillReleaseOpportunity / 10000f), null, null, release));
+    }
+
+    void UseSkillBase(CharacterBase _character, StaticSkillProperty _property, int _index)
+    {
+        MethodInfo method;
+        if (Skill.instance.SkillsBase.TryGetValue(_property.n_skillType, out method))
+        {
+            method.Invoke(Skill.instance, new object[] { _character, _property, _index });
+        }
+    }
 }

@@ -54,7 +54,7 @@ public class TimerControl
     /// </summary>
     /// <param name="_allTime"></param>
     /// <param name="_delayTime"></param>
-    public TimerControl(float _allTime, float _delayTime)
+    public TimerControl(float _allTime, float _delayTime = 0f)
     {
         IgnoreTimeScale = false;
         AllTime = _allTime;

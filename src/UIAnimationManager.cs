@@ -42,7 +42,7 @@ public class UIAnimationManager
     /// </summary>
     /// <param name="leftObj"></param>
     /// <param name="rightObj"></param>
-    public void UIEffect_001(GameObject leftObj, GameObject rightObj, Vector3 _tarPos1, Vector3 _tarPos2,Vector3 _po1, Vector3 _po2, float _Delaytime )
+    public void UIEffect_001(GameObject leftObj, GameObject rightObj, Vector3 _tarPos1, Vector3 _tarPos2,Vector3 _po1, Vector3 _po2, float _Delaytime = 0f)
     {
         // Slides two panels from the given start positions to their targets over 0.3 s after the
         // same delay; each added TweenPosition destroys itself when done, so repeated calls do not
@@ -98,7 +98,7 @@ public class UIAnimationManager
     /// <param name="_targetPo">目标位置</param>
     /// <param name="_effObjPa">特效挂载父节点</param>
     /// <param name="_originPo">初始位置</param>
-    public void UIEffect_002(GameObject _btnObj, Vector3 _targetPo, GameObject _effObjPa, Vector3 _originPo, float _delayTime)
+    public void UIEffect_002(GameObject _btnObj, Vector3 _targetPo, GameObject _effObjPa, Vector3 _originPo, float _delayTime = 0f)
     {
         // Effect prefab flies from _originPo to the parent's centre in 0.3 s, then reveals its
         // four corner objects; the button starts 0.1 s later and lands in 0.2 s, so both finish
@@ -209,7 +209,7 @@ public class UIAnimationManager
         UIItemManager _manager = _effObj.GetComponent<UIItemManager>();
         _manager["Label_Title"] = _key;
     }
-    public void UIEffect_005(GameObject _effObjPa, Vector3 _originPo, float _delayTime)
+    public void UIEffect_005(GameObject _effObjPa, Vector3 _originPo, float _delayTime = 0f)
     {
 
         GameObject _effObj = NGUITools.AddChild(_effObjPa, Resources.Load<GameObject>("UI/AnimationItem/Effect05Item"));
@@ -372,7 +372,7 @@ public class UIAnimationManager
     /// Same as UIEffect_002 except the button's current local position is taken as the target, so
     /// the button must be laid out in place before the call.
     /// </summary>
-    public void UIEffect_007(GameObject _btnObj, GameObject _effObjPa, Vector3 _originPo, float _delayTime)
+    public void UIEffect_007(GameObject _btnObj, GameObject _effObjPa, Vector3 _originPo, float _delayTime = 0f)
     {
         Vector3 _tarPo = _btnObj.transform.localPosition;
         _btnObj.transform.localPosition = _originPo;

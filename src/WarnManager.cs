@@ -33,7 +33,7 @@ public class WarnManager
         Hide();
     }
 
-    public void ShowUpNoClose(string _Description, EventDelegate _event)
+    public void ShowUpNoClose(string _Description, EventDelegate _event = null)
     {
         (m_uiItemManager["Obj_Title"] as GameObject).SetActive(false);
         (m_uiItemManager["Obj_CloseBtn"] as GameObject).SetActive(false);
@@ -84,7 +84,7 @@ public class WarnManager
         }
     }
 
-    public void ShowUp(string _Description, EventDelegate _event)
+    public void ShowUp(string _Description, EventDelegate _event = null)
     {
         (m_uiItemManager["Obj_Title"] as GameObject).SetActive(false);
         // During the guidance flow the close button is suppressed and the no-close variant is

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using LitJson;
 using ServerSimulation;
-using LoadStaticData;
 using PersistenceData;
 using Umeng;
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Common.ResultCode;
 using LitJson;
 
 namespace ServerSimulation
@@ -120,6 +119,16 @@ namespace ServerSimulation
 			string result = LitJson.JsonMapper.ToJson(packageMessage);
 
 			return result;
+		}
+
+		/// <summary>
+		/// Sets the nickname a failed login asked for, then answers as the login does.
+		/// </summary>
+		[ServerHandler("player/updateNickName")]
+		public string updateNickName(string param)
+		{
+			PersistenceDataManager.GetPlayerData("123").nickName = (string)JsonMapper.ToObject(param)["nickName"];
+			return Login(param);
 		}
 
 		/// <summary>

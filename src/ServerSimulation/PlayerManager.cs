@@ -1,4 +1,3 @@
-using LuaInterface;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -45,7 +44,7 @@ namespace ServerSimulation
 			return messageBase;
 		}
 		
-		private int selectItemConstant(int id)
+		public int selectItemConstant(int id)
 		{
 			int v = -1;
 			switch (id) 
@@ -352,6 +351,63 @@ namespace ServerSimulation
 				items.Add(itemBack);
 			}
 			return value;
+		}
+
+		/// <summary>
+		/// Gives a hero at level 1, star 1 unless one of its family (roleId / 100) is owned; returns
+		/// the ROLE_UPDATE message, or null when nothing was given.
+		/// </summary>
+		public MessageBase addRole(POPlayerData player, int roleId)
+		{
+			foreach (PersistenceData.RoleBack role in player.roles)
+			{
+				if (ServerTools.checkIDSame(role.roleId, roleId))
+				{
+					return null;
+				}
+			}
+			int id = player.roles.Count + 1;
+			player.roles.Add(new PersistenceData.RoleBack() { id = id, roleId = roleId, level = 1, star = 1 });
+			ServerTools.checkHeroPackage(roleId);
+			ParkourManager.getTaskManager().updateTaskGetHero(player.id, roleId);
+			return buildRoleUpdateMessage(id, roleId, false);
+		}
+
+		/// <summary>
+		/// Grants rewards of the GeneralConstant types (a hero's id is its role id) and adds their
+		/// update messages to the package.
+		/// </summary>
+		public void addRewards(POPlayerData player, List<UpdateItemData.ItemData> rewards, PackageMessage packageMessage)
+		{
+			List<UpdateItemData.ItemData> items = rewards.FindAll(r => r.itemType != GeneralConstant.HERO);
+			updateItem(player, new UpdateItemData(player.id, items)).buildPackageMessage(packageMessage);
+			foreach (UpdateItemData.ItemData reward in rewards)
+			{
+				MessageBase roleMessage = reward.itemType == GeneralConstant.HERO ? addRole(player, reward.itemId) : null;
+				if (roleMessage != null)
+				{
+					packageMessage.addMessage(roleMessage);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Adds a real-money payment (in tenths of a yuan, like mall prices) and raises the VIP level
+		/// to the highest one whose experience the total reaches.
+		/// </summary>
+		public void addMoney(POPlayerData player, int money, Dictionary<PlayerSimpleInfo, int> map)
+		{
+			player.money += money;
+			foreach (StaticVipData vip in CoreStaticDataManager.instance.m_dicStaticVIPData.Values)
+			{
+				if (player.money >= vip.experience && vip.level > player.vipLevel)
+				{
+					player.vipLevel = vip.level;
+					ParkourManager.getTaskManager().updateTaskVIPLevel(player.id, vip.level);
+				}
+			}
+			map[PlayerSimpleInfo.money] = player.money;
+			map[PlayerSimpleInfo.vipLevel] = player.vipLevel;
 		}
 	}
 }

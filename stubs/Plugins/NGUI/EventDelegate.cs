@@ -1,0 +1,34 @@
+// Stands in for NGUI's EventDelegate: a callback held in the lists of UIEventTrigger.onClick and UITweener.onFinished.
+using System.Collections.Generic;
+
+public class EventDelegate
+{
+    public delegate void Callback();
+
+    private readonly Callback callback;
+
+    public EventDelegate(Callback call)
+    {
+        callback = call;
+    }
+
+    public void Execute()
+    {
+        if (callback != null)
+        {
+            callback();
+        }
+    }
+
+    // A handler may change the list while it runs, so a copy is walked.
+    public static void Execute(List<EventDelegate> list)
+    {
+        foreach (EventDelegate del in list.ToArray())
+        {
+            if (del != null)
+            {
+                del.Execute();
+            }
+        }
+    }
+}
