@@ -17,6 +17,7 @@ public static class Commands
             case "type": Type(arg, parts.Length > 2 ? parts[2] : ""); EngineHost.Step(); break;
             case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), arg, true)); EngineHost.Step(); break;
             case "wait": EngineHost.Run(float.Parse(arg, CultureInfo.InvariantCulture)); break;
+            case "press": GUILayout.Press(arg + (parts.Length > 2 ? " " + parts[2] : "")); EngineHost.Step(); break;
             case "show": Show(output); break;
             case "quit": EngineHost.Quit(); break;
             default: output.WriteLine("unknown command: " + parts[0]); break;

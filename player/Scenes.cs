@@ -1,4 +1,4 @@
-// The scenes' saved contents, built in code: build index 0 = LogoScene, 1 = MainScene. Objects are made
+// The scenes' saved contents, built in code: build index 0 = LogoScene, 1 = MainScene (2.. DevScenes). Objects are made
 // inactive, given their components and inspector fields, then activated, so Awake sees the fields set.
 using System;
 using System.Collections.Generic;
@@ -6,13 +6,14 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-    static readonly string[] names = { "LogoScene", "MainScene" };
+    static readonly string[] names = { "LogoScene", "MainScene", "ServerTest", "BezierTest", "Opening" };
     static readonly List<GameObject> pending = new List<GameObject>();
 
     public static void Register()
     {
         EngineHost.RegisterScene(0, names[0], BuildLogoScene);
         EngineHost.RegisterScene(1, names[1], BuildMainScene);
+        RegisterDevScenes();
     }
 
     public static int IndexOf(string name)

@@ -9,10 +9,12 @@ using Xunit;
 
 public static class Harness
 {
-    /// <summary>A fresh engine and save folder, scenes registered as the start registers them.</summary>
+    /// <summary>A fresh engine, save folder and game session, scenes registered as the start registers them.</summary>
     public static void Start(string device = "test-device")
     {
         EngineHost.Reset();
+        PersistenceDataManager.ClearPlayer();
+        CoreDataManager.LoginSucces = false;
         string data = Path.Combine(Path.GetTempPath(), "runner-tests", Guid.NewGuid().ToString("N"));
         Program.Configure(new[] { "--data", data, "--device", device });
     }

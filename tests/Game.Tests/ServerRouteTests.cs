@@ -1,0 +1,586 @@
+// The local server's routes, sent through ServerHandlerManager.Instance.Invoke with the body the client's own
+// C2S_* request makes, and read back with the client's S2C_* classes and from the saved player.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Runtime.CompilerServices;
+using LitJson;
+using PersistenceData;
+using ServerSimulation;
+using UnityEngine;
+using Xunit;
+
+public class ServerRouteTests : IDisposable
+{
+    public ServerRouteTests()
+    {
+        DirectoryInfo d = new DirectoryInfo(AppContext.BaseDirectory);
+        while (!Directory.Exists(Path.Combine(d.FullName, "Assets"))) d = d.Parent;
+        EngineHost.ResourcesRoot = Path.Combine(d.FullName, "Assets", "Resources");
+        EngineHost.PersistentDataPath = Path.Combine(Path.GetTempPath(), "server-tests", Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(EngineHost.PersistentDataPath);
+        EngineHost.DeviceUniqueIdentifier = "test-device";
+        // each test starts with a new player; the parameterless constructor resets the currency guards as a load does
+        PersistenceDataManager.ClearPlayer();
+        new POPlayerData();
+        // a new player's day starts with its first daily reset, which the game runs on the next access
+        PersistenceDataManager.ResetDailyData(Player);
+    }
+
+    public void Dispose()
+    {
+        PersistenceDataManager.ClearPlayer();
+    }
+
+    static POPlayerData Player { get { return PersistenceDataManager.Player; } }
+
+    static CoreStaticDataManager Data { get { return CoreStaticDataManager.instance; } }
+
+    static List<CustomMessageBase> Send(C2SMessageBase request)
+    {
+        string reply = ServerHandlerManager.Instance.Invoke(request.GetUrl(), request.GetJsonData());
+        return new global::PackageMessage(JsonMapper.ToObject(reply)).messages;
+    }
+
+    static T Read<T>(List<CustomMessageBase> reply, ushort type)
+    {
+        CustomMessageBase msg = reply.Find(m => m.msgType == type);
+        Assert.True(msg != null, "no message " + type);
+        return msg.DeSerialize<T>();
+    }
+
+    static int Error(List<CustomMessageBase> reply)
+    {
+        return Read<S2C_ErrorInfo>(reply, CustomMessageType.ERROR_MSG).errorCode;
+    }
+
+    static C2S_GameSettle Settle(int levelId, int finish, int kills, int bosses)
+    {
+        // the request as the run builds it, without a running game behind it
+        C2S_GameSettle settle = (C2S_GameSettle)RuntimeHelpers.GetUninitializedObject(typeof(C2S_GameSettle));
+        settle.levelID = levelId;
+        settle.finish = finish;
+        settle.liveTime = 60;
+        settle.hitEnermy = kills;
+        settle.killBossCount = bosses;
+        settle.enermyList = new List<EnermyReward> { new EnermyReward { enermyId = 101, number = kills } };
+        settle.itemList = new List<ItemReward>();
+        return settle;
+    }
+
+    [Fact]
+    public void LoginSendsTheNewPlayer()
+    {
+        List<CustomMessageBase> reply = Send(new C2S_LoginInfo("device", ""));
+        S2C_PlayerInfoData info = Read<S2C_PlayerInfoData>(reply, CustomMessageType.PLAYER_INFO);
+        Assert.Equal("小玩家", info.nickName);
+        Assert.Equal(50, info.power);
+        Assert.Equal(50, info.starGet.Count);
+        Assert.Equal(4, Read<S2C_ItemBack>(reply, CustomMessageType.ITEMS_BACK).itemBack.Count);
+        S2C_RoleBack roles = Read<S2C_RoleBack>(reply, CustomMessageType.ROLE_BACK);
+        Assert.Contains(roles.rolesBack, r => r.roleId == 10101 && r.id == 1 && r.level == 1);
+        Assert.Contains(roles.rolesBack, r => r.roleId == 10301 && r.id == 0 && r.roleStore.price1 == 200);
+        Assert.Empty(Read<S2C_BuffLst>(reply, CustomMessageType.INIT_BUFF_LIST).buffs);
+        Assert.Equal(3, Read<S2C_PackgeGiftInfo>(reply, CustomMessageType.GET_PACKGE_INFO).mallInfos.Count);
+        Assert.Equal(0, Read<S2C_VipPackage>(reply, CustomMessageType.VIP_PACKAGE_GET_INFO).resultVIP);
+        Assert.Equal(0, Player.firstLogin);
+    }
+
+    [Fact]
+    public void LoginAfterTheTutorialGrantsTheNovicePackOnce()
+    {
+        Player.rookie = 10;
+        List<CustomMessageBase> reply = Send(new C2S_LoginInfo("device", ""));
+        Assert.Equal(201, Read<S2C_ResultCode>(reply, CustomMessageType.NOVICE_PACKS).resultCode);
+        Assert.Equal(500, Player.coins);
+        Assert.Equal(-1, Player.rookie);
+        Assert.DoesNotContain(Send(new C2S_LoginInfo("device", "")), m => m.msgType == CustomMessageType.NOVICE_PACKS);
+    }
+
+    [Fact]
+    public void BuyBuffPaysAndStacks()
+    {
+        Player.coins = 700;
+        List<CustomMessageBase> reply = Send(new C2S_BuyBuff(40002));
+        Assert.Equal(400, Read<S2C_PlayerSimpleInfo>(reply, CustomMessageType.PLAYER_INFO_UPDATE).coins);
+        Assert.Equal(-1, Read<S2C_PlayerSimpleInfo>(reply, CustomMessageType.PLAYER_INFO_UPDATE).energyCan);
+        Assert.Equal(90002, Read<S2C_BuffLst>(reply, CustomMessageType.BUFF_LIST_UPDATE).buffs[0].buffId);
+        Assert.Contains(reply, m => m.msgType == CustomMessageType.BUY_BUFF_SUCCED);
+        Send(new C2S_BuyBuff(40002));
+        Assert.Equal(2, Player.Buffs.Find(b => b.buffId == 90002).number);
+        Assert.Equal(100, Player.coins);
+    }
+
+    [Fact]
+    public void BuyBuffWithoutCoinsOrCansIsRefused()
+    {
+        Assert.Equal(ErrorMessageConstant.COIN_NOT_ENOUGH, Error(Send(new C2S_BuyBuff(40002))));
+        Assert.Equal(ErrorMessageConstant.CAN_NOT_ENOUGH, Error(Send(new C2S_BuyBuff(40005))));
+        Assert.Empty(Player.Buffs);
+    }
+
+    [Fact]
+    public void BuyRandomBuffDrawsOneOfTheSkillsBuffs()
+    {
+        Player.coins = 500;
+        List<CustomMessageBase> reply = Send(new C2S_BuyRandomBuf(40001));
+        BuffInfo buff = Read<BuffInfo>(reply, CustomMessageType.RANDOM_BUFF_UPDATE);
+        Assert.Contains(buff.buffId, new[] { 90002, 90003 });
+        Assert.Equal(1, buff.number);
+        Assert.Contains(reply, m => m.msgType == CustomMessageType.RANDOM_BUFF_BUY_SUCCED);
+        Assert.Equal(buff.buffId, Player.RandomBuff.buffId);
+        Assert.Equal(0, Player.coins);
+        Assert.Equal(ErrorMessageConstant.COIN_NOT_ENOUGH, Error(Send(new C2S_BuyRandomBuf(40001))));
+    }
+
+    [Fact]
+    public void SignInGrantsTheDaysRewardOncePerDay()
+    {
+        List<CustomMessageBase> reply = Send(new C2S_SignIn());
+        Assert.Equal(500, Read<S2C_PlayerSimpleInfo>(reply, CustomMessageType.PLAYER_INFO_UPDATE).coins);
+        Assert.Contains(reply, m => m.msgType == CustomMessageType.SIGN_IN_SUCCED);
+        S2C_SignData sign = Read<S2C_SignData>(reply, CustomMessageType.SIGN_IN_INFO);
+        Assert.Equal(1, sign.totalSign);
+        Assert.Equal(1, sign.signed);
+        Assert.Equal(1, Player.persistenceData[PersistenceDataKeyConstant.FIRST_ROUND_SIGN]);
+        Assert.Equal(ErrorMessageConstant.ALREADY_SIGN_IN, Error(Send(new C2S_SignIn())));
+        Assert.Equal(500, Player.coins);
+    }
+
+    [Fact]
+    public void SignInAddCostsFiftyCansAfterTodaysSignIn()
+    {
+        Assert.Equal(ErrorMessageConstant.NO_SIGN_YET, Error(Send(new C2S_SignInAdd())));
+        // signed in today with no sign-in counted yet this week, VIP 1 (one make-up)
+        Player.SignIn.LastSign = DateTime.Now.ToString();
+        Player.vipLevel = 1;
+        Assert.Equal(ErrorMessageConstant.CAN_NOT_ENOUGH, Error(Send(new C2S_SignInAdd())));
+        Player.energyCan = 50;
+        List<CustomMessageBase> reply = Send(new C2S_SignInAdd());
+        S2C_PlayerSimpleInfo simple = Read<S2C_PlayerSimpleInfo>(reply, CustomMessageType.PLAYER_INFO_UPDATE);
+        Assert.Equal(500, simple.coins);
+        Assert.Equal(0, simple.energyCan);
+        Assert.Equal(1, Read<S2C_SignData>(reply, CustomMessageType.SIGN_IN_INFO).vipSingedTotal);
+        Assert.Equal(1, Player.SignIn.TotalSign);
+    }
+
+    [Fact]
+    public void ReturnSignInfoReportsTheWeek()
+    {
+        S2C_SignData sign = Read<S2C_SignData>(Send(new C2S_SignInTotleDays()), CustomMessageType.SIGN_IN_INFO);
+        int weekday = DateTime.Now.DayOfWeek == DayOfWeek.Sunday ? 7 : (int)DateTime.Now.DayOfWeek;
+        Assert.Equal(0, sign.totalSign);
+        Assert.Equal(0, sign.signed);
+        Assert.Equal(weekday, sign.maxSigned);
+        Assert.Equal(0, sign.round);
+    }
+
+    [Fact]
+    public void RecruitPaysAndAddsTheHeroOnce()
+    {
+        Assert.Equal(ErrorMessageConstant.GAME_CAN_NOT_ENOUGH, Error(Send(new C2S_RoleBuy(2))));
+        Player.energyCan = 200;
+        List<CustomMessageBase> reply = Send(new C2S_RoleBuy(2));
+        S2C_RoleRecruit result = Read<S2C_RoleRecruit>(reply, CustomMessageType.ROLE_RECRUIT_RESULT);
+        Assert.Equal(1000, result.resultCode);
+        Assert.Equal(10301, result.id);
+        Assert.Equal(2, Read<S2C_RoleUpdate>(reply, CustomMessageType.PLAYER_ROLEINFO_UPDATE).id);
+        Assert.Equal(0, Read<S2C_PlayerSimpleInfo>(reply, CustomMessageType.PLAYER_INFO_UPDATE).energyCan);
+        Assert.Equal(10301, Player.getRole(2).roleId);
+        Assert.Equal(1, Player.persistenceData[PersistenceDataKeyConstant.MALL_50004]);
+        Assert.Equal(1001, Read<S2C_RoleRecruit>(Send(new C2S_RoleBuy(2)), CustomMessageType.ROLE_RECRUIT_RESULT).resultCode);
+    }
+
+    [Fact]
+    public void LevelUpPaysCoins()
+    {
+        Assert.Equal(ErrorMessageConstant.COIN_NOT_ENOUGH, Error(Send(new C2S_RoleLevelUp(1))));
+        Player.coins = 200;
+        List<CustomMessageBase> reply = Send(new C2S_RoleLevelUp(1));
+        Assert.Contains(reply, m => m.msgType == CustomMessageType.PLAYER_ROLE_LEVELUP_SUCCED);
+        Assert.Equal(90, Read<S2C_PlayerSimpleInfo>(reply, CustomMessageType.PLAYER_INFO_UPDATE).coins);
+        Assert.Equal(2, Player.getRole(1).level);
+    }
+
+    [Fact]
+    public void LevelUpStopsAtTheStarCapAndTheMaximum()
+    {
+        Player.coins = 100000;
+        Player.getRole(1).level = 20;
+        Assert.Equal(ErrorMessageConstant.STAR_NOT_ENOUGH, Error(Send(new C2S_RoleLevelUp(1))));
+        Player.getRole(1).level = GeneralConstant.MAX_LEVEL;
+        Player.getRole(1).star = 5;
+        Assert.Equal(ErrorMessageConstant.MAX_LEVEL, Error(Send(new C2S_RoleLevelUp(1))));
+        Assert.Equal(ErrorMessageConstant.MAX_LEVEL, Error(Send(new C2S_RoleAllLevel(1))));
+        Assert.Equal(100000, Player.coins);
+    }
+
+    [Fact]
+    public void LevelAllLevelsToTheStarCap()
+    {
+        Player.coins = 100000;
+        List<CustomMessageBase> reply = Send(new C2S_RoleAllLevel(1));
+        Assert.Equal(20, Read<S2C_ResultCode>(reply, CustomMessageType.PLAYER_ROLE_ALLLEVEL_SUCCED).resultCode);
+        Assert.Contains(reply, m => m.msgType == CustomMessageType.PLAYER_ROLE_ALLLEVEL_RESULTCODE_SUCCED);
+        Assert.Equal(20, Player.getRole(1).level);
+        Assert.Equal(100000 - 3800, Player.coins);
+    }
+
+    [Fact]
+    public void StarUpTakesCoinsAndMaterials()
+    {
+        Assert.Equal(ErrorMessageConstant.LEVEL_NOT_ENOUGH, Error(Send(new C2S_RoleStarUp(1))));
+        Player.getRole(1).level = 20;
+        Player.coins = 2000;
+        Assert.Equal(ErrorMessageConstant.ITEM_NOT_ENOUGH, Error(Send(new C2S_RoleStarUp(1))));
+        Player.items[0].number = 2;
+        Player.items[1].number = 1;
+        List<CustomMessageBase> reply = Send(new C2S_RoleStarUp(1));
+        Assert.Contains(reply, m => m.msgType == CustomMessageType.PLAYER_ROLE_STARLEVELUP_SUCCED);
+        Assert.Equal(10102, Read<S2C_RoleUpdateById>(reply, CustomMessageType.ROLE_STARUP_UPDATE).roleid);
+        Assert.Equal(2, Read<S2C_BagpackUpdate>(reply, CustomMessageType.PLAYER_BAG_UPDATE).itemBack.Length);
+        Assert.Equal(2, Player.getRole(1).star);
+        Assert.Equal(10102, Player.getRole(1).roleId);
+        Assert.Equal(0, Player.coins);
+        Assert.Equal(0, Player.items[0].number);
+    }
+
+    [Fact]
+    public void EndlessStartCostsFivePowerAndUsesTheBuffs()
+    {
+        Player.Buffs.Add(new Buff(90002, 2));
+        List<CustomMessageBase> reply = Send(new C2S_GameStart(10000));
+        Assert.Contains(reply, m => m.msgType == CustomMessageType.ENDLESS_GAME_START_SUCCES);
+        Assert.Equal(45, Read<S2C_PlayerSimpleInfo>(reply, CustomMessageType.PLAYER_INFO_UPDATE).power);
+        Assert.Equal(1, Read<S2C_BuffLst>(reply, CustomMessageType.BUFF_LIST_UPDATE).buffs[0].number);
+        Assert.Equal(0, Read<S2C_ResultCode>(reply, CustomMessageType.RELIVE_TIMES).resultCode);
+        Assert.Equal(new List<int> { 90002 }, Player.buffList);
+        Player.power = 4;
+        Assert.Equal(ErrorMessageConstant.POWER_NOT_ENOUGH, Error(Send(new C2S_GameStart(10000))));
+        Assert.Equal(4, Player.power);
+    }
+
+    [Fact]
+    public void StoryStartNeedsAnUnlockedSceneAndPower()
+    {
+        Assert.Equal(ErrorMessageConstant.SCENE_LOCK, Error(Send(new C2S_GameStart(2))));
+        Player.power = 4;
+        Assert.Equal(ErrorMessageConstant.POWER_NOT_ENOUGH, Error(Send(new C2S_GameStart(1))));
+        Player.power = 50;
+        Assert.Contains(Send(new C2S_GameStart(1)), m => m.msgType == CustomMessageType.BATTLE_GAME_START_SUCCED);
+        Assert.Equal(45, Player.power);
+    }
+
+    [Fact]
+    public void SceneSettleGivesStarsUnlocksAndTheThreeStarReward()
+    {
+        Send(new C2S_GameStart(1));
+        List<CustomMessageBase> reply = Send(Settle(1, 1, 3, 1));
+        Assert.Equal(3, Read<BattleSceneStar>(reply, CustomMessageType.BATTLE_STAR_UPDATE).star);
+        Assert.Equal(3, Read<S2C_FirstThreeStar>(reply, CustomMessageType.FIRST_THREE_STAR_REWARD).id);
+        Assert.Equal(6, Read<S2C_Cards>(reply, CustomMessageType.GAME_OVER_REWARD_CARD).cards.Count);
+        int kill = CoreStaticDataManager.instance.m_dicStaticNpcData[101].n_killScore;
+        Assert.Equal(60 * 1000 * 10 / 10000 + 3 * 3 + 3 * kill, Read<S2C_FinalScore>(reply, CustomMessageType.GAME_SETTLE).score);
+        Assert.Equal(2, Player.battleScene);
+        Assert.Equal(3, Player.starGet[0].star);
+        Assert.Equal(1, Player.scene[0]);
+        Assert.True(Player.coins >= 1000);
+        Assert.Equal(1, Player.items.Find(i => i.itemId == 10003).number);
+    }
+
+    [Fact]
+    public void FailedSceneSettleGivesNoStars()
+    {
+        Send(new C2S_GameStart(1));
+        List<CustomMessageBase> reply = Send(Settle(1, 0, 0, 0));
+        Assert.Equal(0, Read<BattleSceneStar>(reply, CustomMessageType.BATTLE_STAR_UPDATE).star);
+        Assert.DoesNotContain(reply, m => m.msgType == CustomMessageType.GAME_OVER_REWARD_CARD);
+        Assert.Equal(1, Player.battleScene);
+    }
+
+    [Fact]
+    public void EndlessSettleScoresOnceAfterAStart()
+    {
+        Assert.Equal(ErrorMessageConstant.MUTI_CALCU, Error(Send(Settle(10000, 1, 2, 0))));
+        Send(new C2S_GameStart(10000));
+        List<CustomMessageBase> reply = Send(Settle(10000, 1, 2, 0));
+        Assert.Equal(6, Read<S2C_Cards>(reply, CustomMessageType.GAME_OVER_REWARD_CARD).cards.Count);
+        Assert.True(Read<S2C_FinalScore>(reply, CustomMessageType.GAME_SETTLE).score > 0);
+        Assert.Null(Player.buffList);
+    }
+
+    [Fact]
+    public void GetAllCardsChargesCansForTheRest()
+    {
+        Send(new C2S_GameStart(1));
+        Send(Settle(1, 1, 0, 0));
+        Assert.Equal(ErrorMessageConstant.CAN_NOT_ENOUGH, Error(Send(new C2S_GetGameAllCard(1))));
+        Player.energyCan = 25;
+        List<CustomMessageBase> reply = Send(new C2S_GetGameAllCard(1));
+        Assert.Contains(reply, m => m.msgType == CustomMessageType.BATTLE_GAME_GETALLCARD);
+        Assert.True(Read<S2C_PlayerSimpleInfo>(reply, CustomMessageType.PLAYER_INFO_UPDATE).energyCan >= 5);
+        Assert.Null(Player.cardTemp);
+    }
+
+    [Fact]
+    public void StarRewardNeedsTheStars()
+    {
+        Assert.Equal(ErrorMessageConstant.STAR_REWAD_GET_FAIL, Error(Send(new C2S_GetStarReward(1))));
+        Player.starGet[0].star = 3;
+        List<CustomMessageBase> reply = Send(new C2S_GetStarReward(1));
+        Assert.Equal(1000, Read<S2C_PlayerSimpleInfo>(reply, CustomMessageType.PLAYER_INFO_UPDATE).coins);
+        Assert.Equal(10002, Read<S2C_BagpackUpdate>(reply, CustomMessageType.PLAYER_BAG_UPDATE).itemBack[0].itemId);
+        Assert.Equal(3, Read<S2C_ResultCode>(reply, CustomMessageType.UPDATE_STAR_REWARD_GET).resultCode);
+        Assert.Equal(3, Player.starRewardGet);
+    }
+
+    [Fact]
+    public void RookiePackageFollowsTheTutorialSteps()
+    {
+        Assert.Empty(Send(new C2S_GuidanceIndex(3)));
+        Assert.Equal(3, Player.rookie);
+        List<CustomMessageBase> reply = Send(new C2S_GuidanceIndex(GameCalculationAction.ROOKIE_FINSH));
+        Assert.Equal(201, Read<S2C_ResultCode>(reply, CustomMessageType.NOVICE_PACKS).resultCode);
+        Assert.Equal(10, Read<S2C_PlayerSimpleInfo>(reply, CustomMessageType.PLAYER_INFO_UPDATE).energyCan);
+        Assert.Equal(1, Player.items[0].number);
+        Assert.Equal(ErrorMessageConstant.ROOKIE_FINISH, Error(Send(new C2S_GuidanceIndex(-1))));
+    }
+
+    [Fact]
+    public void SellItemGivesItsPrice()
+    {
+        Player.items[0].number = 3;
+        Assert.Equal(ErrorMessageConstant.BACKPACK_ITEM_NOENOUGH, Error(Send(new C2S_ItemSell(10001, 5))));
+        List<CustomMessageBase> reply = Send(new C2S_ItemSell(10001, 2));
+        Assert.Equal(1, Read<S2C_BagpackUpdate>(reply, CustomMessageType.PLAYER_BAG_UPDATE).itemBack[0].number);
+        Assert.Equal(100, Read<S2C_PlayerSimpleInfo>(reply, CustomMessageType.PLAYER_INFO_UPDATE).coins);
+        Assert.Contains(reply, m => m.msgType == CustomMessageType.ITEM_SELL_SUCCED);
+        Assert.Equal(1, Player.items[0].number);
+        Assert.Equal(100, Player.coins);
+    }
+
+    [Fact]
+    public void SaveThenLoadGivesBackTheSamePlayer()
+    {
+        Player.coins = 1234;
+        Player.energyCan = 56;
+        Player.Buffs.Add(new Buff(90005, 2));
+        Send(new C2S_SignIn());
+        string saved = JsonMapper.ToJson(Player);
+        PersistenceDataManager.Save();
+        Assert.DoesNotContain("nickName", File.ReadAllText(Path.Combine(EngineHost.PersistentDataPath, "save.dat")));
+        PersistenceDataManager.ClearPlayer();
+        Assert.Equal(saved, JsonMapper.ToJson(Player));
+        Assert.Equal(1734, Player.coins);
+    }
+
+    [Fact]
+    public void MallInfoListsTheGoodsAndFirstChargeFlags()
+    {
+        List<CustomMessageBase> reply = Send(new C2S_EmpytMessage("mall/getMallInfo"));
+        S2C_Mall mall = Read<S2C_Mall>(reply, CustomMessageType.MALL_GETMALLINFO);
+        Assert.Equal(Data.m_dicStaticMallData.Count, mall.mall.Count);
+        Assert.Equal(10, mall.mall.Find(m => m.id == 20001).price);
+        S2C_FirstRecharge first = Read<S2C_FirstRecharge>(reply, CustomMessageType.FIRST_RECHARGE_INFO);
+        Assert.Equal(mall.mall.FindAll(m => m.itemType == 1).Count, first.firstCharge.Length);
+        Assert.All(first.firstCharge, f => Assert.Equal(0, f.fistCharge));
+    }
+
+    [Fact]
+    public void MallBuyTradesEnergyCansForCoinsAndStamina()
+    {
+        Assert.Equal(ErrorMessageConstant.CAN_NOT_ENOUGH, Error(Send(new C2S_BuyItem(20001))));
+        Player.energyCan = 20;
+        Player.power = 30;
+        List<CustomMessageBase> reply = Send(new C2S_BuyItem(20001));
+        Assert.Contains(reply, m => m.msgType == CustomMessageType.MALL_BUY_SUCCED);
+        Assert.Contains(reply, m => m.msgType == CustomMessageType.PLAYER_INFO_UPDATE && m.DeSerialize<S2C_PlayerSimpleInfo>().coins == 1000);
+        Send(new C2S_BuyItem(30001));
+        Assert.Equal(1000, Player.coins);
+        Assert.Equal(0, Player.energyCan);
+        Assert.Equal(40, Player.power);
+    }
+
+    [Fact]
+    public void VipInfosComeFromTheTable()
+    {
+        S2C_VipInfo info = Read<S2C_VipInfo>(Send(new C2S_EmpytMessage("vip/getInfos")), CustomMessageType.VIP_GETINFO);
+        Assert.Equal(Data.m_dicStaticVIPData.Count, info.vipinfos.Count);
+        Assert.Equal(Data.m_dicStaticVIPData[1].expPercent, info.vipinfos[1].pointsPercent);
+        Assert.Equal(Data.m_dicStaticVIPData[1].experience, info.vipinfos[1].experience);
+    }
+
+    [Fact]
+    public void VipGiftIsGivenOncePerLevelReached()
+    {
+        Player.vipLevel = 1;
+        Assert.Equal(ErrorMessageConstant.REWARD_NOT_REACHED, Error(Send(new C2S_VipGet(2))));
+        List<CustomMessageBase> reply = Send(new C2S_VipGet(1));
+        Assert.Contains(reply, m => m.msgType == CustomMessageType.VIP_PACK_GET);
+        Assert.Equal(2, Read<S2C_VipPackage>(reply, CustomMessageType.VIP_PACKAGE_GET_INFO).resultVIP);
+        Assert.Equal(Data.m_dicStaticVIPData[1].gold, Player.coins);
+        Assert.Equal(Data.m_dicStaticVIPData[1].energyBottle, Player.energyCan);
+        Assert.Equal(ErrorMessageConstant.REWARD_ALREADY_GET, Error(Send(new C2S_VipGet(1))));
+        Assert.Equal(2, Player.persistenceData[PersistenceDataKeyConstant.VIP_REWARD_GET]);
+    }
+
+    [Fact]
+    public void TaskRewardIsGivenOnceWhenItsLevelsAreWon()
+    {
+        StaticTaskData task = new List<StaticTaskData>(Data.m_dicAllStaticTaskData.Values).Find(t => t.conditionType == TaskConstant.CONDITION_TYPE_COMPLETE_LEVEL && t.taskType <= 2);
+        Assert.False(Read<S2C_TaskResult>(Send(new C2S_GetReward(task.taskId)), CustomMessageType.TASK_GETREWARD).success);
+        for (int i = 0; i < task.conditionValue; i++)
+        {
+            Send(new C2S_GameStart(1));
+            Send(Settle(1, 1, 0, 0));
+        }
+        S2C_TaskInfo infos = Read<S2C_TaskInfo>(Send(new C2S_EmpytMessage("task/getInfos")), CustomMessageType.TASK_GETTASKINFO);
+        S2C_TaskInfoMessage info = infos.taskInfos.Find(t => t.taskId == task.taskId);
+        Assert.Equal(info.targetProgress, info.progress);
+        int coins = Player.coins;
+        S2C_TaskResult result = Read<S2C_TaskResult>(Send(new C2S_GetReward(task.taskId)), CustomMessageType.TASK_GETREWARD);
+        Assert.True(result.success);
+        Assert.Equal(coins + (task.rewardType1 == GeneralConstant.COIN ? task.rewardNum1 : 0), Player.coins);
+        Assert.False(Read<S2C_TaskResult>(Send(new C2S_GetReward(task.taskId)), CustomMessageType.TASK_GETREWARD).success);
+        infos = Read<S2C_TaskInfo>(Send(new C2S_EmpytMessage("task/getInfos")), CustomMessageType.TASK_GETTASKINFO);
+        Assert.DoesNotContain(infos.taskInfos, t => t.taskId == task.taskId);
+    }
+
+    [Fact]
+    public void RankShowsThePlayersBestScore()
+    {
+        Player.LastHighScore = 321;
+        List<CustomMessageBase> reply = Send(new C2S_RankInfo());
+        S2C_RankInfo rank = Read<S2C_RankInfo>(reply, CustomMessageType.RANK_LIST);
+        Assert.Equal("小玩家", rank.rankList[0].nickName);
+        Assert.Equal(321, rank.rankList[0].score);
+        Assert.Equal(1, Read<S2C_PlayerRankInfo>(reply, CustomMessageType.RANK_PLAYER_INFO).lastRank);
+    }
+
+    [Fact]
+    public void NicknameLetsAFailedLoginGoOn()
+    {
+        Player.nickName = null;
+        Assert.Contains(Send(new C2S_LoginInfo("device", "")), m => m.msgType == CustomMessageType.PLAYER_INIT_RESULTCODE);
+        List<CustomMessageBase> reply = Send(new C2S_CraetNickName("Neo"));
+        Assert.Equal("Neo", Read<S2C_PlayerInfoData>(reply, CustomMessageType.PLAYER_INFO).nickName);
+        Assert.Equal("Neo", Player.nickName);
+    }
+
+    [Fact]
+    public void MonthCardGivesItsCansOnceADay()
+    {
+        S2C_MonthCardInfo none = Read<S2C_MonthCardInfo>(Send(new C2S_GetMonthCardInfo()), CustomMessageType.DAILY_GET);
+        Assert.Equal(-1, none.result);
+        Assert.Equal(0, none.leftDay);
+        Player.monthCardLeftDays = 3;
+        S2C_MonthCardInfo today = Read<S2C_MonthCardInfo>(Send(new C2S_GetMonthCardInfo()), CustomMessageType.DAILY_GET);
+        int cans = Data.m_dicStaticMallData[MallAction.MONTH_CARD].parameter1;
+        Assert.Equal(cans, today.result);
+        Assert.Equal(2, today.leftDay);
+        Assert.Equal(-1, Read<S2C_MonthCardInfo>(Send(new C2S_GetMonthCardInfo()), CustomMessageType.DAILY_GET).result);
+        Assert.Equal(cans, Player.energyCan);
+    }
+
+    [Fact]
+    public void SpendActivitiesRewardTodaysSpendingOnce()
+    {
+        Assert.Equal(ErrorMessageConstant.REWARD_NOT_REACHED, Error(Send(new C2S_GetECACReward(101))));
+        Player.energyCan = 60;
+        Player.energyCan -= 50;
+        Assert.Equal(50, Read<S2C_ResultCode>(Send(new C2S_GetECAC()), CustomMessageType.GET_EC_AC_INFO).resultCode);
+        Assert.Contains(Send(new C2S_GetECACReward(101)), m => m.msgType == CustomMessageType.GET_ACTIVITY_SUCCED);
+        Assert.Equal(Data.DicStaticActivityECSpendData[0].rewardNum1, Player.coins);
+        Assert.Equal(ErrorMessageConstant.REWARD_ALREADY_GET, Error(Send(new C2S_GetECACReward(101))));
+        Player.money = 0;
+        Send(new IAPController.C2SBuyByRMB(10002, "mall/charge"));
+        Assert.Equal(60, Read<S2C_ResultCode>(Send(new C2S_GetRMBAC()), CustomMessageType.GET_RMB_AC_INFO).resultCode);
+        Assert.Contains(Send(new C2S_GetRMBACReward(201)), m => m.msgType == CustomMessageType.GET_ACTIVITY_SUCCED);
+        Assert.Equal(10 + 120 + Data.DicStaticActivityRMBSpendData[0].rewardNum1, Player.energyCan);
+    }
+
+    [Fact]
+    public void PowerActivityGivesStaminaInItsWindows()
+    {
+        StaticActiviyPowerData power = Data.DicStaticActivityPowerData;
+        TimeSpan now = DateTime.Now.TimeOfDay;
+        bool open = (now >= TimeSpan.Parse(power.startTime1) && now < TimeSpan.Parse(power.endTime1))
+            || (now >= TimeSpan.Parse(power.startTime2) && now < TimeSpan.Parse(power.endTime2));
+        Assert.Equal(open ? 1 : 0, Read<S2C_ResultCode>(Send(new C2S_GetPowerAC()), CustomMessageType.GET_POWER_AC_INFO).resultCode);
+        List<CustomMessageBase> reply = Send(new C2S_GetPowerReward(power.id));
+        if (open)
+        {
+            Assert.Equal(50 + power.rewardNum1, Player.power);
+            Assert.Equal(ErrorMessageConstant.REWARD_ALREADY_GET, Error(Send(new C2S_GetPowerReward(power.id))));
+        }
+        else
+        {
+            Assert.Equal(ErrorMessageConstant.REWARD_NOT_REACHED, Error(reply));
+        }
+    }
+
+    [Fact]
+    public void ChargeGivesCansMoneyVipAndTheFirstChargeBonusOnce()
+    {
+        List<CustomMessageBase> reply = Send(new IAPController.C2SBuyByRMB(10002, "mall/charge"));
+        S2C_PlayerSimpleInfo simple = Read<S2C_PlayerSimpleInfo>(reply, CustomMessageType.PLAYER_INFO_UPDATE);
+        Assert.Equal(120, simple.energyCan);
+        Assert.Equal(60, simple.money);
+        Assert.Equal(new List<StaticVipData>(Data.m_dicStaticVIPData.Values).FindLast(v => v.experience <= 60).level, simple.vipLevel);
+        S2C_FirstRecharge first = Read<S2C_FirstRecharge>(reply, CustomMessageType.FIRST_RECHARGE);
+        Assert.Equal(10002, first.firstCharge[0].itemId);
+        Assert.Equal(1, first.firstCharge[0].fistCharge);
+        Assert.Contains(reply, m => m.msgType == CustomMessageType.RECHARGE_SUCCED);
+        reply = Send(new IAPController.C2SBuyByRMB(10002, "mall/charge"));
+        Assert.DoesNotContain(reply, m => m.msgType == CustomMessageType.FIRST_RECHARGE);
+        Assert.Equal(180, Player.energyCan);
+        Assert.Equal(120, Player.money);
+        Assert.Equal(PersistenceDataKeyConstant.ITEM_10002, Player.persistenceData[PersistenceDataKeyConstant.FIRST_CHARGE]);
+    }
+
+    [Fact]
+    public void MonthCardPurchaseGivesTodaysCansAndThirtyDays()
+    {
+        int cans = Data.m_dicStaticMallData[MallAction.MONTH_CARD].parameter1;
+        S2C_MonthCardInfo bought = Read<S2C_MonthCardInfo>(Send(new IAPController.C2SBuyByRMB(10001, "mall/buyMonthCard")), CustomMessageType.MONTH_CARD_XETRA_REWARD);
+        Assert.Equal(cans, bought.result);
+        Assert.Equal(29, bought.leftDay);
+        Assert.Equal(-1, Read<S2C_MonthCardInfo>(Send(new C2S_GetMonthCardInfo()), CustomMessageType.DAILY_GET).result);
+        Assert.Equal(cans, Player.energyCan);
+        Assert.Equal(29, Player.monthCardLeftDays);
+    }
+
+    [Fact]
+    public void GiftPacksGiveTheirGoodsAndKeepTheirFlags()
+    {
+        List<CustomMessageBase> reply = Send(new IAPController.C2SBuyByRMB(50001, "mall/buyByRMB"));
+        Assert.Contains(reply, m => m.msgType == CustomMessageType.BUY_RMB_PACK_SUCCED);
+        PackgeGiftData flag = Read<S2C_PackgeGiftInfo>(reply, CustomMessageType.UPDATE_PACKGE_INFO).mallInfos[0];
+        Assert.Equal(50001, flag.mallId);
+        Assert.Equal(1, flag.mallData);
+        Assert.Equal(50, Player.energyCan);
+        Assert.Equal(2, Player.items[0].number);
+        Assert.Equal(ErrorMessageConstant.REWARD_ALREADY_GET, Error(Send(new IAPController.C2SBuyByRMB(50001, "mall/buyByRMB"))));
+        reply = Send(new IAPController.C2SBuyByRMB(50003, "mall/buyByRMB"));
+        Assert.Equal(10401, Read<S2C_RoleUpdate>(reply, CustomMessageType.PLAYER_ROLEINFO_UPDATE).roleId);
+        Assert.Equal(1, Player.persistenceData[PersistenceDataKeyConstant.MALL_50003]);
+        Assert.Equal(ErrorMessageConstant.REWARD_ALREADY_GET, Error(Send(new IAPController.C2SBuyByRMB(50003, "mall/buyByRMB"))));
+        Assert.Equal(2, Player.roles.Count);
+    }
+
+    [Fact]
+    public void ReviveIsFreeFirstThenCostsFiftyCans()
+    {
+        List<CustomMessageBase> reply = Send(new IAPController.C2SBuyByRMB(60001, "mall/buyReBorn"));
+        Assert.Equal(1, Read<S2C_ResultCode>(reply, CustomMessageType.BUY_RELIVE_SUCCED).resultCode);
+        Assert.Equal(1, Read<S2C_ResultCode>(reply, CustomMessageType.RELIVE_TIMES).resultCode);
+        reply = Send(new IAPController.C2SBuyByRMB(60001, "mall/buyReBorn"));
+        Assert.Equal(ErrorMessageConstant.CAN_NOT_ENOUGH, Error(reply));
+        Assert.Equal(0, Read<S2C_ResultCode>(reply, CustomMessageType.BUY_RELIVE_SUCCED).resultCode);
+        Player.energyCan = 50;
+        reply = Send(new IAPController.C2SBuyByRMB(60001, "mall/buyReBorn"));
+        Assert.Equal(1, Read<S2C_ResultCode>(reply, CustomMessageType.BUY_RELIVE_SUCCED).resultCode);
+        Assert.Equal(2, Player.dailyData[DailyDataKeyConstant.REBORN]);
+        Assert.Equal(0, Player.energyCan);
+    }
+}
