@@ -18,7 +18,10 @@ public static class Commands
             case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), arg, true)); EngineHost.Step(); break;
             case "wait": EngineHost.Run(float.Parse(arg, CultureInfo.InvariantCulture)); break;
             case "press": GUILayout.Press(arg + (parts.Length > 2 ? " " + parts[2] : "")); EngineHost.Step(); break;
+            case "swipe": Swipe(arg); break;
             case "show": Show(output); break;
+            case "pause": EngineHost.Pause(true); break;
+            case "resume": EngineHost.Pause(false); break;
             case "quit": EngineHost.Quit(); break;
             default: output.WriteLine("unknown command: " + parts[0]); break;
         }
@@ -33,6 +36,28 @@ public static class Commands
             && (go.GetComponent<Collider2D>() == null || go.GetComponent<Collider2D>().enabled));
         if (found.Count == 0) throw new ArgumentException("no active item named " + name);
         UICamera.Notify(found[index < 0 ? found.Count - 1 : index], "OnClick", null);
+        Input.SetMouse(Input.mousePosition, true); // the finger's press, seen by Input in the next frame
+    }
+
+    /// <summary>A finger drawn a quarter of the screen left, right, up or down over four frames, as the touch screen reports it.</summary>
+    public static void Swipe(string direction)
+    {
+        Vector2 step = new Vector2(Screen.width, Screen.height) / 16f;
+        switch (direction)
+        {
+            case "left": step = new Vector2(-step.x, 0); break;
+            case "right": step = new Vector2(step.x, 0); break;
+            case "up": step = new Vector2(0, step.y); break;
+            case "down": step = new Vector2(0, -step.y); break;
+            default: throw new ArgumentException("swipe left, right, up or down");
+        }
+        Vector2 at = new Vector2(Screen.width, Screen.height) / 2f;
+        for (int i = 0; i <= 4; i++)
+        {
+            TouchPhase phase = i == 0 ? TouchPhase.Began : i < 4 ? TouchPhase.Moved : TouchPhase.Ended;
+            Input.SetTouches(new Touch { position = at + step * i, deltaPosition = i == 0 ? Vector2.zero : step, phase = phase });
+            EngineHost.Step();
+        }
     }
 
     /// <summary>Writes text into a label (an input's text), or into the index-th field of a developer panel (#N).</summary>
@@ -74,7 +99,9 @@ public static class Commands
         string detail = "";
         UILabel label = t.GetComponent<UILabel>();
         UISprite sprite = t.GetComponent<UISprite>();
+        UI2DSprite sprite2D = t.GetComponent<UI2DSprite>();
         if (label != null) detail = " \"" + label.text + "\"";
+        else if (sprite2D != null) detail = sprite2D.enabled ? " [on]" : " [off]";
         else if (sprite != null) detail = " [" + sprite.spriteName + (sprite.fillAmount < 1f ? " " + sprite.fillAmount.ToString("0.##", CultureInfo.InvariantCulture) : "") + "]";
         if (detail.Length > 0 || t.name.Contains("_") || depth == 1)
             output.WriteLine(new string(' ', depth * 2) + t.name + detail);

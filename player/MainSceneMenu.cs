@@ -5,8 +5,8 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-    /// <summary>How many level markers SelectLevel holds on the story map.</summary>
-    const int LevelMarkers = 10;
+    /// <summary>How many level markers SelectLevel holds on the story map: one per story level (BattleScene type 1).</summary>
+    const int LevelMarkers = 4;
 
     static void BuildMainScene()
     {
@@ -41,7 +41,6 @@ public static partial class Scenes
         guidance.InGameCtrlObj = inGameCtrl;
 
         SelectLevel selectLevel = Make("SelectLevel").AddComponent<SelectLevel>();
-        selectLevel.mapCamera = Make("MapCamera", selectLevel.gameObject).AddComponent<Camera>();
         selectLevel.uiCamera = uiCamera;
         selectLevel.cameraTargetPos = Make("CameraTargetPos", selectLevel.gameObject).transform;
         selectLevel.cameraTargetPos.position = new Vector3(0, 30, -20);
@@ -52,11 +51,29 @@ public static partial class Scenes
             selectLevel.target_3dPos[i].position = new Vector3((i % 2) * 6 - 3, 0, i * 10);
         }
 
-        Make("RoleModPa", null, 8);
+        GameObject roleModPa = Make("RoleModPa", null, 8);
         GameObject characterCamera = Make("CharacterCamera");
         characterCamera.AddComponent<Camera>();
+        MainSceneCameraCtrl characterCameraCtrl = characterCamera.AddComponent<MainSceneCameraCtrl>();
+        characterCameraCtrl.mainCamera = characterCamera.GetComponent<Camera>();
+        characterCameraCtrl.roateTarget = roleModPa.transform;
+        characterCameraCtrl.targetTr = Make("CharacterZoomPoint", roleModPa).transform;
+        characterCameraCtrl.minCameraHight = 0.5f;
+        characterCameraCtrl.maxCamerHight = 2f;
+        Make("DragCharacter", uiRoot, 15).AddComponent<BoxCollider>().gameObject.AddComponent<DargMove>();
         Make("Sun").AddComponent<LightRoate>();
-        MainSceneRun.Build();
+        Make("Water", mainScene.mapObs[0]).AddComponent<Renderer>().gameObject.AddComponent<WaterSimple>();
+        UV_Anim billboard = Make("Billboard", mainScene.mapObs[0]).AddComponent<Renderer>().gameObject.AddComponent<UV_Anim>();
+        billboard.countX = 4;
+        billboard.countY = 2;
+        Make("Buildings", mainScene.mapObs[1]).AddComponent<MeshLightmapSetting>().lightmapIndex = 0;
+        GameObject npc = Make("Npc", mainScene.NpcObjs);
+        AnimSpeed npcSpeed = npc.AddComponent<AnimSpeed>();
+        npcSpeed.anim = npc.AddComponent<Animation>();
+        npcSpeed.animName = "idle";
+        npcSpeed.speed = 1f;
+        npc.AddComponent<SwitchAnimation>().mainCharAnimation = npcSpeed.anim;
+        selectLevel.mapCamera = MainSceneRun.Build();
         Activate();
     }
 }

@@ -10,7 +10,8 @@ public static class MainSceneRun
     const int GroundLayer = 10;
     const int MonsterHideLayer = 30;
 
-    public static void Build()
+    /// <summary>Builds the run's objects and hands back the main camera, which the story map also looks through.</summary>
+    public static Camera Build()
     {
         // The player root moves forward; the hero's points, the camera rig and the camera's rest point ride on it.
         RoleMoveCtrl roleMove = Scenes.Make("PlayerParent").AddComponent<RoleMoveCtrl>();
@@ -94,6 +95,7 @@ public static class MainSceneRun
         Pool(pools, "QTETrigger", "MainGame/QTE/");
         Pool(pools, "QTEPropCreater", "MainGame/QTE/");
         Pool(pools, "NumEff", "MainGame/NumEff/");
+        return camera;
     }
 
     static void Pool(GameObject parent, string name, string prefabPath)

@@ -78,9 +78,10 @@ namespace UnityEngine
         T[] Collect<T>(bool deep, bool includeInactive, bool firstOnly)
         {
             List<T> list = new List<T>();
+            // The object itself is searched whatever its state; only inactive children are left out.
             Walk(this, o =>
             {
-                if (firstOnly && list.Count > 0 || !includeInactive && !o.activeInHierarchy) return false;
+                if (firstOnly && list.Count > 0 || !includeInactive && !o.activeInHierarchy && o != this) return false;
                 foreach (Component c in o.components) if (c is T t) list.Add(t);
                 return deep;
             });

@@ -129,7 +129,7 @@ namespace UnityEngine
             Type element = type.IsArray ? type.GetElementType() : type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) ? type.GetGenericArguments()[0] : null;
             if (element != null)
             {
-                string[] parts = value.Length == 0 ? new string[0] : value.Split(',');
+                string[] parts = value.Length == 0 ? new string[0] : value.Split(element == typeof(Vector3) || element == typeof(Vector2) || element == typeof(Color) ? ';' : ',');
                 Array arr = Array.CreateInstance(element, parts.Length);
                 for (int i = 0; i < parts.Length; i++) arr.SetValue(Convert(parts[i], element, root), i);
                 if (type.IsArray) return arr;

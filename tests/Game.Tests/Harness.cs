@@ -2,6 +2,8 @@
 // persistent data in a fresh temporary folder, so each test begins as a new install.
 using System;
 using System.IO;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
@@ -9,14 +11,35 @@ using Xunit;
 
 public static class Harness
 {
-    /// <summary>A fresh engine, save folder and game session, scenes registered as the start registers them.</summary>
-    public static void Start(string device = "test-device")
+    /// <summary>A fresh engine, save folder (or the given one, for a later start) and game session, scenes registered as the start registers them.</summary>
+    public static void Start(string device = "test-device", string data = null)
     {
         EngineHost.Reset();
+        ResetGameStatics();
+        data = data ?? Path.Combine(Path.GetTempPath(), "runner-tests", Guid.NewGuid().ToString("N"));
+        Program.Configure(new[] { "--data", data, "--device", device, "--resources", ResourcesFolder() });
+    }
+
+    /// <summary>The repository's Assets/Resources, found from this file, wherever the build output lies.</summary>
+    static string ResourcesFolder([CallerFilePath] string file = "")
+    {
+        return Path.Combine(Path.GetDirectoryName(file), "..", "..", "Assets", "Resources");
+    }
+
+    /// <summary>The game's static state that outlives a scene, as a new process has it.</summary>
+    static void ResetGameStatics()
+    {
         PersistenceDataManager.ClearPlayer();
         CoreDataManager.LoginSucces = false;
-        string data = Path.Combine(Path.GetTempPath(), "runner-tests", Guid.NewGuid().ToString("N"));
-        Program.Configure(new[] { "--data", data, "--device", device });
+        CoreDataManager.Instance.ReliveCount = 0;
+        CoreDataManager.Instance.loginAction = null;
+        CoreDataManager.Instance.IsWaitGuidance = false;
+        GameManager.gameBase = null;
+        MainGameBase.ClearRole();
+        MainGameBase.GameStart = MainGameBase.GameOver = MainGameBase.GamePause = false;
+        // The lazy singletons holding scene objects (the music source, the dialogue UI) begin again.
+        foreach (Type lazy in new[] { typeof(SoundManager), typeof(ChatManager) })
+            lazy.GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
     }
 
     /// <summary>Runs one of the start's commands and returns what it printed.</summary>

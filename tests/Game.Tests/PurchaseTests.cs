@@ -1,0 +1,124 @@
+// Purchases from their screens in the running MainScene: each buy button reaches IAPController.Pay and the
+// billing stand-in, which answers unpaid; a paid result comes only from a test's own ReportPayResult call.
+using System;
+using UnityEngine;
+using Xunit;
+
+public class PurchaseTests : IDisposable
+{
+    public PurchaseTests()
+    {
+        Harness.Start();
+        Dispose();
+        EngineHost.LoadScene(1);
+        Harness.Do("wait 6");
+        Harness.Do("click Btn_Login");
+        Harness.Do("wait 1");
+        Harness.Do("click Btn_Close"); // the sign-in calendar
+    }
+
+    /// <summary>The run and revive state a test's run leaves in statics, cleared as a new process has it.</summary>
+    public void Dispose()
+    {
+        GameManager.gameBase = null;
+        MainGameBase.ClearRole();
+        MainGameBase.GameStart = MainGameBase.GameOver = MainGameBase.GamePause = false;
+        CoreDataManager.Instance.ReliveCount = 0;
+    }
+
+    static POPlayerData Player { get { return PersistenceDataManager.Player; } }
+
+    /// <summary>The recharge screen's row of 10003 (rows in PowerMallInfo order: 10001, 10002, 10003, ...).</summary>
+    static void BuyCansFromTheRechargeScreen()
+    {
+        Harness.Do("click Btn_EnergyRecharge");
+        Harness.Do("wait 0.5");
+        Assert.Equal(10003, CoreDataManager.PowerMallInfo[2].id);
+        Harness.Do("click Btn_Get 2");
+    }
+
+    [Fact]
+    public void UnpaidRechargeShowsTheFailureAndGrantsNothing()
+    {
+        BuyCansFromTheRechargeScreen();
+        Assert.Contains("购买失败", Harness.Do("show"));
+        Harness.Do("click Btn_ToDo");
+        Assert.Equal(1f, Time.timeScale);
+        Harness.Do("wait 0.5");
+        Assert.Equal(0, Player.energyCan);
+        Assert.Equal(0, Player.money);
+        Assert.Equal(0, CoreDataManager.PlayerInfoData.energyCan);
+    }
+
+    [Fact]
+    public void PaidRechargeIsGrantedOnce()
+    {
+        StaticMallData pack = CoreStaticDataManager.instance.m_dicStaticMallData[10003];
+        BuyCansFromTheRechargeScreen();
+        AndroidJavaObject.ReportPayResult("10003&&&1&ok");
+        Harness.Do("wait 0.5");
+        Assert.Contains("充值成功", Harness.Do("show"));
+        Harness.Do("wait 1");
+        // the first charge of a pack doubles its cans and sets its first-charge flag
+        Assert.Equal(2 * pack.parameter1, Player.energyCan);
+        Assert.Equal(2 * pack.parameter1, CoreDataManager.PlayerInfoData.energyCan);
+        Assert.Equal(pack.price, Player.money);
+        Assert.Equal(1, Array.Find(CoreDataManager.FirstRechargeInfo.firstCharge, f => f.itemId == 10003).fistCharge);
+    }
+
+    [Fact]
+    public void ExitDialogQuits()
+    {
+        Harness.Do("key Escape");
+        Assert.Contains("ExitViewUI", Harness.Do("show"));
+        Assert.False(EngineHost.QuitRequested);
+        Harness.Do("click Btn_Sure");
+        Harness.Do("wait 0.1");
+        Assert.True(EngineHost.QuitRequested);
+    }
+
+    [Fact]
+    public void SettingsExitQuits()
+    {
+        Harness.Do("click Btn_Setting");
+        Harness.Do("click Btn_Exit");
+        Harness.Do("wait 0.1");
+        Assert.True(EngineHost.QuitRequested);
+    }
+
+    /// <summary>The revive offer of a run, opened by the run's own revive entry (MainGameBase.Relive).</summary>
+    static void OpenTheReviveInARun()
+    {
+        Harness.Do("click Btn_Start");
+        Harness.Do("wait 1");
+        Harness.Do("click Btn_Sure");
+        Harness.Do("wait 8");
+        GameManager.gameBase.Relive();
+        Harness.Do("wait 4");
+        Assert.Contains("0.1元信息费(每日首次复活)", Harness.Do("show"));
+        Harness.Do("click Btn_ReliveView_Relive");
+    }
+
+    [Fact]
+    public void UnpaidReviveShowsTheFailureThenGivesUp()
+    {
+        OpenTheReviveInARun();
+        Assert.Contains("购买失败", Harness.Do("show"));
+        Harness.Do("click Btn_ToDo");
+        Harness.Do("wait 1");
+        Assert.Equal(0, Player.dailyData[ServerSimulation.DailyDataKeyConstant.REBORN]);
+        Assert.Contains("GameFailUI", Harness.Do("show"));
+    }
+
+    [Fact]
+    public void PaidReviveRevivesOnce()
+    {
+        OpenTheReviveInARun();
+        AndroidJavaObject.ReportPayResult("60001&&&1&ok");
+        Harness.Do("wait 1");
+        Assert.Equal(1, Player.dailyData[ServerSimulation.DailyDataKeyConstant.REBORN]);
+        Assert.Equal(1, CoreDataManager.Instance.ReliveCount);
+        Assert.False(MainGameBase.GameOver);
+        Assert.Equal(1f, Time.timeScale);
+    }
+}
