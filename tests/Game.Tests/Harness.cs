@@ -34,6 +34,7 @@ public static class Harness
         CoreDataManager.Instance.ReliveCount = 0;
         CoreDataManager.Instance.loginAction = null;
         CoreDataManager.Instance.IsWaitGuidance = false;
+        CoreDataManager.SelectedRoleData = CoreDataManager.RealRoleData = null;
         GameManager.gameBase = null;
         MainGameBase.ClearRole();
         MainGameBase.GameStart = MainGameBase.GameOver = MainGameBase.GamePause = false;

@@ -1,0 +1,438 @@
+// The menu jobs of issue 7, clicked through the running MainScene as the start builds it, reading the shown figures.
+// A new player is first led into the tutorial; the menu is reached the plainest way the code offers: the developer
+// console (ServerTest scene) sends game/getRookiePackage {"rookie":11}, the request the tutorial's last step sends.
+using System;
+using UnityEngine;
+using Xunit;
+
+public class MenuJobTests
+{
+    static void Login()
+    {
+        Harness.Start();
+        EngineHost.LoadScene(Scenes.IndexOf("ServerTest"));
+        Do("type #0 game/getRookiePackage", "type #1 {\"rookie\":11}", "press Send");
+        EngineHost.LoadScene(1);
+        Do("wait 3", "click Btn_Login", "wait 1");
+    }
+
+    static void Do(params string[] commands)
+    {
+        foreach (string c in commands) Harness.Do(c);
+    }
+
+    /// <summary>Clicks each item, a second passing after each.</summary>
+    static void Click(params string[] names)
+    {
+        foreach (string n in names) Do("click " + n, "wait 1");
+    }
+
+    /// <summary>The text of the last shown label of that name.</summary>
+    static string Label(string name, int i = -1)
+    {
+        var found = Commands.FindActive(name);
+        return found[i < 0 ? found.Count - 1 : i].GetComponent<UILabel>().text;
+    }
+
+    static string[] Labels(params string[] names)
+    {
+        return Array.ConvertAll(names, n => Label(n));
+    }
+
+    /// <summary>The message the shared dialog (WarnPageUI) shows.</summary>
+    static string Said()
+    {
+        return Commands.FindActive("WarnPageUI")[0].transform.Find("Label_Description").GetComponent<UILabel>().text;
+    }
+
+    static bool Shown(string name) { return Commands.FindActive(name).Count > 0; }
+
+    /// <summary>Back to the menu's bottom bar.</summary>
+    static void Menu()
+    {
+        for (int i = 0; i < 4 && !Shown("Btn_Heros"); i++) Click("Btn_Back");
+    }
+
+    /// <summary>The story map, from the menu unless it is shown.</summary>
+    static void Map()
+    {
+        if (!Shown("Btn_CurrentLevel")) Click("Btn_Start");
+    }
+
+    /// <summary>Plays a story level from the menu or the map, closing its hints and dialogues and answering its
+    /// swipe prompts, picks a card and goes back (the scene reloads onto the map or the menu).</summary>
+    static void Win(int level)
+    {
+        Map();
+        Click("Btn_Select " + level, "Btn_Start", "Btn_Sure");
+        for (int i = 0; i < 90 && !Shown("GameSettlementUI") && !Shown("RewardViewUI"); i++)
+        {
+            foreach (string b in new[] { "Btn_ToDo", "Btn_Skip" }) if (Shown(b)) Do("click " + b);
+            foreach (string d in new[] { "up", "down", "left", "right" }) if (Shown("Obj_Finger" + char.ToUpper(d[0]) + d.Substring(1))) Do("swipe " + d);
+            Do("wait 1");
+        }
+        // a first three-star win shows its reward one item a step before the cards
+        foreach (string n in "Btn_Step1 Btn_Step2 Btn_Step3 Btn_Normal Btn_Back Btn_Back02".Split(' '))
+            if (Shown(n)) Do("click " + (n == "Btn_Normal" ? n + " 0" : n), "wait 2");
+        Do("wait 3");
+    }
+
+    /// <summary>Buys a recharge pack (row of RechargeViewUI) and answers the billing as paid, then closes the message.</summary>
+    static void Recharge(int row, int product)
+    {
+        Click("Btn_EnergyRecharge");
+        Do("click Btn_Get " + row);
+        AndroidJavaObject.ReportPayResult(product + "&&&1&ok");
+        Do("wait 1");
+        Assert.Equal("充值成功!", Said());
+        Click("Btn_ToDo");
+        Menu();
+    }
+
+    [Fact]
+    public void J04AboutFromTheLoginScreen()
+    {
+        Harness.Start();
+        EngineHost.LoadScene(1);
+        Do("wait 3");
+        Click("Btn_About");
+        Assert.Contains("客服电话", Label("Label_About"));
+        Click("Btn_Close");
+        Assert.False(Shown("Label_About"));
+        Assert.True(Shown("Btn_Login"));
+    }
+
+    [Fact]
+    public void J05HeroCarouselPicksAnOwnedHero()
+    {
+        Login();
+        Click("Btn_Battle");  // endless, with the owned hero
+        Assert.Equal("剧情关卡第三关完成后开放", Said());
+        Click("Btn_Right");
+        Assert.True(Shown("Btn_Unlock"));
+        Assert.Equal(10101, CoreDataManager.SelectedRoleData.roleId);
+        Recharge(2, 10003);
+        Click("Btn_Unlock");  // the carousel kept its hero; the unlock button recruits at once
+        Assert.Equal("招募成功", Said());
+        Click("Btn_Back01", "Btn_Left");
+        Assert.Equal(10101, CoreDataManager.SelectedRoleData.roleId);
+        Click("Btn_Right");
+        Assert.False(Shown("Btn_Unlock"));
+        Assert.Equal(10301, CoreDataManager.SelectedRoleData.roleId);
+        Assert.Equal(CoreDataManager.SelectedRoleData.fightForce.ToString(), Label("Label_FightingForce"));
+    }
+
+    [Fact]
+    public void J06TopBarShowsThePlayerAndTheStaminaCountdown()
+    {
+        Login();
+        Assert.Equal(new[] { "小玩家", "780", "500", "10", "50", "50", "4" },
+            Labels("Label_Name", "Label_FightingForce", "Label_Coin", "Label_Energy", "Label_Manual", "Label_MaxManual", "Count"));
+        Assert.False(Shown("Label_EnergyTimeDown"));
+        Click("Btn_Start", "Btn_Select 0", "Btn_Start", "Btn_Sure");
+        Do("wait 8");
+        Click("Btn_Pause", "Btn_PasueView_Back");
+        Do("wait 2");
+        Assert.Equal("45", Label("Label_Manual"));
+        Assert.Matches("^2:5[0-9]$", Label("Label_EnergyTimeDown"));
+    }
+
+    [Fact]
+    public void J09DailySignIn()
+    {
+        Login();
+        Click("Btn_SignIn");
+        Assert.Equal("本轮已签到0天,还可以补签0天", Label("Label_Title"));
+        Click("Btn_SignIn");
+        Assert.Equal("签到成功", Said());
+        Assert.Equal("1000", Label("Label_Coin"));
+        Click("Btn_ToDo", "Btn_Close");
+        Assert.Equal("本轮已签到1天,还可以补签0天", Label("Label_Title"));
+        Assert.Equal("btn_signin_green_word_fill", Commands.FindActive("Sprite_SignInBtn")[0].GetComponent<UISprite>().spriteName);
+    }
+
+    [Fact]
+    public void J10MakeUpSignInNeedsALaterRound()
+    {
+        Login();
+        Click("Btn_SignIn", "Btn_SignIn", "Btn_ToDo", "Btn_Close", "Btn_SignIn");
+        Assert.Equal("已签到", Said());
+        Assert.Equal("1000", Label("Label_Coin"));
+    }
+
+    [Fact]
+    public void J11StoryMapAndLevelDetails()
+    {
+        Login();
+        Click("Btn_Start");
+        Assert.Equal("img_round_mark_01", Commands.FindActive("Sprite_Main")[0].GetComponent<UISprite>().spriteName);
+        Click("Btn_Select 0");
+        Assert.Equal(new[] { "第1关", "得分达到0", "击败3个小怪", "击败Boss" },
+            Labels("Label_Name", "Label_Star01", "Label_Star02", "Label_Star03"));
+        Click("Btn_Close", "Btn_Select 1");
+        Assert.Equal("第2关", Label("Label_Name"));
+        Click("Btn_Start");
+        Assert.Equal("关卡未解锁", Said());
+    }
+
+    [Fact]
+    public void J12StarTotalReward()
+    {
+        Login();
+        Click("Btn_Start", "Btn_GetReward");
+        Assert.Equal("累计星星奖励(0/3)", Label("Label_Description"));
+        Click("Btn_ToDo", "Btn_Back");
+        Win(0);
+        Win(1);
+        int coins = CoreDataManager.PlayerInfoData.coins;
+        Map();
+        Click("Btn_GetReward", "Btn_ToDo");
+        Assert.Equal("领取成功", Said());
+        Assert.Equal(coins + 1000, CoreDataManager.PlayerInfoData.coins);
+    }
+
+    [Fact]
+    public void J13BuyBuffsBeforeARun()
+    {
+        Login();
+        Click("Btn_Start", "Btn_Select 0", "Btn_Start", "Btn_Get 1", "Btn_Get 3");
+        Assert.Equal(new[] { "1", "1" }, Commands.FindActive("Label_Count").ConvertAll(l => l.GetComponent<UILabel>().text));
+        Assert.Equal("200", Label("Label_Coin"));
+        Assert.Equal("5", Label("Label_Energy"));
+        Click("Btn_Get 3", "Btn_Get 3");
+        Assert.Equal("能量罐不足", Said());
+        Assert.Equal("2", Label("Label_Count"));
+    }
+
+    [Fact]
+    public void J14BuyTheRandomBuff()
+    {
+        Login();
+        Click("Btn_SignIn", "Btn_SignIn", "Btn_Close", "Btn_Close");
+        Click("Btn_Start", "Btn_Select 0", "Btn_Start");
+        Assert.Equal("", Label("Label_Random"));
+        Click("Btn_Get 0");
+        Do("wait 2");
+        Assert.NotEqual("", Label("Label_Random"));
+        Assert.Equal("500", Label("Label_Coin"));
+    }
+
+    [Fact]
+    public void J23HeroRoster()
+    {
+        Login();
+        Click("Btn_Heros");
+        Assert.Equal(new[] { "英雄", "1", "780", "120/295", "1200/2950", "110" },
+            Labels("Label_InfoView_CharacterName", "Label_InfoView_LV", "Label_InfoView_FightingForceValue", "Label_InfoView_AtkValue", "Label_InfoView_HPValue", "Label_Price"));
+        Click("Btn_Right");
+        Assert.Equal("猫女", Label("Label_InfoView_CharacterName"));
+        Assert.Equal("200", Label("Label_Price"));
+        Click("Btn_Back01");
+        Assert.True(Shown("Btn_Heros"));
+    }
+
+    [Fact]
+    public void J24RecruitAHero()
+    {
+        Login();
+        Click("Btn_Heros", "Btn_Right", "Btn_Buy");
+        Assert.True(Shown("PopPackGiftUI"));
+        Click("Btn_Close", "Btn_Back01");
+        Recharge(2, 10003);
+        Click("Btn_Heros", "Btn_Buy");  // the page reopens on the hero it showed
+        Assert.Equal("招募成功", Said());
+        Assert.Equal("450", Label("Label_Energy"));
+    }
+
+    [Fact]
+    public void J25LevelUpAndLevelAll()
+    {
+        Login();
+        Click("Btn_Heros", "Btn_Buy");
+        Assert.Equal("剧情关卡第二关完成后开放", Said());
+        Click("Btn_Back01");
+        Win(0);
+        Win(1);
+        Menu();
+        int coins = CoreDataManager.PlayerInfoData.coins;
+        Click("Btn_Heros", "Btn_Buy");
+        Assert.Equal(new[] { "2", "812", "120" }, Labels("Label_InfoView_LV", "Label_InfoView_FightingForceValue", "Label_Price"));
+        Assert.Equal(coins - 110, CoreDataManager.PlayerInfoData.coins);
+        Click("Btn_AllLevel");
+        int level = int.Parse(Label("Label_InfoView_LV"));
+        Assert.True(level > 2);
+        // up to what the coins pay for
+        Assert.True(CoreDataManager.PlayerInfoData.coins < CoreStaticDataManager.instance.m_dicStaticNeedMatieralData[level - 1].MaterialCount01);
+    }
+
+    [Fact]
+    public void J26StarUp()
+    {
+        Login();
+        Recharge(2, 10003);
+        Click("Btn_Store", "Btn_Coin");
+        for (int i = 0; i < 6; i++) Click("Btn_Get");
+        Click("Btn_Close");
+        Menu();
+        Win(0);
+        Win(1);
+        Menu();
+        Click("Btn_Heros", "Btn_AllLevel");
+        Assert.Equal("20", Label("Label_InfoView_LV"));
+        Assert.Equal("img_charactor_word_rise", Commands.FindActive("Sprite_InfoView_Title")[0].GetComponent<UISprite>().spriteName);
+        // the cards of the runs are random: short of materials, the code says so
+        if (CoreDataManager.Instance.GetItemCount(10001) < 2 || CoreDataManager.Instance.GetItemCount(10002) < 1)
+        {
+            Click("Btn_Buy");
+            Assert.Equal("升星材料不足,请购买材料", Said());
+            Click("Btn_ToDo", "Btn_Close");
+        }
+        Click("Btn_Back01");
+        // the materials: the gifts of VIP levels 1 and 2, the star-total reward
+        Click("Btn_Store", "Btn_Recharge", "Btn_Privilege", "Btn_Get 0", "Btn_Close", "Btn_Get 1", "Btn_Close");
+        Menu();
+        Map();
+        Click("Btn_GetReward", "Btn_ToDo", "Btn_Back", "Btn_Heros");
+        int coins = CoreDataManager.PlayerInfoData.coins;
+        Click("Btn_Buy");
+        Assert.Equal(10102, CoreDataManager.RoleBack.rolesBack[0].roleId);
+        Assert.Equal(coins - 2000, CoreDataManager.PlayerInfoData.coins);
+        Assert.Equal(new[] { "20", "img_charactor_word_up" }, new[] { Label("Label_InfoView_LV"), Commands.FindActive("Sprite_InfoView_Title")[0].GetComponent<UISprite>().spriteName });
+    }
+
+    [Fact]
+    public void J27BagAndSell()
+    {
+        Login();
+        Click("Btn_Bag", "Btn_Item");
+        Assert.Equal(new[] { "材料1", "1", "升星材料" }, Labels("Label_ItemName", "Label_ItemCount", "Label_ItemDescription"));
+        Click("Btn_ItemSell", "Btn_ItemSell_Add");
+        // no more than is held
+        Assert.Equal(new[] { "1", "50" }, Labels("Label_ItemSell_CurrCount", "Label_ItemSell_Return"));
+        Click("Btn_ItemSell_Sell");
+        Assert.StartsWith("出售成功", Said());
+        Assert.Equal("550", Label("Label_Coin"));
+        Assert.False(Shown("Btn_Item"));
+    }
+
+    [Fact]
+    public void J29BuyCoins()
+    {
+        Login();
+        Click("Btn_Store", "Btn_Coin");
+        Assert.Equal("10", Label("Label_Price"));
+        Click("Btn_Get");
+        Assert.Equal("购买成功", Said());
+        Assert.Equal(new[] { "1500", "0" }, Labels("Label_Coin", "Label_Energy"));
+        Click("Btn_Get");
+        Assert.Equal("能量罐不足", Said());
+    }
+
+    [Fact]
+    public void J30BuyStamina()
+    {
+        Login();
+        Click("Btn_Store", "Btn_Manual", "Btn_Get");
+        Assert.Equal("购买成功", Said());
+        Assert.Equal(new[] { "60", "0" }, Labels("Label_Manual", "Label_Energy"));
+        Click("Btn_Get");
+        Assert.Equal("能量罐不足", Said());
+    }
+
+    [Fact]
+    public void J33VipPrivilegesAndGifts()
+    {
+        Login();
+        Click("Btn_Store", "Btn_Recharge", "Btn_Privilege");
+        Assert.Equal(new[] { "0", "6", "VIP1特权" }, Array.ConvertAll(new[] { "Label_VipProgres", "Label_VipMax", "Label_LabelTitle" }, l => Commands.FindActive(l)[0].GetComponent<UILabel>().text));
+        Click("Btn_Get 0");  // greyed until reached
+        Assert.Equal("500", Label("Label_Coin"));
+        Menu();
+        Recharge(1, 10002);
+        Click("Btn_Store", "Btn_Recharge", "Btn_Privilege", "Btn_Get 0");
+        Assert.Equal("领取礼包成功", Said());
+        Assert.Equal(new[] { "1500", "140" }, Labels("Label_Coin", "Label_Energy"));
+        Click("Btn_ToDo");
+        Assert.Equal("已领取", Commands.FindActive("Label_Btn")[0].GetComponent<UILabel>().text);
+    }
+
+    [Fact]
+    public void J35TopUpPromptThenTheRetriedPurchase()
+    {
+        Login();
+        Click("Btn_Start", "Btn_Select 0", "Btn_Start", "Btn_Get 1", "Btn_Get 1");
+        Assert.Equal("金币不足，请前往充值金币", Said());
+        Click("Btn_ToDo");
+        Assert.True(Shown("CoinViewUI"));
+        Click("Btn_Get", "Btn_Close", "Btn_Back");
+        Assert.True(Shown("MarketViewUI"));
+        Click("Btn_Get 1");
+        Assert.Equal("2", Label("Label_Count"));
+        Assert.Equal("900", Label("Label_Coin"));
+    }
+
+    [Fact]
+    public void J36TasksAndAchievements()
+    {
+        Login();
+        Click("Btn_SignIn", "Btn_SignIn", "Btn_Close", "Btn_Close", "Btn_Task");
+        Assert.Equal(new[] { "完成1次关卡", "获得500金币" }, new[] { Label("Label_Description", 0), Label("Label_Description", 1) });
+        Click("Btn_Get 0");  // greyed until done
+        Assert.False(Shown("WarnPageUI"));
+        Click("Btn_Get 1");
+        Assert.Equal("领取成功", Said());
+        Assert.Equal(1200, CoreDataManager.PlayerInfoData.coins);
+        Click("Btn_Close", "Btn_Achievement");
+        Assert.Equal("英雄升到10级", Label("Label_Description", 0));
+    }
+
+    [Fact]
+    public void J37Activities()
+    {
+        Login();
+        Click("Btn_Activity", "Btn_Get 1");
+        Assert.Equal("尚未达到领取要求", Said());
+        Click("Btn_Close", "Btn_Back");
+        Recharge(2, 10003);
+        Click("Btn_Activity");
+        Assert.Equal("300/300", Commands.FindActive("Label_Title")[7].GetComponent<UILabel>().text);
+        Click("Btn_Get 7");
+        Assert.Equal("领取成功!", Said());
+        Assert.Equal("680", Label("Label_Energy"));
+    }
+
+    [Fact]
+    public void J38LeaderboardFromTheLoginData()
+    {
+        Login();
+        UIManager.GetUI<RankingUI>().ShowUp();  // no button opens it; its data comes with the login
+        Do("wait 1");
+        Assert.Equal("小玩家", Label("Label_NickName"));
+        Assert.Subset(new System.Collections.Generic.HashSet<string>(Commands.FindActive("Label_Description").ConvertAll(l => l.GetComponent<UILabel>().text)),
+            new System.Collections.Generic.HashSet<string> { "当前排名 : 1", "第1名得分 : 0" });
+        Click("Btn_Back");
+        Assert.False(Shown("RankingUI"));
+    }
+
+    [Fact]
+    public void J39MusicAndSoundSwitches()
+    {
+        Login();
+        Click("Btn_Setting", "Btn_Music", "Btn_Sound");
+        Assert.Equal(new[] { "img_setting_line_off", "img_setting_line_off" }, Array.ConvertAll(new[] { "Sprite_MusicBg", "Sprite_SoundBg" }, n => Commands.FindActive(n)[0].GetComponent<UISprite>().spriteName));
+        Assert.False(SoundManager.instance.OpenBGMusic || SoundManager.instance.OpenSoundEffect);
+        Click("Btn_Music", "Btn_Close");
+        Assert.True(SoundManager.instance.OpenBGMusic);
+        Assert.False(Shown("SettingUI"));
+    }
+
+    [Fact]
+    public void J41ComplaintHotline()
+    {
+        Login();
+        Click("Btn_Complain", "Btn_Phone");
+        Assert.False(Shown("Btn_Phone"));
+        Click("Btn_Complain", "Btn_Close");
+        Assert.False(Shown("Btn_Phone"));
+    }
+}
