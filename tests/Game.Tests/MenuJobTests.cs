@@ -2,6 +2,7 @@
 // A new player is first led into the tutorial; the menu is reached the plainest way the code offers: the developer
 // console (ServerTest scene) sends game/getRookiePackage {"rookie":11}, the request the tutorial's last step sends.
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -27,17 +28,14 @@ public class MenuJobTests
         foreach (string n in names) Do("click " + n, "wait 1");
     }
 
-    /// <summary>The text of the last shown label of that name.</summary>
-    static string Label(string name, int i = -1)
-    {
-        var found = Commands.FindActive(name);
-        return found[i < 0 ? found.Count - 1 : i].GetComponent<UILabel>().text;
-    }
+    /// <summary>The texts of the shown labels of that name, and the last one.</summary>
+    static List<string> Texts(string name) { return Commands.FindActive(name).ConvertAll(l => l.GetComponent<UILabel>().text); }
 
-    static string[] Labels(params string[] names)
-    {
-        return Array.ConvertAll(names, n => Label(n));
-    }
+    static string Label(string name) { List<string> t = Texts(name); return t[t.Count - 1]; }
+
+    static string[] Labels(params string[] names) { return Array.ConvertAll(names, Label); }
+
+    static string Sprite(string name) { return Commands.FindActive(name)[0].GetComponent<UISprite>().spriteName; }
 
     /// <summary>The message the shared dialog (WarnPageUI) shows.</summary>
     static string Said()
@@ -68,7 +66,7 @@ public class MenuJobTests
         for (int i = 0; i < 90 && !Shown("GameSettlementUI") && !Shown("RewardViewUI"); i++)
         {
             foreach (string b in new[] { "Btn_ToDo", "Btn_Skip" }) if (Shown(b)) Do("click " + b);
-            foreach (string d in new[] { "up", "down", "left", "right" }) if (Shown("Obj_Finger" + char.ToUpper(d[0]) + d.Substring(1))) Do("swipe " + d);
+            foreach (string d in new[] { "Up", "Down", "Left", "Right" }) if (Shown("Obj_Finger" + d)) Do("swipe " + d.ToLower());
             Do("wait 1");
         }
         // a first three-star win shows its reward one item a step before the cards
@@ -148,7 +146,7 @@ public class MenuJobTests
         Assert.Equal("1000", Label("Label_Coin"));
         Click("Btn_ToDo", "Btn_Close");
         Assert.Equal("本轮已签到1天,还可以补签0天", Label("Label_Title"));
-        Assert.Equal("btn_signin_green_word_fill", Commands.FindActive("Sprite_SignInBtn")[0].GetComponent<UISprite>().spriteName);
+        Assert.Equal("btn_signin_green_word_fill", Sprite("Sprite_SignInBtn"));
     }
 
     [Fact]
@@ -165,7 +163,7 @@ public class MenuJobTests
     {
         Login();
         Click("Btn_Start");
-        Assert.Equal("img_round_mark_01", Commands.FindActive("Sprite_Main")[0].GetComponent<UISprite>().spriteName);
+        Assert.Equal("img_round_mark_01", Sprite("Sprite_Main"));
         Click("Btn_Select 0");
         Assert.Equal(new[] { "第1关", "得分达到0", "击败3个小怪", "击败Boss" },
             Labels("Label_Name", "Label_Star01", "Label_Star02", "Label_Star03"));
@@ -196,7 +194,7 @@ public class MenuJobTests
     {
         Login();
         Click("Btn_Start", "Btn_Select 0", "Btn_Start", "Btn_Get 1", "Btn_Get 3");
-        Assert.Equal(new[] { "1", "1" }, Commands.FindActive("Label_Count").ConvertAll(l => l.GetComponent<UILabel>().text));
+        Assert.Equal(new[] { "1", "1" }, Texts("Label_Count"));
         Assert.Equal("200", Label("Label_Coin"));
         Assert.Equal("5", Label("Label_Energy"));
         Click("Btn_Get 3", "Btn_Get 3");
@@ -279,7 +277,8 @@ public class MenuJobTests
         Menu();
         Click("Btn_Heros", "Btn_AllLevel");
         Assert.Equal("20", Label("Label_InfoView_LV"));
-        Assert.Equal("img_charactor_word_rise", Commands.FindActive("Sprite_InfoView_Title")[0].GetComponent<UISprite>().spriteName);
+        Assert.Equal("img_charactor_word_rise", Sprite("Sprite_InfoView_Title"));
+        Assert.False(Shown("Label_Price"));  // the star-up face shows its materials instead
         // the cards of the runs are random: short of materials, the code says so
         if (CoreDataManager.Instance.GetItemCount(10001) < 2 || CoreDataManager.Instance.GetItemCount(10002) < 1)
         {
@@ -297,7 +296,7 @@ public class MenuJobTests
         Click("Btn_Buy");
         Assert.Equal(10102, CoreDataManager.RoleBack.rolesBack[0].roleId);
         Assert.Equal(coins - 2000, CoreDataManager.PlayerInfoData.coins);
-        Assert.Equal(new[] { "20", "img_charactor_word_up" }, new[] { Label("Label_InfoView_LV"), Commands.FindActive("Sprite_InfoView_Title")[0].GetComponent<UISprite>().spriteName });
+        Assert.Equal(new[] { "20", "img_charactor_word_up" }, new[] { Label("Label_InfoView_LV"), Sprite("Sprite_InfoView_Title") });
     }
 
     [Fact]
@@ -344,7 +343,7 @@ public class MenuJobTests
     {
         Login();
         Click("Btn_Store", "Btn_Recharge", "Btn_Privilege");
-        Assert.Equal(new[] { "0", "6", "VIP1特权" }, Array.ConvertAll(new[] { "Label_VipProgres", "Label_VipMax", "Label_LabelTitle" }, l => Commands.FindActive(l)[0].GetComponent<UILabel>().text));
+        Assert.Equal(new[] { "0", "6", "VIP1特权" }, new[] { Texts("Label_VipProgres")[0], Texts("Label_VipMax")[0], Texts("Label_LabelTitle")[0] });
         Click("Btn_Get 0");  // greyed until reached
         Assert.Equal("500", Label("Label_Coin"));
         Menu();
@@ -353,7 +352,7 @@ public class MenuJobTests
         Assert.Equal("领取礼包成功", Said());
         Assert.Equal(new[] { "1500", "140" }, Labels("Label_Coin", "Label_Energy"));
         Click("Btn_ToDo");
-        Assert.Equal("已领取", Commands.FindActive("Label_Btn")[0].GetComponent<UILabel>().text);
+        Assert.Equal("已领取", Texts("Label_Btn")[0]);
     }
 
     [Fact]
@@ -376,14 +375,14 @@ public class MenuJobTests
     {
         Login();
         Click("Btn_SignIn", "Btn_SignIn", "Btn_Close", "Btn_Close", "Btn_Task");
-        Assert.Equal(new[] { "完成1次关卡", "获得500金币" }, new[] { Label("Label_Description", 0), Label("Label_Description", 1) });
+        Assert.Equal(new[] { "完成1次关卡", "获得500金币" }, new[] { Texts("Label_Description")[0], Texts("Label_Description")[1] });
         Click("Btn_Get 0");  // greyed until done
         Assert.False(Shown("WarnPageUI"));
         Click("Btn_Get 1");
         Assert.Equal("领取成功", Said());
         Assert.Equal(1200, CoreDataManager.PlayerInfoData.coins);
         Click("Btn_Close", "Btn_Achievement");
-        Assert.Equal("英雄升到10级", Label("Label_Description", 0));
+        Assert.Equal("英雄升到10级", Texts("Label_Description")[0]);
     }
 
     [Fact]
@@ -395,7 +394,7 @@ public class MenuJobTests
         Click("Btn_Close", "Btn_Back");
         Recharge(2, 10003);
         Click("Btn_Activity");
-        Assert.Equal("300/300", Commands.FindActive("Label_Title")[7].GetComponent<UILabel>().text);
+        Assert.Equal("300/300", Texts("Label_Title")[7]);
         Click("Btn_Get 7");
         Assert.Equal("领取成功!", Said());
         Assert.Equal("680", Label("Label_Energy"));
@@ -408,8 +407,7 @@ public class MenuJobTests
         UIManager.GetUI<RankingUI>().ShowUp();  // no button opens it; its data comes with the login
         Do("wait 1");
         Assert.Equal("小玩家", Label("Label_NickName"));
-        Assert.Subset(new System.Collections.Generic.HashSet<string>(Commands.FindActive("Label_Description").ConvertAll(l => l.GetComponent<UILabel>().text)),
-            new System.Collections.Generic.HashSet<string> { "当前排名 : 1", "第1名得分 : 0" });
+        Assert.Subset(new HashSet<string>(Texts("Label_Description")), new HashSet<string> { "当前排名 : 1", "第1名得分 : 0" });
         Click("Btn_Back");
         Assert.False(Shown("RankingUI"));
     }
@@ -419,7 +417,7 @@ public class MenuJobTests
     {
         Login();
         Click("Btn_Setting", "Btn_Music", "Btn_Sound");
-        Assert.Equal(new[] { "img_setting_line_off", "img_setting_line_off" }, Array.ConvertAll(new[] { "Sprite_MusicBg", "Sprite_SoundBg" }, n => Commands.FindActive(n)[0].GetComponent<UISprite>().spriteName));
+        Assert.Equal(new[] { "img_setting_line_off", "img_setting_line_off" }, new[] { Sprite("Sprite_MusicBg"), Sprite("Sprite_SoundBg") });
         Assert.False(SoundManager.instance.OpenBGMusic || SoundManager.instance.OpenSoundEffect);
         Click("Btn_Music", "Btn_Close");
         Assert.True(SoundManager.instance.OpenBGMusic);

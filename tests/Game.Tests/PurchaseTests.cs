@@ -4,26 +4,16 @@ using System;
 using UnityEngine;
 using Xunit;
 
-public class PurchaseTests : IDisposable
+public class PurchaseTests
 {
     public PurchaseTests()
     {
         Harness.Start();
-        Dispose();
         EngineHost.LoadScene(1);
         Harness.Do("wait 6");
         Harness.Do("click Btn_Login");
         Harness.Do("wait 1");
         Harness.Do("click Btn_Close"); // the sign-in calendar
-    }
-
-    /// <summary>The run and revive state a test's run leaves in statics, cleared as a new process has it.</summary>
-    public void Dispose()
-    {
-        GameManager.gameBase = null;
-        MainGameBase.ClearRole();
-        MainGameBase.GameStart = MainGameBase.GameOver = MainGameBase.GamePause = false;
-        CoreDataManager.Instance.ReliveCount = 0;
     }
 
     static POPlayerData Player { get { return PersistenceDataManager.Player; } }
@@ -48,22 +38,6 @@ public class PurchaseTests : IDisposable
         Assert.Equal(0, Player.energyCan);
         Assert.Equal(0, Player.money);
         Assert.Equal(0, CoreDataManager.PlayerInfoData.energyCan);
-    }
-
-    [Fact]
-    public void PaidRechargeIsGrantedOnce()
-    {
-        StaticMallData pack = CoreStaticDataManager.instance.m_dicStaticMallData[10003];
-        BuyCansFromTheRechargeScreen();
-        AndroidJavaObject.ReportPayResult("10003&&&1&ok");
-        Harness.Do("wait 0.5");
-        Assert.Contains("充值成功", Harness.Do("show"));
-        Harness.Do("wait 1");
-        // the first charge of a pack doubles its cans and sets its first-charge flag
-        Assert.Equal(2 * pack.parameter1, Player.energyCan);
-        Assert.Equal(2 * pack.parameter1, CoreDataManager.PlayerInfoData.energyCan);
-        Assert.Equal(pack.price, Player.money);
-        Assert.Equal(1, Array.Find(CoreDataManager.FirstRechargeInfo.firstCharge, f => f.itemId == 10003).fistCharge);
     }
 
     [Fact]

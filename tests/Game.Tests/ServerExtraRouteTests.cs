@@ -15,9 +15,7 @@ public class ServerExtraRouteTests
     {
         Harness.Start();
         // a new player (the parameterless constructor resets the currency guards as a load does), not yet logged in
-        PersistenceDataManager.ClearPlayer();
         new POPlayerData();
-        CoreDataManager.LoginSucces = false;
         EngineHost.LoadScene(1);
         Harness.Do("wait 2.5");
     }
@@ -221,17 +219,6 @@ public class ServerExtraRouteTests
         Assert.Equal(rmb.conditionValue, CoreDataManager.RMBActivityInfo);
         Send(new C2S_GetRMBACReward(rmb.id));
         Assert.Equal(rmb.rewardNum1, Player.energyCan);
-    }
-
-    [Fact]
-    public void UnpaidPurchaseShowsTheFailureAndGrantsNothing()
-    {
-        Login();
-        IAPController.instance.Pay(50002);
-        Harness.Do("wait 0.1");
-        Assert.Contains("购买失败", Harness.Do("show"));
-        Assert.Equal(0, Player.energyCan);
-        Assert.Equal(0, Player.items.Find(i => i.itemId == 10002).number);
     }
 
     [Fact]

@@ -10,9 +10,7 @@ public class StaticDataTests
 {
     static CoreStaticDataManager Load()
     {
-        DirectoryInfo d = new DirectoryInfo(AppContext.BaseDirectory);
-        while (!Directory.Exists(Path.Combine(d.FullName, "Assets"))) d = d.Parent;
-        EngineHost.ResourcesRoot = Path.Combine(d.FullName, "Assets", "Resources");
+        Harness.Start();
         return CoreStaticDataManager.instance;
     }
 
