@@ -237,6 +237,7 @@ namespace UnityEngine
             pendingOp = null;
             QuitRequested = false;
             Time.Reset();
+            Random.Reset();
             Input.Reset();
             GUILayout.Reset();
             PlayerPrefs.Forget();

@@ -269,7 +269,9 @@ namespace UnityEngine
 
     public static class Random
     {
-        static readonly System.Random rng = new System.Random();
+        static System.Random rng = new System.Random();
+        // A fixed seed after EngineHost.Reset, so that a test's run draws the same numbers each time.
+        internal static void Reset() { rng = new System.Random(0); }
         // int overload: max exclusive (max == min gives min); float overload: both ends inclusive.
         public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
         public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
