@@ -86,9 +86,9 @@ namespace UnityEngine
         }
 
         // UnityMethodHelper's getImsi / getIccid: no SIM, so empty text.
-        public T CallStatic<T>(string methodName, params object[] args)
+        public T CallStatic<T>(string methodName)
         {
-            return Call<T>(methodName, args);
+            return Call<T>(methodName);
         }
     }
 }

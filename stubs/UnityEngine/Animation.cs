@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum WrapMode { Default = 0, Once = 1, Loop = 2 }
+    public enum WrapMode { Once = 1, Loop = 2 }
 
     public class AnimationClip : Object
     {
@@ -49,7 +49,6 @@ namespace UnityEngine
         public AnimationClip clip
         {
             get { return m_Clip ?? (m_Clip = this[name].clip); }
-            set { m_Clip = value; }
         }
 
         public AnimationState this[string name]

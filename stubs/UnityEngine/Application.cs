@@ -14,7 +14,6 @@ namespace UnityEngine
         public static void LoadLevel(string name) { EngineHost.RequestScene(EngineHost.SceneIndex(name)); }
         // progress rises a tenth a frame up to 0.9, then the scene switches and isDone becomes true.
         public static AsyncOperation LoadLevelAsync(int index) { return EngineHost.RequestSceneAsync(index); }
-        public static AsyncOperation LoadLevelAsync(string name) { return EngineHost.RequestSceneAsync(EngineHost.SceneIndex(name)); }
 
         public static void Quit() { EngineHost.Quit(); }
     }
@@ -25,13 +24,11 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get; internal set; }
-        public int buildIndex { get; internal set; }
     }
 
     public static class SceneManager
     {
-        public static Scene GetActiveScene() { return new Scene { name = EngineHost.sceneName, buildIndex = EngineHost.sceneIndex }; }
-        public static void LoadScene(int sceneBuildIndex) { EngineHost.RequestScene(sceneBuildIndex); }
+        public static Scene GetActiveScene() { return new Scene { name = EngineHost.sceneName }; }
         public static void LoadScene(string sceneName) { EngineHost.RequestScene(EngineHost.SceneIndex(sceneName)); }
     }
 }

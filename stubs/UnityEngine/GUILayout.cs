@@ -21,7 +21,7 @@ namespace UnityEngine
 
         public static GUILayoutOption Width(float width) { return new GUILayoutOption(); }
         public static GUILayoutOption Height(float height) { return new GUILayoutOption(); }
-        public static void BeginHorizontal(params GUILayoutOption[] options) { }
+        public static void BeginHorizontal() { }
         public static void EndHorizontal() { }
         public static void Label(string text, params GUILayoutOption[] options) { Drawn.Add(text); }
         public static bool Button(string text, params GUILayoutOption[] options)
@@ -29,7 +29,7 @@ namespace UnityEngine
             Drawn.Add(text);
             return presses.Remove(text);
         }
-        public static string TextField(string text, params GUILayoutOption[] options) { return Field(text); }
+        public static string TextField(string text) { return Field(text); }
         public static string TextArea(string text, params GUILayoutOption[] options) { return Field(text); }
 
         static string Field(string text)

@@ -39,9 +39,7 @@ namespace UnityEngine
             go.keepOnLoad = true;
         }
 
-        public static Object Instantiate(Object original) { return Cloner.Clone(original, null, null, null); }
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.Clone(original, position, rotation, null); }
-        public static Object Instantiate(Object original, Transform parent) { return Cloner.Clone(original, null, null, parent); }
         public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Clone(original, null, null, null); }
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Cloner.Clone(original, null, null, parent); }
 

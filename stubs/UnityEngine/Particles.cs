@@ -19,21 +19,19 @@ namespace UnityEngine
             EngineHost.Tick += Advance;
         }
 
-        public bool isPlaying { get { return playing; } }
-
         public void Play(bool withChildren = true)
         {
             playing = true;
         }
 
-        public void Stop(bool withChildren = true)
+        public void Stop()
         {
             playing = false;
             time = 0f;
         }
 
         // Removes the live particles; there are none to remove.
-        public void Clear(bool withChildren = true)
+        public void Clear()
         {
         }
 

@@ -23,9 +23,6 @@ namespace UnityEngine
     {
         public Collider collider;
         public Vector3 point;
-        public float distance;
-
-        public Transform transform { get { return collider != null ? collider.transform : null; } }
     }
 
     // A collider's shape in world space: a box (centre, axes, half sizes), or a segment swept by a radius
@@ -150,7 +147,6 @@ namespace UnityEngine
                 {
                     best = t;
                     hitInfo.collider = c;
-                    hitInfo.distance = t;
                     hitInfo.point = ray.origin + dir * t;
                 }
             }

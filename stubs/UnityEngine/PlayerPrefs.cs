@@ -26,7 +26,7 @@ namespace UnityEngine
             }
         }
 
-        public static int GetInt(string key, int defaultValue = 0) { return Data.ints.TryGetValue(key, out int v) ? v : defaultValue; }
+        public static int GetInt(string key) { return Data.ints.TryGetValue(key, out int v) ? v : 0; }
         public static string GetString(string key, string defaultValue = "") { return Data.strings.TryGetValue(key, out string v) ? v : defaultValue; }
         public static void SetInt(string key, int value) { DeleteKey(key); Data.ints[key] = value; Save(); }
         public static void SetString(string key, string value) { DeleteKey(key); Data.strings[key] = value; Save(); }

@@ -12,15 +12,12 @@ namespace UnityEngine
 
     public class RenderTexture : Texture
     {
-        public readonly int width, height, depth;
-        public readonly RenderTextureFormat format;
+        public readonly int width, height;
 
         public RenderTexture(int width, int height, int depth, RenderTextureFormat format)
         {
             this.width = width;
             this.height = height;
-            this.depth = depth;
-            this.format = format;
         }
     }
 
@@ -68,7 +65,6 @@ namespace UnityEngine
         public Material sharedMaterial
         {
             get { return m_Shared ?? (m_Shared = new Material()); }
-            set { m_Shared = value; }
         }
 
         // This renderer's own copy, made from the shared one on first use.
@@ -82,7 +78,6 @@ namespace UnityEngine
                 }
                 return m_Instance;
             }
-            set { m_Instance = m_Shared = value; }
         }
     }
 

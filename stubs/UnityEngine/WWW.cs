@@ -62,8 +62,6 @@ namespace UnityEngine
             done = true;
         }
 
-        public bool isDone { get { return done; } }
-
         public string error { get { return done ? m_error : null; } }
 
         public byte[] bytes { get { return done && m_bytes != null ? m_bytes : new byte[0]; } }

@@ -1,18 +1,12 @@
 using System;
+using System.IO;
 using System.Threading;
+using LitJson;
 using UnityEngine;
 using Xunit;
 
 public class AutomaticJobTests
 {
-    static void Login()
-    {
-        EngineHost.LoadScene(0);
-        Harness.Do("wait 6");
-        Harness.Do("click Btn_Login");
-        Harness.Do("wait 1");
-    }
-
     /// <summary>Step 1 of the tutorial up to dialogue 20: sign, confirm, let the dialogue come in.</summary>
     static void SignInStep()
     {
@@ -26,7 +20,7 @@ public class AutomaticJobTests
     public void NewPlayerEntersTutorialAtStepOneAndTheStepIsSaved()
     {
         Harness.Start();
-        Login();
+        Harness.Login();
         Assert.Equal(1, CoreDataManager.Instance.GuidanceIndex);
         Assert.True(Guidance.instance.IsInGuidance);
         Assert.Contains("SignInUI", Harness.Do("show"));
@@ -47,13 +41,13 @@ public class AutomaticJobTests
     public void DialogueShownOnceIsNotShownAgain()
     {
         Harness.Start();
-        Login();
+        Harness.Login();
         SignInStep();
         Assert.Contains("剧情对话20", Harness.Do("show"));
         Harness.Do("quit");
 
         Harness.Start(data: EngineHost.PersistentDataPath);
-        Login();
+        Harness.Login();
         SignInStep();
         Assert.DoesNotContain("剧情对话20", Harness.Do("show"));
         // The skipped dialogue still runs its callback: the tutorial goes on to step 3's dialogue.
@@ -66,35 +60,19 @@ public class AutomaticJobTests
     public void SavedPlayerIsTheOneTheNextStartLoads()
     {
         Harness.Start();
-        Login();
+        Harness.Login();
         Harness.Do("click Btn_SignIn");
         Harness.Do("wait 1");
         Assert.Contains("Label_Coin \"500\"", Harness.Do("show"));
         Harness.Do("quit");
+        string saved = JsonMapper.ToJson(PersistenceDataManager.Player);
+        Assert.DoesNotContain("nickName", File.ReadAllText(Path.Combine(EngineHost.PersistentDataPath, "save.dat")));
 
         Harness.Start(data: EngineHost.PersistentDataPath);
-        Login();
+        Assert.Equal(saved, JsonMapper.ToJson(PersistenceDataManager.Player));
+        Harness.Login();
         Assert.Contains("Label_Coin \"500\"", Harness.Do("show"));
         Assert.Equal(1, PersistenceDataManager.Player.SignIn.TotalSign);
-    }
-
-    [Fact]
-    public void MusicSwitchOffSilencesBackgroundMusicAndStaysOff()
-    {
-        Harness.Start();
-        Login();
-        AudioSource music = GameObject.Find("BackGroundMusic").GetComponent<AudioSource>();
-        Assert.True(music.isPlaying && music.volume > 0);
-        Harness.Do("click Btn_Setting");
-        Harness.Do("click Btn_Music");
-        Assert.Equal(0f, music.volume);
-        Assert.Equal(0, PlayerPrefs.GetInt("OpenBGMusic"));
-        Harness.Do("quit");
-
-        Harness.Start(data: EngineHost.PersistentDataPath);
-        EngineHost.LoadScene(1);
-        Harness.Do("wait 1");
-        Assert.Equal(0f, GameObject.Find("BackGroundMusic").GetComponent<AudioSource>().volume);
     }
 
     [Fact]
@@ -105,7 +83,7 @@ public class AutomaticJobTests
         POPlayerData player = PersistenceDataManager.Player;
         player.power = player.maxPower - 2;
         player.recoveryTime = DateTime.Now.AddSeconds(-177).ToString("yyyy-MM-dd HH:mm:ss");
-        Login();
+        Harness.Login();
         for (int i = 0; i < 50 && !Harness.Do("show").Contains("Label_Manual \"49\""); i++)
         {
             Thread.Sleep(100);

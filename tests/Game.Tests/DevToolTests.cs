@@ -29,9 +29,7 @@ public class DevToolTests
     public void FKeyCheatIsUndoneByTheCurrencyGuard()
     {
         Harness.Start();
-        EngineHost.LoadScene(1);
-        Harness.Do("wait 2.5");
-        Harness.Do("click Btn_Login");
+        Harness.Login();
         int coins = PersistenceDataManager.Player.coins, cans = PersistenceDataManager.Player.energyCan;
         Harness.Do("key F");
         Assert.Equal(coins, PersistenceDataManager.Player.coins);

@@ -38,9 +38,18 @@ public static class Harness
         GameManager.gameBase = null;
         MainGameBase.ClearRole();
         MainGameBase.GameStart = MainGameBase.GameOver = MainGameBase.GamePause = false;
-        // The lazy singletons holding scene objects (the music source, the dialogue UI) begin again.
-        foreach (Type lazy in new[] { typeof(SoundManager), typeof(ChatManager) })
+        // The lazy singletons holding scene objects (the music source, the dialogue UI) or the remote switches begin again.
+        foreach (Type lazy in new[] { typeof(SoundManager), typeof(ChatManager), typeof(SDKSwitch) })
             lazy.GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+    }
+
+    /// <summary>MainScene as the logos leave it, and its login button clicked.</summary>
+    public static void Login()
+    {
+        EngineHost.LoadScene(1);
+        Do("wait 6");
+        Do("click Btn_Login");
+        Do("wait 1");
     }
 
     /// <summary>Runs one of the start's commands and returns what it printed.</summary>

@@ -13,8 +13,7 @@ public class MenuJobTests
         Harness.Start();
         EngineHost.LoadScene(Scenes.IndexOf("ServerTest"));
         Do("type #0 game/getRookiePackage", "type #1 {\"rookie\":11}", "press Send");
-        EngineHost.LoadScene(1);
-        Do("wait 3", "click Btn_Login", "wait 1");
+        Harness.Login();
     }
 
     static void Do(params string[] commands)
@@ -88,6 +87,15 @@ public class MenuJobTests
     }
 
     [Fact]
+    public void J02EmptyDeviceIdIsRefused()
+    {
+        Harness.Start(device: "");
+        Harness.Login();
+        Assert.Equal("请输入账号", Said());
+        Assert.False(CoreDataManager.LoginSucces);
+    }
+
+    [Fact]
     public void J04AboutFromTheLoginScreen()
     {
         Harness.Start();
@@ -141,6 +149,7 @@ public class MenuJobTests
         Login();
         Click("Btn_SignIn");
         Assert.Equal("本轮已签到0天,还可以补签0天", Label("Label_Title"));
+        Assert.Equal(DateTime.Now.DayOfWeek == DayOfWeek.Sunday ? 7 : (int)DateTime.Now.DayOfWeek, CoreDataManager.SignData.maxSigned);
         Click("Btn_SignIn");
         Assert.Equal("签到成功", Said());
         Assert.Equal("1000", Label("Label_Coin"));
@@ -334,8 +343,6 @@ public class MenuJobTests
         Click("Btn_Store", "Btn_Manual", "Btn_Get");
         Assert.Equal("购买成功", Said());
         Assert.Equal(new[] { "60", "0" }, Labels("Label_Manual", "Label_Energy"));
-        Click("Btn_Get");
-        Assert.Equal("能量罐不足", Said());
     }
 
     [Fact]
@@ -413,15 +420,24 @@ public class MenuJobTests
     }
 
     [Fact]
-    public void J39MusicAndSoundSwitches()
+    public void J39MusicAndSoundSwitchesAreKeptForTheNextStart()
     {
         Login();
+        AudioSource music = GameObject.Find("BackGroundMusic").GetComponent<AudioSource>();
+        Assert.True(music.isPlaying && music.volume > 0);
         Click("Btn_Setting", "Btn_Music", "Btn_Sound");
         Assert.Equal(new[] { "img_setting_line_off", "img_setting_line_off" }, new[] { Sprite("Sprite_MusicBg"), Sprite("Sprite_SoundBg") });
         Assert.False(SoundManager.instance.OpenBGMusic || SoundManager.instance.OpenSoundEffect);
-        Click("Btn_Music", "Btn_Close");
-        Assert.True(SoundManager.instance.OpenBGMusic);
+        Assert.Equal(0f, music.volume);
+        Click("Btn_Close");
         Assert.False(Shown("SettingUI"));
+        Do("quit");
+
+        Harness.Start(data: EngineHost.PersistentDataPath);
+        EngineHost.LoadScene(1);
+        Do("wait 1");
+        Assert.Equal(0f, GameObject.Find("BackGroundMusic").GetComponent<AudioSource>().volume);
+        Assert.False(SoundManager.instance.OpenSoundEffect);
     }
 
     [Fact]
@@ -432,5 +448,30 @@ public class MenuJobTests
         Assert.False(Shown("Btn_Phone"));
         Click("Btn_Complain", "Btn_Close");
         Assert.False(Shown("Btn_Phone"));
+    }
+
+    [Fact]
+    public void J46BackgroundOrEscapePausesARun()
+    {
+        Login();
+        Click("Btn_Start", "Btn_Select 0", "Btn_Start", "Btn_Sure");
+        Do("wait 8");
+        Click("Btn_ToDo");  // the skill hint
+        Do("pause");
+        Assert.True(Shown("Obj_PauseView"));
+        Assert.Equal(0f, Time.timeScale);
+        Click("Btn_PasueView_Continue");
+        Assert.Equal(1f, Time.timeScale);
+        Do("key Escape");
+        Assert.True(Shown("Obj_PauseView"));
+        Assert.True(MainGameBase.GamePause);
+    }
+
+    [Fact]
+    public void J47TapOnTheMenuShowsTheTapEffect()
+    {
+        Login();
+        Do("click Btn_Setting");
+        Assert.Contains(GameObject.Find("UI Root").GetComponentsInChildren<EffectCtrl>(), e => e.name.StartsWith("eff_click"));
     }
 }

@@ -1,6 +1,9 @@
 // Purchases from their screens in the running MainScene: each buy button reaches IAPController.Pay and the
 // billing stand-in, which answers unpaid; a paid result comes only from a test's own ReportPayResult call.
 using System;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
 using UnityEngine;
 using Xunit;
 
@@ -9,10 +12,7 @@ public class PurchaseTests
     public PurchaseTests()
     {
         Harness.Start();
-        EngineHost.LoadScene(1);
-        Harness.Do("wait 6");
-        Harness.Do("click Btn_Login");
-        Harness.Do("wait 1");
+        Harness.Login();
         Harness.Do("click Btn_Close"); // the sign-in calendar
     }
 
@@ -94,5 +94,47 @@ public class PurchaseTests
         Assert.Equal(1, CoreDataManager.Instance.ReliveCount);
         Assert.False(MainGameBase.GameOver);
         Assert.Equal(1f, Time.timeScale);
+    }
+
+    [Fact]
+    public void SwitchConfigComesFromTheConfiguredAddress()
+    {
+        // the remote config answered on this machine, at the address the setting gives (never the code's own)
+        TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+        free.Start();
+        int port = ((IPEndPoint)free.LocalEndpoint).Port;
+        free.Stop();
+        HttpListener config = new HttpListener();
+        config.Prefixes.Add("http://127.0.0.1:" + port + "/");
+        config.Start();
+        string path = null;
+        config.BeginGetContext(result =>
+        {
+            HttpListenerContext context = config.EndGetContext(result);
+            path = context.Request.Url.AbsolutePath;
+            byte[] reply = Encoding.UTF8.GetBytes("0,2,1,1,1,1,30,10,1,0,none,1");
+            context.Response.OutputStream.Write(reply, 0, reply.Length);
+            context.Response.Close();
+        }, null);
+        string web = EngineHost.WebHost;
+        EngineHost.WebHost = "http://127.0.0.1:" + port;
+        try
+        {
+            IAPSwitchAnalysis.getSwitchOnce = false;
+            Harness.Do("click Btn_MoreGame"); // IAPController, made on first use, fetches the switches
+            for (int i = 0; i < 100 && !IAPSwitchAnalysis.getSwitchOnce; i++)
+            {
+                System.Threading.Thread.Sleep(20);
+                Harness.Do("wait 0.1");
+            }
+            Assert.Equal("/osdk/gi.do", path);
+            Assert.Equal(2, SDKSwitch.Instance.GiftPackgePopStyle);
+            Assert.Equal(30, SDKSwitch.Instance.PopPointRate);
+        }
+        finally
+        {
+            EngineHost.WebHost = web;
+            config.Stop();
+        }
     }
 }

@@ -31,8 +31,8 @@ public class RunTests
     static void Tutorial()
     {
         Harness.Start();
-        EngineHost.LoadScene(1);
-        Do("wait 6", "click Btn_Login", "wait 1", "click Btn_SignIn", "wait 1", "click Btn_ToDo");
+        Harness.Login();
+        Do("click Btn_SignIn", "wait 1", "click Btn_ToDo");
         Until("剧情对话20");
         Do("click Btn_Skip", "wait 1", "click Btn_Close");
         Until("剧情对话1");
@@ -76,6 +76,7 @@ public class RunTests
         Tutorial();
         int coins = CoreDataManager.PlayerInfoData.coins;
         string settlement = ClearLevel(0);
+        Assert.Contains("BattleMapUI", Harness.Do("show")); // back to the map
         Assert.Contains("Obj_Star_3 [on]", settlement);
         Assert.Matches("Label_Score \"[1-9][0-9]*\"", settlement);
 

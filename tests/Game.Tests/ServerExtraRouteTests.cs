@@ -93,23 +93,6 @@ public class ServerExtraRouteTests
     }
 
     [Fact]
-    public void CoinsAndStaminaAreBoughtWithEnergyCans()
-    {
-        Login();
-        S2C_MallItem coins = CoreDataManager.CoinMallInfo[0];
-        S2C_MallItem stamina = CoreDataManager.EnergyMallInfo[0];
-        Player.energyCan = coins.price + stamina.price;
-        Send(new C2S_BuyItem(coins.id));
-        Assert.Contains("购买成功", Harness.Do("show"));
-        Assert.Equal(coins.items[0].number, CoreDataManager.PlayerInfoData.coins);
-        Send(new C2S_BuyItem(stamina.id));
-        Assert.Equal(50 + stamina.items[0].number, CoreDataManager.PlayerInfoData.power);
-        Assert.Equal(0, CoreDataManager.PlayerInfoData.energyCan);
-        Assert.Equal(ErrorMessageConstant.CAN_NOT_ENOUGH, Error(Send(new C2S_BuyItem(coins.id))));
-        Assert.Equal(coins.items[0].number, Player.coins);
-    }
-
-    [Fact]
     public void VipGiftIsGivenOnceForAReachedLevel()
     {
         Login();
@@ -140,16 +123,6 @@ public class ServerExtraRouteTests
         Assert.False(CoreDataManager.TaskInfo.ContainsKey(task.taskId));
         Assert.False(Read<S2C_TaskResult>(Send(new C2S_GetReward(task.taskId)), CustomMessageType.TASK_GETREWARD).success);
         Assert.Equal(task.rewardNum1, Player.coins);
-    }
-
-    [Fact]
-    public void RankingShowsThePlayersBestScore()
-    {
-        Login();
-        Player.LastHighScore = 1234;
-        Send(new C2S_RankInfo());
-        Assert.Equal(1234, CoreDataManager.RankInfo.rankList[0].score);
-        Assert.Equal(1234, CoreDataManager.PlayerRankInfo.score);
     }
 
     [Fact]

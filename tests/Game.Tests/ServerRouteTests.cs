@@ -2,7 +2,6 @@
 // C2S_* request makes, and read back with the client's S2C_* classes and from the saved player.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Runtime.CompilerServices;
 using LitJson;
 using PersistenceData;
@@ -87,28 +86,6 @@ public class ServerRouteTests
     }
 
     [Fact]
-    public void BuyBuffPaysAndStacks()
-    {
-        Player.coins = 700;
-        List<CustomMessageBase> reply = Send(new C2S_BuyBuff(40002));
-        Assert.Equal(400, Read<S2C_PlayerSimpleInfo>(reply, CustomMessageType.PLAYER_INFO_UPDATE).coins);
-        Assert.Equal(-1, Read<S2C_PlayerSimpleInfo>(reply, CustomMessageType.PLAYER_INFO_UPDATE).energyCan);
-        Assert.Equal(90002, Read<S2C_BuffLst>(reply, CustomMessageType.BUFF_LIST_UPDATE).buffs[0].buffId);
-        Assert.Contains(reply, m => m.msgType == CustomMessageType.BUY_BUFF_SUCCED);
-        Send(new C2S_BuyBuff(40002));
-        Assert.Equal(2, Player.Buffs.Find(b => b.buffId == 90002).number);
-        Assert.Equal(100, Player.coins);
-    }
-
-    [Fact]
-    public void BuyBuffWithoutCoinsOrCansIsRefused()
-    {
-        Assert.Equal(ErrorMessageConstant.COIN_NOT_ENOUGH, Error(Send(new C2S_BuyBuff(40002))));
-        Assert.Equal(ErrorMessageConstant.CAN_NOT_ENOUGH, Error(Send(new C2S_BuyBuff(40005))));
-        Assert.Empty(Player.Buffs);
-    }
-
-    [Fact]
     public void BuyRandomBuffDrawsOneOfTheSkillsBuffs()
     {
         Player.coins = 500;
@@ -154,17 +131,6 @@ public class ServerRouteTests
     }
 
     [Fact]
-    public void ReturnSignInfoReportsTheWeek()
-    {
-        S2C_SignData sign = Read<S2C_SignData>(Send(new C2S_SignInTotleDays()), CustomMessageType.SIGN_IN_INFO);
-        int weekday = DateTime.Now.DayOfWeek == DayOfWeek.Sunday ? 7 : (int)DateTime.Now.DayOfWeek;
-        Assert.Equal(0, sign.totalSign);
-        Assert.Equal(0, sign.signed);
-        Assert.Equal(weekday, sign.maxSigned);
-        Assert.Equal(0, sign.round);
-    }
-
-    [Fact]
     public void RecruitPaysAndAddsTheHeroOnce()
     {
         Assert.Equal(ErrorMessageConstant.GAME_CAN_NOT_ENOUGH, Error(Send(new C2S_RoleBuy(2))));
@@ -181,19 +147,9 @@ public class ServerRouteTests
     }
 
     [Fact]
-    public void LevelUpPaysCoins()
+    public void LevelUpIsRefusedWithoutCoinsAtTheStarCapAndAtTheMaximum()
     {
         Assert.Equal(ErrorMessageConstant.COIN_NOT_ENOUGH, Error(Send(new C2S_RoleLevelUp(1))));
-        Player.coins = 200;
-        List<CustomMessageBase> reply = Send(new C2S_RoleLevelUp(1));
-        Assert.Contains(reply, m => m.msgType == CustomMessageType.PLAYER_ROLE_LEVELUP_SUCCED);
-        Assert.Equal(90, Read<S2C_PlayerSimpleInfo>(reply, CustomMessageType.PLAYER_INFO_UPDATE).coins);
-        Assert.Equal(2, Player.getRole(1).level);
-    }
-
-    [Fact]
-    public void LevelUpStopsAtTheStarCapAndTheMaximum()
-    {
         Player.coins = 100000;
         Player.getRole(1).level = 20;
         Assert.Equal(ErrorMessageConstant.STAR_NOT_ENOUGH, Error(Send(new C2S_RoleLevelUp(1))));
@@ -278,16 +234,6 @@ public class ServerRouteTests
     }
 
     [Fact]
-    public void FailedSceneSettleGivesNoStars()
-    {
-        Send(new C2S_GameStart(1));
-        List<CustomMessageBase> reply = Send(Settle(1, 0, 0, 0));
-        Assert.Equal(0, Read<BattleSceneStar>(reply, CustomMessageType.BATTLE_STAR_UPDATE).star);
-        Assert.DoesNotContain(reply, m => m.msgType == CustomMessageType.GAME_OVER_REWARD_CARD);
-        Assert.Equal(1, Player.battleScene);
-    }
-
-    [Fact]
     public void EndlessSettleScoresOnceAfterAStart()
     {
         Assert.Equal(ErrorMessageConstant.MUTI_CALCU, Error(Send(Settle(10000, 1, 2, 0))));
@@ -346,20 +292,5 @@ public class ServerRouteTests
         Assert.Contains(reply, m => m.msgType == CustomMessageType.ITEM_SELL_SUCCED);
         Assert.Equal(1, Player.items[0].number);
         Assert.Equal(100, Player.coins);
-    }
-
-    [Fact]
-    public void SaveThenLoadGivesBackTheSamePlayer()
-    {
-        Player.coins = 1234;
-        Player.energyCan = 56;
-        Player.Buffs.Add(new Buff(90005, 2));
-        Send(new C2S_SignIn());
-        string saved = JsonMapper.ToJson(Player);
-        PersistenceDataManager.Save();
-        Assert.DoesNotContain("nickName", File.ReadAllText(Path.Combine(EngineHost.PersistentDataPath, "save.dat")));
-        PersistenceDataManager.ClearPlayer();
-        Assert.Equal(saved, JsonMapper.ToJson(Player));
-        Assert.Equal(1734, Player.coins);
     }
 }

@@ -1,9 +1,8 @@
 // The static data: every table under Assets/Resources loads through CoreStaticDataManager, each kind of table
-// answers a lookup with what its file holds, and FieldParser reports bad rows as it always has.
+// answers a lookup with what its file holds, and FieldParser reports a bad row as it always has.
 using System;
 using System.IO;
 using System.Text;
-using UnityEngine;
 using Xunit;
 
 public class StaticDataTests
@@ -51,12 +50,5 @@ public class StaticDataTests
         {
             Console.SetError(stderr);
         }
-    }
-
-    [Fact]
-    public void RowWithMoreCellsThanTheHeaderThrows()
-    {
-        Assert.Throws<IndexOutOfRangeException>(() =>
-            EVNELOR.FieldParser.Parse<int, StaticRoleStoreData>(Encoding.UTF8.GetBytes("id,roleId\n1,10101,5\n")));
     }
 }

@@ -1,4 +1,4 @@
-// Stands in for NGUI's UIEventListener: hands the object's drag events to its onDrag delegate.
+// Stands in for NGUI's UIEventListener: holds the onDrag delegate src binds; nothing drags, so it is not called.
 using UnityEngine;
 
 public class UIEventListener : MonoBehaviour
@@ -6,12 +6,4 @@ public class UIEventListener : MonoBehaviour
     public delegate void VectorDelegate(GameObject go, Vector2 delta);
 
     public VectorDelegate onDrag;
-
-    void OnDrag(Vector2 delta)
-    {
-        if (onDrag != null)
-        {
-            onDrag(gameObject, delta);
-        }
-    }
 }

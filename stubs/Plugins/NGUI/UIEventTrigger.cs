@@ -1,4 +1,5 @@
-// Stands in for NGUI's UIEventTrigger: runs its handler lists when the object is clicked or dragged.
+// Stands in for NGUI's UIEventTrigger: runs its onClick handlers when the object is clicked; nothing drags, so the
+// drag lists only hold what src binds.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -11,15 +12,5 @@ public class UIEventTrigger : MonoBehaviour
     void OnClick()
     {
         EventDelegate.Execute(onClick);
-    }
-
-    void OnDragStart()
-    {
-        EventDelegate.Execute(onDragStart);
-    }
-
-    void OnDrag(Vector2 delta)
-    {
-        EventDelegate.Execute(onDrag);
     }
 }
