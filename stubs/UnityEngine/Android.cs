@@ -31,7 +31,7 @@ namespace UnityEngine
 
         // The activity's getters: no value on this device (empty text, 0); getIsExit is true, as the game shows its
         // own exit dialog where there is no carrier one.
-        public T Call<T>(string methodName, params object[] args)
+        public T Call<T>(string methodName)
         {
             if (methodName == "getIsExit")
             {

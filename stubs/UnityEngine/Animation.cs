@@ -45,7 +45,7 @@ namespace UnityEngine
             EngineHost.Tick += Advance;
         }
 
-        // The default clip; a blank one named after the object when none was given.
+        // The default clip: a blank one named after the object.
         public AnimationClip clip
         {
             get { return m_Clip ?? (m_Clip = this[name].clip); }

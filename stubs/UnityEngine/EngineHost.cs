@@ -1,5 +1,5 @@
-// Not a Unity API: the start's and tests' handle on the engine stand-in. It plays the Unity player's part:
-// the frame loop, the lifecycle messages, destruction at the end of the frame and scene switches.
+// Stands in for the Unity player itself (not a Unity API): the start's and tests' handle on the engine stand-in.
+// It runs the frame loop, the lifecycle messages, destruction at the end of the frame and scene switches.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -20,7 +20,6 @@ namespace UnityEngine
         public static event Action<float> Tick;
 
         static readonly Dictionary<int, KeyValuePair<string, Action>> scenes = new Dictionary<int, KeyValuePair<string, Action>>();
-        internal static int sceneIndex = -1;
         internal static string sceneName = "";
         static int pendingScene = -1;
         static AsyncOperation pendingOp;
@@ -43,7 +42,6 @@ namespace UnityEngine
         public static void LoadScene(int buildIndex)
         {
             foreach (GameObject go in RootObjects()) if (!go.keepOnLoad) DestroyNow(go);
-            sceneIndex = buildIndex;
             sceneName = scenes[buildIndex].Key;
             scenes[buildIndex].Value();
         }
@@ -231,7 +229,6 @@ namespace UnityEngine
             invokes.Clear();
             Coroutines.Clear();
             scenes.Clear();
-            sceneIndex = -1;
             sceneName = "";
             pendingScene = -1;
             pendingOp = null;

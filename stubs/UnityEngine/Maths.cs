@@ -173,11 +173,11 @@ namespace UnityEngine
         }
         static float Norm(float a) { a = Mathf.Repeat(a, 360f); return a >= 359.9999f ? 0f : a; }
 
-        public static Quaternion LookRotation(Vector3 forward, Vector3 upwards)
+        public static Quaternion LookRotation(Vector3 forward)
         {
             forward = forward.normalized;
             if (forward.sqrMagnitude < 1E-10f) return identity;
-            Vector3 right = Vector3.Cross(upwards, forward);
+            Vector3 right = Vector3.Cross(Vector3.up, forward);
             if (right.sqrMagnitude < 1E-10f) right = Vector3.Cross(Vector3.forward, forward);
             right = right.normalized;
             Vector3 up = Vector3.Cross(forward, right);
@@ -190,7 +190,6 @@ namespace UnityEngine
             else { float s = Mathf.Sqrt(1f + m22 - m00 - m11) * 2f; q = new Quaternion((m02 + m20) / s, (m12 + m21) / s, 0.25f * s, (m10 - m01) / s); }
             return q.Normalized();
         }
-        public static Quaternion LookRotation(Vector3 forward) { return LookRotation(forward, Vector3.up); }
         public static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
         public static float Dot(Quaternion a, Quaternion b) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
         Quaternion Normalized()

@@ -1,4 +1,4 @@
-// Stand-in for Unity's prefab assets: reads the team's text prefab format into a template GameObject hierarchy
+// Stand-in for Unity's prefab assets: reads the project's text prefab format into a template GameObject hierarchy
 // (never awake, never in the scene). One object a line, two spaces of indentation a level: name, component types,
 // Type.member=value, layer=N, pos=, rot=, scale=, tag=, inactive; '@path' values refer to objects of the prefab;
 // list elements are separated by ',' (by ';' in lists of vectors or colours).

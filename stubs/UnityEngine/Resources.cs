@@ -1,5 +1,5 @@
 // Stand-in for Unity's Resources and TextAsset: loads what lies under EngineHost.ResourcesRoot — prefabs written in the
-// team's text format (<path>.prefab, see Prefab.cs), text files as TextAssets, and blank placeholders for art.
+// project's text format (<path>.prefab, see Prefab.cs), text files as TextAssets, and blank placeholders for art.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -14,8 +14,8 @@ namespace UnityEngine
 
     public static class Resources
     {
-        static readonly string[] textExtensions = { ".txt", ".csv", ".bytes", ".json", ".xml" };
-        static readonly string[] artTypes = { "AudioClip", "Texture", "Texture2D", "Sprite", "Material", "AnimationClip" };
+        static readonly string[] textExtensions = { ".txt" };
+        static readonly string[] artTypes = { "AudioClip", "Sprite", "Material" };
         static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>(StringComparer.OrdinalIgnoreCase);
 
         public static Object Load(string path) { return Load(path, typeof(Object)); }

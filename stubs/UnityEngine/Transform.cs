@@ -69,13 +69,12 @@ namespace UnityEngine
         {
             position += relativeTo == Space.World ? translation : TransformDirection(translation);
         }
-        public void LookAt(Vector3 worldPosition, Vector3 worldUp)
+        public void LookAt(Vector3 worldPosition)
         {
             Vector3 d = worldPosition - position;
-            if (d.sqrMagnitude > 1E-10f) rotation = Quaternion.LookRotation(d, worldUp);
+            if (d.sqrMagnitude > 1E-10f) rotation = Quaternion.LookRotation(d);
         }
-        public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
-        public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
+        public void LookAt(Transform target) { LookAt(target.position); }
 
         // Child by name, or by path "a/b/c" below this transform.
         public Transform Find(string path)

@@ -64,9 +64,7 @@ namespace UnityEngine
 
         public string error { get { return done ? m_error : null; } }
 
-        public byte[] bytes { get { return done && m_bytes != null ? m_bytes : new byte[0]; } }
-
-        public string text { get { return Encoding.UTF8.GetString(bytes); } }
+        public string text { get { return done && m_bytes != null ? Encoding.UTF8.GetString(m_bytes) : ""; } }
 
         public override bool keepWaiting { get { return !done; } }
 

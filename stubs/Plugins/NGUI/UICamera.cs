@@ -41,6 +41,6 @@ public class UICamera : MonoBehaviour
     {
         currentTouch = new MouseOrTouch();
         lastEventPosition = Input.mousePosition;
-        go.SendMessage(funcName, obj, SendMessageOptions.DontRequireReceiver);
+        go.SendMessage(funcName, obj);
     }
 }
