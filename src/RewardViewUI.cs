@@ -53,8 +53,7 @@ public class RewardViewUI
         m_uiItemManager["Sprite_Btn"] = "btn_cm_green_xl";
         (m_uiItemManager["Obj_BtnLabel"] as GameObject).GetComponent<UISprite>().MakePixelPerfect();
 
-        // The default handler closes the popup; a caller's event replaces it entirely, so that
-        // event must close the popup itself if needed.
+        // The default handler closes the popup; a caller's event is added after it.
         m_uiItemManager["Btn_ToDo"] = new EventDelegate(delegate ()//删除旧的代理
         {
             this.Hide();
@@ -211,7 +210,7 @@ public class RewardViewUI
         {
             this.Hide();
         });
-        // A non-null event replaces the default close handler instead of adding to it.
+        // A non-null event is added after the default close handler.
         if (_event != null)
             m_uiItemManager["Btn_ToDo"] = _event;
         (m_uiItemManager["Obj_Item01"] as GameObject).SetActive(true);

@@ -18,8 +18,9 @@ public class UIItemManager : MonoBehaviour
     /// <summary>
     /// Label_ reads the UILabel, anything else the GameObject. Writing: Label_ text; Sprite_/Icon_
     /// sprite name, a Sprite for a UI2DSprite, or a count (shown above 0, in its label); FillAmt_/
-    /// Filled_ fill; Color_ colour; Btn_ the click handler, StartDrag/DragStart and OnDrag the drag
-    /// handlers, each replacing the one before, on the UIEventTrigger of the item or its nearest parent.
+    /// Filled_ fill; Color_ colour; Btn_ a click handler, StartDrag/DragStart and OnDrag a drag
+    /// handler, each added to the UIEventTrigger's list (of the item or its nearest parent) as NGUI's
+    /// EventDelegate.Add does: after the ones before it, and not again when an equal one is there.
     /// </summary>
     public object this[string key]
     {
@@ -65,8 +66,8 @@ public class UIItemManager : MonoBehaviour
             {
                 UIEventTrigger trigger = NGUITools.FindInParents<UIEventTrigger>(go.transform);
                 List<EventDelegate> list = key.StartsWith("Btn_") ? trigger.onClick : key == "OnDrag" ? trigger.onDrag : trigger.onDragStart;
-                list.Clear();
-                list.Add((EventDelegate)value);
+                if (!list.Contains((EventDelegate)value))
+                    list.Add((EventDelegate)value);
             }
         }
     }

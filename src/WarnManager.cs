@@ -44,8 +44,8 @@ public class WarnManager
         m_uiItemManager["Sprite_CloseBtn"] = "btn_common_close";
         UIAnimationManager.Instance.Effect_ViewTwScale(m_ThisObj);
         m_uiItemManager["Label_Description"] = _Description;
-        // The default just closes; a non-null _event replaces it, and that event must then call
-        // Hide itself to close the dialog.
+        // The default closes; a non-null _event is added after it and runs once the dialog is
+        // closed.
         m_uiItemManager["Btn_ToDo"] = new EventDelegate(() =>
         {
             Hide();
@@ -77,7 +77,7 @@ public class WarnManager
         {
             m_uiItemManager["Btn_ToDo"] = _event;
         }
-        // When both are given, _event02 is the one left on the button.
+        // When both are given, both run after the close, _event first.
         if (_event02 != null)
         {
             m_uiItemManager["Btn_ToDo"] = _event02;

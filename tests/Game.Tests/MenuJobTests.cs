@@ -153,7 +153,7 @@ public class MenuJobTests
         Click("Btn_SignIn");
         Assert.Equal("签到成功", Said());
         Assert.Equal("1000", Label("Label_Coin"));
-        Click("Btn_ToDo", "Btn_Close");
+        Click("Btn_ToDo");
         Assert.Equal("本轮已签到1天,还可以补签0天", Label("Label_Title"));
         Assert.Equal("btn_signin_green_word_fill", Sprite("Sprite_SignInBtn"));
     }
@@ -162,7 +162,7 @@ public class MenuJobTests
     public void J10MakeUpSignInNeedsALaterRound()
     {
         Login();
-        Click("Btn_SignIn", "Btn_SignIn", "Btn_ToDo", "Btn_Close", "Btn_SignIn");
+        Click("Btn_SignIn", "Btn_SignIn", "Btn_ToDo", "Btn_SignIn");
         Assert.Equal("已签到", Said());
         Assert.Equal("1000", Label("Label_Coin"));
     }
@@ -293,7 +293,7 @@ public class MenuJobTests
         {
             Click("Btn_Buy");
             Assert.Equal("升星材料不足,请购买材料", Said());
-            Click("Btn_ToDo", "Btn_Close");
+            Click("Btn_ToDo");
         }
         Click("Btn_Back01");
         // the materials: the gifts of VIP levels 1 and 2, the star-total reward

@@ -35,6 +35,10 @@ public class PurchaseTests
         Harness.Do("click Btn_ToDo");
         Assert.Equal(1f, Time.timeScale);
         Harness.Do("wait 0.5");
+        Assert.DoesNotContain("WarnPageUI", Harness.Do("show")); // the message is gone and the view behind takes the next tap
+        Harness.Do("click Btn_Get 2");
+        Harness.Do("wait 0.5");
+        Assert.Contains("购买失败", Harness.Do("show"));
         Assert.Equal(0, Player.energyCan);
         Assert.Equal(0, Player.money);
         Assert.Equal(0, CoreDataManager.PlayerInfoData.energyCan);

@@ -20,6 +20,18 @@ public class EventDelegate
         }
     }
 
+    // Equal when both hold the same method on the same target, as NGUI's EventDelegate.Add compares them.
+    public override bool Equals(object obj)
+    {
+        EventDelegate other = obj as EventDelegate;
+        return other != null && Equals(callback, other.callback);
+    }
+
+    public override int GetHashCode()
+    {
+        return callback == null ? 0 : callback.GetHashCode();
+    }
+
     // A handler may change the list while it runs, so a copy is walked.
     public static void Execute(List<EventDelegate> list)
     {
