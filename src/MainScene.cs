@@ -158,18 +158,18 @@ public class MainScene : MonoBehaviour
         instance.NpcObjs.SetActive(false);
         // A pending loginAction, such as retry or opening the map, runs once and is then cleared.
         // The bottom and top bars are shown and hidden first, presumably to initialise them before
-        // the action.
+        // the action. The stamina countdown starts before the top bar hides, or it stays hidden.
         if (CoreDataManager.Instance.loginAction != null)
         {
             GameManager.instance.mainCamera.ResetMainSenceCamera();
             UIManager.GetUI<LoginViewUI>().Hide();
             UIManager.GetUI<MainSceneBottomUI>().ShowUp();
             UIManager.GetUI<MainSceneTopUI>().ShowUp();
+            UIManager.Instance.EnergyTimeDown();
             UIManager.GetUI<MainSceneBottomUI>().Hide();
             UIManager.GetUI<MainSceneTopUI>().Hide();
             CoreDataManager.Instance.loginAction();
             CoreDataManager.Instance.loginAction = null;
-            UIManager.Instance.EnergyTimeDown();
             return;
         }
         if (CoreDataManager.LoginSucces)

@@ -539,13 +539,13 @@ public class MainSceneBottomUI
     }
 
     /// <summary>
-    /// Returns the rolesBack position of the last owned hero; with none owned it keeps roleIndex.
+    /// Returns the OwnedRoles position of the last owned hero; with none owned it keeps roleIndex.
     /// </summary>
     int CheckIndex()
     {
         int index = roleIndex;
         int j = 0;
-        foreach (var item in CoreDataManager.RoleBack.rolesBack)
+        foreach (var item in OwnedRoles)
         {
             if (item.id != 0)
             {

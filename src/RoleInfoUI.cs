@@ -848,8 +848,9 @@ public class RoleInfoUI
         LevelViewObj.SetActive(true);
         StarViewObj.SetActive(false);
         // Init runs with isSameRole still true from the button press, so it redraws the level view
-        // without the entrance animation.
+        // without the entrance animation, and returns before the figures: RoleInfoView draws them.
         Init();
+        RoleInfoView();
         //判定是否升阶后的角色为选中的角色
         if (CurrRole.roleId == CoreDataManager.SelectedRoleData.roleId)
         {
@@ -967,9 +968,7 @@ public class RoleInfoUI
         {
             roleIndex += 1;
         }
-        // This indexes rolesBack in its raw order, while Init indexes the owned-first list from
-        // ReturnOwnedRole, so Init rebuilds CurrRole from that list anyway.
-        CurrRole = new RoleData(CoreDataManager.RoleBack.rolesBack[roleIndex]);
+        CurrRole = new RoleData(ReturnOwnedRole()[roleIndex]);
         isSameRole = false;
         Init();
     }
@@ -989,7 +988,7 @@ public class RoleInfoUI
         {
             roleIndex -= 1;
         }
-        CurrRole = new RoleData(CoreDataManager.RoleBack.rolesBack[roleIndex]);
+        CurrRole = new RoleData(ReturnOwnedRole()[roleIndex]);
         isSameRole = false;
         Init();
     }
@@ -1000,7 +999,8 @@ public class RoleInfoUI
         lastFFAdd = btnType == eBtnType.StarUp ? CurrRole.nextFightForce - CurrRole.fightForce : CurrRole.nextLevelFightForce - CurrRole.fightForce;
         CurrRole.isGet = true;
         //有时点击物体太快，物体不能正常更新，所以再次读取数据
-        CurrRole = new RoleData(CoreDataManager.RoleBack.rolesBack[roleIndex]);
+        roleIndex = ReturnOwnedRole().FindIndex(r => r.roleId == CurrRole.roleId);
+        CurrRole = new RoleData(ReturnOwnedRole()[roleIndex]);
         //购买的时候刷新
         LevelUpView();
         Init();

@@ -1116,7 +1116,7 @@ namespace ServerSimulation
             {
                 allstar += sceneStar.star;
             }
-            if (allstar >= starNumber && player.starRewardGet <= starNumber)
+            if (allstar >= starNumber && player.starRewardGet < starNumber)
             {
                 player.starRewardGet = starNumber;
 

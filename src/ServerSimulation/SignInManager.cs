@@ -596,7 +596,7 @@ namespace ServerSimulation
             // Called for its side effects on the stored round before the values below are read
             // from player.SignIn.
             int round = selectRound();
-            MessageBase message = ParkourManager.getPlayerManager().buildSignInResultMessage(player.SignIn.TotalSign, signed, maxNumber, player.SignIn.VIPSigned,signin.VIPSignAdd,round);
+            MessageBase message = ParkourManager.getPlayerManager().buildSignInResultMessage(player.SignIn.TotalSign, signed, maxNumber, player.SignIn.VIPSigned,CoreStaticDataManager.instance.m_dicStaticVIPData[player.vipLevel].getAddNumber(),round);
             PackageMessage package = new PackageMessage();
             package.addMessage(message);
             return JsonMapper.ToJson(package);
@@ -627,7 +627,7 @@ namespace ServerSimulation
             int maxNumber = maxSign;
             POPlayerData player = PersistenceDataManager.Player;
             int round = player.signIn.Round;
-            MessageBase message = ParkourManager.getPlayerManager().buildSignInResultMessage(totalNum, signed, maxNumber, vipSign,signin.VIPSignAdd, round);
+            MessageBase message = ParkourManager.getPlayerManager().buildSignInResultMessage(totalNum, signed, maxNumber, vipSign,CoreStaticDataManager.instance.m_dicStaticVIPData[player.vipLevel].getAddNumber(), round);
             return message;
         }
         private bool checkDate(DateTime timeNow,DateTime time)

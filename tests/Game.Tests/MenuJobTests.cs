@@ -129,6 +129,22 @@ public class MenuJobTests
     }
 
     [Fact]
+    public void J05RecruitFromTheCarouselShowsTheNewHero()
+    {
+        Login();
+        Recharge(2, 10003);
+        Click("Btn_Store", "Btn_Coin");
+        for (int i = 0; i < 5; i++) Click("Btn_Get");
+        Click("Btn_Close");
+        Menu();
+        Click("Btn_Left", "Btn_Unlock", "Btn_ToDo");  // 浩克, last in the roster, for 5000 coins
+        Assert.Equal(new[] { "浩克", "img_charactor_word_up" }, new[] { Label("Label_InfoView_CharacterName"), Sprite("Sprite_InfoView_Title") });
+        Click("Btn_Back01");
+        Assert.False(Shown("Btn_Unlock"));
+        Assert.Equal(10401, CoreDataManager.SelectedRoleData.roleId);
+    }
+
+    [Fact]
     public void J06TopBarShowsThePlayerAndTheStaminaCountdown()
     {
         Login();

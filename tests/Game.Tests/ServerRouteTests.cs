@@ -127,6 +127,7 @@ public class ServerRouteTests
         Assert.Equal(500, simple.coins);
         Assert.Equal(0, simple.energyCan);
         Assert.Equal(1, Read<S2C_SignData>(reply, CustomMessageType.SIGN_IN_INFO).vipSingedTotal);
+        Assert.Equal(1, Read<S2C_SignData>(reply, CustomMessageType.SIGN_IN_INFO).vipSignAdd);
         Assert.Equal(1, Player.SignIn.TotalSign);
     }
 
@@ -258,7 +259,7 @@ public class ServerRouteTests
     }
 
     [Fact]
-    public void StarRewardNeedsTheStars()
+    public void StarRewardNeedsTheStarsAndIsPaidOnce()
     {
         Assert.Equal(ErrorMessageConstant.STAR_REWAD_GET_FAIL, Error(Send(new C2S_GetStarReward(1))));
         Player.starGet[0].star = 3;
@@ -267,6 +268,7 @@ public class ServerRouteTests
         Assert.Equal(10002, Read<S2C_BagpackUpdate>(reply, CustomMessageType.PLAYER_BAG_UPDATE).itemBack[0].itemId);
         Assert.Equal(3, Read<S2C_ResultCode>(reply, CustomMessageType.UPDATE_STAR_REWARD_GET).resultCode);
         Assert.Equal(3, Player.starRewardGet);
+        Assert.Equal(ErrorMessageConstant.STAR_REWAD_GET_FAIL, Error(Send(new C2S_GetStarReward(1))));
     }
 
     [Fact]
