@@ -117,7 +117,7 @@ public class MenuJobTests
         Click("Btn_Right");
         Assert.True(Shown("Btn_Unlock"));
         Assert.Equal(10101, CoreDataManager.SelectedRoleData.roleId);
-        Recharge(2, 10003);
+        Recharge(1, 10002);
         Click("Btn_Unlock");  // the carousel kept its hero; the unlock button recruits at once
         Assert.Equal("招募成功", Said());
         Click("Btn_Back01", "Btn_Left");
@@ -159,6 +159,23 @@ public class MenuJobTests
     }
 
     [Fact]
+    public void J09SignInAfterTheFirstWeekTakesThisWeeksRound()
+    {
+        Login();
+        // the first week's seven sign-ins done, the last a week ago
+        POPlayerData player = PersistenceDataManager.Player;
+        player.persistenceData[ServerSimulation.PersistenceDataKeyConstant.FIRST_ROUND_SIGN] = 7;
+        player.SignIn.TotalSign = 7;
+        player.SignIn.LastSign = DateTime.Now.AddDays(-7).ToString();
+        Click("Btn_SignIn");
+        StaticSignInData day = CoreStaticDataManager.instance.m_dicStaticSignInData[CoreDataManager.SignData.round][0];
+        Assert.InRange(DateTime.Today, DateTime.Parse(day.startDate), DateTime.Parse(day.endDate));
+        Click("Btn_SignIn");
+        Assert.Equal("签到成功", Said());
+        Assert.Equal("1000", Label("Label_Coin"));
+    }
+
+    [Fact]
     public void J10MakeUpSignInNeedsALaterRound()
     {
         Login();
@@ -176,6 +193,7 @@ public class MenuJobTests
         Click("Btn_Select 0");
         Assert.Equal(new[] { "第1关", "得分达到0", "击败3个小怪", "击败Boss" },
             Labels("Label_Name", "Label_Star01", "Label_Star02", "Label_Star03"));
+        Assert.Equal(new[] { "icon_common_gold", "icon_common_power", "icon_item_01" }, new[] { Sprite("Sprite_Reward01"), Sprite("Sprite_Reward02"), Sprite("Sprite_Reward03") });
         Click("Btn_Close", "Btn_Select 1");
         Assert.Equal("第2关", Label("Label_Name"));
         Click("Btn_Start");
@@ -245,10 +263,10 @@ public class MenuJobTests
         Click("Btn_Heros", "Btn_Right", "Btn_Buy");
         Assert.True(Shown("PopPackGiftUI"));
         Click("Btn_Close", "Btn_Back01");
-        Recharge(2, 10003);
+        Recharge(1, 10002);
         Click("Btn_Heros", "Btn_Buy");  // the page reopens on the hero it showed
         Assert.Equal("招募成功", Said());
-        Assert.Equal("450", Label("Label_Energy"));
+        Assert.Equal("204", Label("Label_Energy"));
     }
 
     [Fact]
@@ -276,7 +294,7 @@ public class MenuJobTests
     public void J26StarUp()
     {
         Login();
-        Recharge(2, 10003);
+        Recharge(4, 10005);
         Click("Btn_Store", "Btn_Coin");
         for (int i = 0; i < 6; i++) Click("Btn_Get");
         Click("Btn_Close");
@@ -357,7 +375,7 @@ public class MenuJobTests
         Recharge(1, 10002);
         Click("Btn_Store", "Btn_Recharge", "Btn_Privilege", "Btn_Get 0");
         Assert.Equal("领取礼包成功", Said());
-        Assert.Equal(new[] { "1500", "140" }, Labels("Label_Coin", "Label_Energy"));
+        Assert.Equal(new[] { "1500", "414" }, Labels("Label_Coin", "Label_Energy"));
         Click("Btn_ToDo");
         Assert.Equal("已领取", Texts("Label_Btn")[0]);
     }
@@ -399,12 +417,12 @@ public class MenuJobTests
         Click("Btn_Activity", "Btn_Get 1");
         Assert.Equal("尚未达到领取要求", Said());
         Click("Btn_Close", "Btn_Back");
-        Recharge(2, 10003);
+        Recharge(4, 10005);
         Click("Btn_Activity");
         Assert.Equal("300/300", Texts("Label_Title")[7]);
         Click("Btn_Get 7");
         Assert.Equal("领取成功!", Said());
-        Assert.Equal("680", Label("Label_Energy"));
+        Assert.Equal("750", Label("Label_Energy"));
     }
 
     [Fact]

@@ -41,6 +41,10 @@ public class RunTests
         Do("wait 1", "click Btn_Get 0");
         Until("剧情对话2");
         Do("click Btn_Skip", "wait 1", "click Btn_Sure");
+        Until("剧情对话3"); // the boss's skills bring the shield lesson, then the skill lesson
+        Do("click Btn_Skip", "wait 1", "click Btn_Shield");
+        Until("剧情对话4");
+        Do("click Btn_Skip", "wait 1", "click Btn_Skill");
         Until("GameSettlementUI");
         Do("wait 5", "click Btn_Normal 0", "wait 2", "click Btn_FullGet", "wait 2", "click Btn_FullGet");
         Until("RewardViewUI");
