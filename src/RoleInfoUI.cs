@@ -999,8 +999,9 @@ public class RoleInfoUI
         lastFFAdd = btnType == eBtnType.StarUp ? CurrRole.nextFightForce - CurrRole.fightForce : CurrRole.nextLevelFightForce - CurrRole.fightForce;
         CurrRole.isGet = true;
         //有时点击物体太快，物体不能正常更新，所以再次读取数据
-        roleIndex = ReturnOwnedRole().FindIndex(r => r.roleId == CurrRole.roleId);
-        CurrRole = new RoleData(ReturnOwnedRole()[roleIndex]);
+        List<S2C_RoleBagData> ownedRoles = ReturnOwnedRole();
+        roleIndex = ownedRoles.FindIndex(r => r.roleId == CurrRole.roleId);
+        CurrRole = new RoleData(ownedRoles[roleIndex]);
         //购买的时候刷新
         LevelUpView();
         Init();
