@@ -86,6 +86,15 @@ public class MenuJobTests
         Menu();
     }
 
+    /// <summary>Buys coins in the store that many times, then back to the menu.</summary>
+    static void BuyCoins(int times)
+    {
+        Click("Btn_Store", "Btn_Coin");
+        for (int i = 0; i < times; i++) Click("Btn_Get");
+        Click("Btn_Close");
+        Menu();
+    }
+
     [Fact]
     public void J02EmptyDeviceIdIsRefused()
     {
@@ -133,10 +142,7 @@ public class MenuJobTests
     {
         Login();
         Recharge(2, 10003);
-        Click("Btn_Store", "Btn_Coin");
-        for (int i = 0; i < 5; i++) Click("Btn_Get");
-        Click("Btn_Close");
-        Menu();
+        BuyCoins(5);
         Click("Btn_Left", "Btn_Unlock", "Btn_ToDo");  // 浩克, last in the roster, for 5000 coins
         Assert.Equal(new[] { "浩克", "img_charactor_word_up" }, new[] { Label("Label_InfoView_CharacterName"), Sprite("Sprite_InfoView_Title") });
         Click("Btn_Back01");
@@ -311,10 +317,7 @@ public class MenuJobTests
     {
         Login();
         Recharge(4, 10005);
-        Click("Btn_Store", "Btn_Coin");
-        for (int i = 0; i < 6; i++) Click("Btn_Get");
-        Click("Btn_Close");
-        Menu();
+        BuyCoins(6);
         Win(0);
         Win(1);
         Menu();
