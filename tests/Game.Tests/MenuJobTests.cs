@@ -269,7 +269,7 @@ public class MenuJobTests
     {
         Login();
         Click("Btn_Heros");
-        Assert.Equal(new[] { "英雄", "1", "780", "120/295", "1200/2950", "110" },
+        Assert.Equal(new[] { "英雄", "1", "780", "120/645", "1200/6450", "110" },
             Labels("Label_InfoView_CharacterName", "Label_InfoView_LV", "Label_InfoView_FightingForceValue", "Label_InfoView_AtkValue", "Label_InfoView_HPValue", "Label_Price"));
         Click("Btn_Right");
         Assert.Equal("猫女", Label("Label_InfoView_CharacterName"));
@@ -339,10 +339,23 @@ public class MenuJobTests
         Map();
         Click("Btn_GetReward", "Btn_ToDo", "Btn_Back", "Btn_Heros");
         int coins = CoreDataManager.PlayerInfoData.coins;
+        int[] before = Figures();
         Click("Btn_Buy");
         Assert.Equal(10102, CoreDataManager.RoleBack.rolesBack[0].roleId);
         Assert.Equal(coins - 2000, CoreDataManager.PlayerInfoData.coins);
         Assert.Equal(new[] { "20", "img_charactor_word_up" }, new[] { Label("Label_InfoView_LV"), Sprite("Sprite_InfoView_Title") });
+        // the star-up makes the hero stronger on his page, and in the menu's top bar
+        int[] after = Figures();
+        for (int i = 0; i < before.Length; i++) Assert.True(after[i] > before[i], string.Join(",", before) + " -> " + string.Join(",", after));
+        Click("Btn_Back01");
+        Assert.Equal(after[0].ToString(), Label("Label_FightingForce"));
+    }
+
+    /// <summary>The hero page's fighting force, attack and HP.</summary>
+    static int[] Figures()
+    {
+        return Array.ConvertAll(new[] { Label("Label_InfoView_FightingForceValue"), Label("Label_InfoView_AtkValue").Split('/')[0],
+            Label("Label_InfoView_HPValue").Split('/')[0] }, int.Parse);
     }
 
     [Fact]
