@@ -354,8 +354,8 @@ public class MenuJobTests
     /// <summary>The hero page's fighting force, attack and HP.</summary>
     static int[] Figures()
     {
-        return Array.ConvertAll(new[] { Label("Label_InfoView_FightingForceValue"), Label("Label_InfoView_AtkValue").Split('/')[0],
-            Label("Label_InfoView_HPValue").Split('/')[0] }, int.Parse);
+        return Array.ConvertAll(Labels("Label_InfoView_FightingForceValue", "Label_InfoView_AtkValue", "Label_InfoView_HPValue"),
+            l => int.Parse(l.Split('/')[0]));
     }
 
     [Fact]
