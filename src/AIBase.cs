@@ -249,8 +249,8 @@ public class AIBase
     public IEnumerator MonsterOutMap()
     {
         Vector3 _delPos = Vector3.zero;
-        // Moves 100 units along the player's forward axis, using z when x is exactly 0.
-        if (GameManager.instance.playerParent.forward.x == 0)
+        // Moves 100 units along the player's forward axis, using z when it outweighs x.
+        if (Mathf.Abs(GameManager.instance.playerParent.forward.x) < Mathf.Abs(GameManager.instance.playerParent.forward.z))
         {
             _delPos = new Vector3(0, 0, 100 * GameManager.instance.playerParent.forward.z);
         }
