@@ -97,7 +97,8 @@ public class BagUI
 		Items = CoreDataManager.ItemBack.itemBack;
 		// Empty stacks are dropped from the shared bag list itself, so the indices captured below
 		// match the rows shown and every other reader of ItemBack sees the pruned list too.
-		Items.RemoveAll ((item) => item.number == 0);
+		if (Items != null)
+			Items.RemoveAll ((item) => item.number == 0);
 		if (Items != null && Items.Count != 0) {
 			for (int i = 0; i < Items.Count; i++) {
 				GameObject item = NGUITools.AddChild (ItemsPa, Resources.Load ("UI/Items/ItemViewItem")as GameObject);
