@@ -61,12 +61,12 @@ public class Bullte
     {
         isThroughAttack = true;
         Fire();
-        targetDic = bullteFrom == BullteFrom.Role ? Vector3.forward : -Vector3.forward;
-        targetDic = targetDic * _speed / 10000f;
         // Monster bullets are turned 180 degrees so the given angle points toward the hero.
         if (fromCharacter is Monster)
             angle += new Vector3(0, 180, 0);
         bullteCtrl.transform.localEulerAngles = angle;
+        targetDic = bullteCtrl.transform.forward;
+        targetDic = targetDic * _speed / 10000f;
         if (targetDic != Vector3.zero)
         {
             bullteMoveEvent = LineMove;
@@ -99,7 +99,7 @@ public class Bullte
         else if (fromCharacter is Monster)
         {
             bullteCtrl.transform.LookAt(GameManager.gameBase.GetRole(0).thisT);
-            targetDic = Vector3.forward;
+            targetDic = bullteCtrl.transform.forward;
         }
         targetDic = targetDic * _speed / 10000f;
         isFire = true;
@@ -113,6 +113,7 @@ public class Bullte
 
         bullteCtrl.transform.localEulerAngles = angle;
         NormalFire(_speed);
+        targetDic = bullteCtrl.transform.TransformDirection(targetDic);
     }
 
     public void NormalFire(float _speed)
@@ -132,7 +133,7 @@ public class Bullte
             angle += new Vector3(0, 180, 0);
 
         bullteCtrl.transform.localEulerAngles = angle;
-        targetDic = Vector3.forward;
+        targetDic = bullteCtrl.transform.forward;
         targetDic = targetDic * _speed / 10000f;
         Vector3 normal = (targetPos - bullteCtrl.thisT.position).normalized;
         // Keeps the forward speed but adds a small vertical drift toward the target.
