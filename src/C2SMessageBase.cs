@@ -43,11 +43,13 @@ public abstract class C2SMessageBase
 
 public class C2S_EmpytMessage : C2SMessageBase
 {
+    private string url;
+
     public C2S_EmpytMessage(string url)
     {
-        // Saves the URL in shared static state; a later empty message overwrites it for every
-        // existing instance.
+        // Saves the URL in shared static state and keeps this instance's own copy for GetUrl.
         HttpURL.emptyURL = url;
+        this.url = url;
     }
 
     public override string GetJsonData()
@@ -57,7 +59,7 @@ public class C2S_EmpytMessage : C2SMessageBase
 
     public override string GetUrl()
     {
-        return HttpURL.emptyURL;
+        return url;
     }
 }
 
