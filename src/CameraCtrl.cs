@@ -205,11 +205,17 @@ public class CameraCtrl : MonoBehaviour
         // Time.time deltas, so a timeScale of 0 freezes it.
         cameraAnim.enabled = false;
         AnimationState _currState = cameraAnim[_animName];
-        // If the clip is missing, the early return leaves isCloseUp true, forward motion stopped
-        // and manualSetPos set; later close-ups are then blocked.
+        // If the clip is missing, the state set above is restored before the early return.
         if (_currState == null)
         {
             Debug.LogWarning(cameraAnim.gameObject.name + " cont find the animation:" + _animName);
+            cameraAnim.enabled = true;
+            isCloseUp = false;
+            if (GameManager.gameBase.isBoss == false)
+            {
+                GameManager.gameBase.CanForwardMove = true;
+            }
+            RoleMoveCtrl.instance.manualSetPos = false;
             yield break;
         }
 
@@ -277,10 +283,12 @@ public class CameraCtrl : MonoBehaviour
         isCloseUp = true;
         cameraAnim.enabled = false;
         AnimationState _currState = cameraAnim[_animName];
-        // A missing clip likewise leaves isCloseUp true and the animation component disabled.
+        // A missing clip likewise restores the close-up flag and the animation component.
         if (_currState == null)
         {
             Debug.LogWarning(cameraAnim.gameObject.name + " cont find the animation:" + _animName);
+            cameraAnim.enabled = true;
+            isCloseUp = false;
             yield break;
         }
         bool isPlaying = true;
