@@ -121,9 +121,8 @@ public abstract class CharacterBase : ObjectBase
             }
             else if (_skillProperty.e_baseValueType == SkillBaseValueType.Percentage)
             {
-                // Integer division: any n_baseValue below 10000 adds 0, for example 5000 / 10000 =
-                // 0.
-                _attackRange += _skillProperty.n_baseValue / 10000 * _attackRange;
+                // n_baseValue is in units of 1/10000; for example 5000 adds half the attack.
+                _attackRange += _attackRange * _skillProperty.n_baseValue / 10000;
             }
             if (isCritical())
             {
