@@ -159,6 +159,7 @@ public class CoreStaticDataManager
         m_dicStaticVIPData = InitStaticVIPData();
         m_dicStaticSkillData = InitStaticSkillData();
         m_dicStaticSignInData = InitStaticSignInData();
+        m_dicStaticSignAddCost = InitStaticSignAddCost();
         m_dicStaticAudioData = InitStaticAudioData();
         m_dicStaticBattleSceneMonster = InitStaticBattleSceneMonster();
         m_dicStaticBattleSceneRoad = InitStaticBattleSceneRoad();
