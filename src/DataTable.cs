@@ -69,7 +69,7 @@ public class DataRow : System.Collections.Generic.List<string>
     public float Pull(float t)
     {
         string p = Pull();
-        float ret = System.Convert.ToSingle(p);
+        float ret = System.Convert.ToSingle(p, System.Globalization.CultureInfo.InvariantCulture);
         return ret;
     }
 

@@ -39,10 +39,10 @@ public class QTEPropInfo
     {
         string[] datas = _infoData.Split('|');
         propID = Convert.ToInt32(datas[0]);
-        startProgress = Convert.ToSingle(datas[1]);
-        endProgress = Convert.ToSingle(datas[2]);
+        startProgress = Convert.ToSingle(datas[1], System.Globalization.CultureInfo.InvariantCulture);
+        endProgress = Convert.ToSingle(datas[2], System.Globalization.CultureInfo.InvariantCulture);
         splitCount = Convert.ToInt32(datas[3]);
-        radius = Convert.ToSingle(datas[4]);
+        radius = Convert.ToSingle(datas[4], System.Globalization.CultureInfo.InvariantCulture);
         singleProp = Convert.ToBoolean(datas[5]);
     }
 }

@@ -238,11 +238,11 @@ public class QTEInfo
     {
         string[] datas = _infoData.Split('|');
         monsterID = Convert.ToInt32(datas[0]);
-        triggerRadius = Convert.ToSingle(datas[1]);
+        triggerRadius = Convert.ToSingle(datas[1], System.Globalization.CultureInfo.InvariantCulture);
         qteType = (QTEType)Convert.ToInt32(datas[2]);
-        qteTime = Convert.ToSingle(datas[3]);
-        pathProgress = Convert.ToSingle(datas[4]);
-        realOjectProgress = Convert.ToSingle(datas[5]);
+        qteTime = Convert.ToSingle(datas[3], System.Globalization.CultureInfo.InvariantCulture);
+        pathProgress = Convert.ToSingle(datas[4], System.Globalization.CultureInfo.InvariantCulture);
+        realOjectProgress = Convert.ToSingle(datas[5], System.Globalization.CultureInfo.InvariantCulture);
 
         if (datas.Length > 6)
         {
