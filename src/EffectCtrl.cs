@@ -195,6 +195,7 @@ public class EffectCtrl : MonoBehaviour
     void OnDisable()
     {
         m_isUse = false;
+        ignoreTimeScale = false;
         if (bullteCtrl != null) {
             BullteManager.DestroyOnlyBullte(bullteCtrl);
         }
