@@ -87,17 +87,17 @@ public class FieldParser
                     {
                         K key = default(K);
                         T instance = Activator.CreateInstance<T>();
-                        // A plain split cannot handle quoted commas; a row with more cells than
-                        // the header throws IndexOutOfRange.
+                        // A plain split cannot handle quoted commas; cells beyond the header
+                        // are ignored.
                         string[] lines = tmp.Split(SPLIT_CHAR);
-                        for (int i = 0; i < lines.Length; i++)
+                        for (int i = 0; i < lines.Length && i < infos.Length; i++)
                         {
                             FieldInfo info = infos[i];
                             if (info != null)
                             {
-                                // Convert.ChangeType parses with the current culture, and an empty
+                                // Convert.ChangeType parses with the invariant culture, and an empty
                                 // cell throws for numeric fields.
-                                info.SetValue(instance, Convert.ChangeType(lines[i], info.FieldType));
+                                info.SetValue(instance, Convert.ChangeType(lines[i], info.FieldType, System.Globalization.CultureInfo.InvariantCulture));
                             }
                         }
 
@@ -196,12 +196,12 @@ public class FieldParser
 						K key = default(K);
 						T instance = Activator.CreateInstance<T>();
 						string[] lines = tmp.Split(splitChar);
-						for (int i = 0; i < lines.Length; i++)
+						for (int i = 0; i < lines.Length && i < infos.Length; i++)
 						{
 							FieldInfo info = infos[i];
 							if (info != null)
 							{
-								info.SetValue(instance, Convert.ChangeType(lines[i], info.FieldType));
+								info.SetValue(instance, Convert.ChangeType(lines[i], info.FieldType, System.Globalization.CultureInfo.InvariantCulture));
 							}
 						}
 						
