@@ -278,10 +278,9 @@ public class Guidance : MonoBehaviour
             if (_action != null)
                 _action();
         };
-        // The handler is appended and never removed, so it runs again on any later click of the
-        // same object. Destroying an already destroyed finger has no effect, but _action runs
-        // again.
-        _obj.GetComponent<UIEventTrigger>().onClick.Add(new EventDelegate(new EventDelegate.Callback(action_01)));
+        // The handler is appended as one-shot, so it runs only on the first click of the same
+        // object.
+        _obj.GetComponent<UIEventTrigger>().onClick.Add(new EventDelegate(new EventDelegate.Callback(action_01)) { oneShot = true });
     }
 
     private void GetGuidanceObjAndFinger(GameObject _obj, Action _action = null)
@@ -304,7 +303,7 @@ public class Guidance : MonoBehaviour
             if (_action != null)
                 _action();
         };
-        _obj.GetComponent<UIEventTrigger>().onClick.Add(new EventDelegate(new EventDelegate.Callback(action_01)));
+        _obj.GetComponent<UIEventTrigger>().onClick.Add(new EventDelegate(new EventDelegate.Callback(action_01)) { oneShot = true });
     }
 
     private void GetGuidanceObjAndFingerTrans(GameObject _obj, Action _action = null)
@@ -326,7 +325,7 @@ public class Guidance : MonoBehaviour
             if (_action != null)
                 _action();
         };
-        _obj.GetComponent<UIEventTrigger>().onClick.Add(new EventDelegate(new EventDelegate.Callback(action_01)));
+        _obj.GetComponent<UIEventTrigger>().onClick.Add(new EventDelegate(new EventDelegate.Callback(action_01)) { oneShot = true });
     }
 
     /// <summary>
@@ -349,7 +348,7 @@ public class Guidance : MonoBehaviour
             if (_action != null)
                 _action();
         };
-        _obj.GetComponent<UIEventTrigger>().onClick.Add(new EventDelegate(new EventDelegate.Callback(action_01)));
+        _obj.GetComponent<UIEventTrigger>().onClick.Add(new EventDelegate(new EventDelegate.Callback(action_01)) { oneShot = true });
     }
 
     /// <summary>
@@ -458,8 +457,8 @@ public class Guidance : MonoBehaviour
         {
             Action _action02 = () =>
             {
-                // The first-battle button gets a second finger and click handler after the one
-                // added on the line below.
+                // The first-battle button gets its finger and click handler here once chat 5
+                // closes.
                 GetGuidanceObjAndFinger(UIManager.GetUI<BattleMapUI>().FirstBattle, () =>
                 {
                     Action _action01 = () =>
@@ -474,7 +473,7 @@ public class Guidance : MonoBehaviour
             };
             ChatManager.instance.ShowChat(5, () =>
             {
-                GetGuidanceObjAndFinger(UIManager.GetUI<BattleMapUI>().FirstBattle, _action02);
+                _action02();
             });
         };
         GetGuidanceObjAndFinger(UIManager.GetUI<MainSceneBottomUI>().StartBtn, action_01);

@@ -40,7 +40,10 @@ public class RunTests
         Until("MarketViewUI");
         Do("wait 1", "click Btn_Get 0");
         Until("剧情对话2");
-        Do("click Btn_Skip", "wait 1", "click Btn_Sure");
+        // a second tap on the random buff leaves its step behind: Sure keeps one finger
+        Do("click Btn_Skip", "wait 1", "click Btn_Get 0", "wait 1");
+        Assert.Single(UIManager.GetUI<MarketViewUI>().SureObj.GetComponentsInChildren<Transform>(), t => t.name.StartsWith("Finger"));
+        Do("click Btn_Sure");
         Until("剧情对话3"); // the boss's skills bring the shield lesson, then the skill lesson
         Do("click Btn_Skip", "wait 1", "click Btn_Shield");
         Until("剧情对话4");

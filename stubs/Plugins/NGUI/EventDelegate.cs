@@ -7,6 +7,9 @@ public class EventDelegate
 
     private readonly Callback callback;
 
+    // A one-shot handler is taken off its list once it has run.
+    public bool oneShot;
+
     public EventDelegate(Callback call)
     {
         callback = call;
@@ -40,6 +43,10 @@ public class EventDelegate
             if (del != null)
             {
                 del.Execute();
+                if (del.oneShot)
+                {
+                    list.RemoveAll(d => ReferenceEquals(d, del));
+                }
             }
         }
     }
