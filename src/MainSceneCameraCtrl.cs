@@ -176,9 +176,9 @@ public class MainSceneCameraCtrl : MonoBehaviour
         float length1 = Vector2.Distance(oP1, oP2);
         float length2 = Vector2.Distance(nP1, nP2);
 
-        // Returns true when the fingers got closer; the caller then zooms with -1, toward
+        // Returns true when the fingers spread apart; the caller then zooms with -1, toward
         // minCameraHight.
-        if (length1 < length2)
+        if (length1 > length2)
             return false;
 
         return true;
