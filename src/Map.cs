@@ -195,7 +195,7 @@ public class Map : MonoBehaviour {
             } else {
                 // RoadId is read with a 1-based count, so index count-1. Any count past the
                 // configured list gets the pass road.
-                if (_currCount >= (CoreStaticDataManager.instance.GetBattleRoadByID(sceneRoadData.roadGroup).RoadId.Length)) {
+                if (_currCount > (CoreStaticDataManager.instance.GetBattleRoadByID(sceneRoadData.roadGroup).RoadId.Length)) {
                     str = "scene_pass_01";
                 } else {
                     str = CoreStaticDataManager.instance.GetResourceById(CoreStaticDataManager.instance.GetBattleRoadByID(sceneRoadData.roadGroup).RoadId[_currCount - 1]).str_ResourceName;
@@ -621,11 +621,11 @@ public class Map : MonoBehaviour {
         //-3.5  1
         int m_index;
         if (m_pos.x >= 0f) {
-            m_index = 3 + (int)(m_pos.x / 7.0f) + (int)(m_pos.z / 7.0f) * 7;
+            m_index = (int)(m_pos.x - X_START_OFFSET) + (int)(m_pos.z - Z_START_OFFSET) * 7;
         } else if (m_pos.x - (int)m_pos.x< 0f) {
-            m_index = 3 + (int)(m_pos.x / 7.0f) + (int)(m_pos.z / 7.0f) * 7;
+            m_index = (int)(m_pos.x - X_START_OFFSET) + (int)(m_pos.z - Z_START_OFFSET) * 7;
         } else {
-            m_index = 3 + (int)(m_pos.x / 7.0f) + (int)(m_pos.z / 7.0f) * 7;
+            m_index = (int)(m_pos.x - X_START_OFFSET) + (int)(m_pos.z - Z_START_OFFSET) * 7;
         }
         return (uint)m_index;
     }
@@ -722,7 +722,7 @@ public class Map : MonoBehaviour {
         uint max, min;
         List<uint> indexs = new List<uint>();
         max = nowIndex + (uint)(height / width);
-        min = nowIndex - (uint)(height / width);
+        min = nowIndex >= (uint)(height / width) ? nowIndex - (uint)(height / width) : 0;
         if ((height / width) - (uint)(height / width) > 0) {
             min++;
         }
@@ -761,7 +761,7 @@ public class Map : MonoBehaviour {
         uint max, min;
         List<uint> indexs = new List<uint>();
         max = nowIndex + (uint)(height / width);
-        min = nowIndex - (uint)(height / width);
+        min = nowIndex >= (uint)(height / width) ? nowIndex - (uint)(height / width) : 0;
         if ((height / width) - (uint)(height / width) > 0) {
             min++;
         }
@@ -883,7 +883,7 @@ public class Map : MonoBehaviour {
         List<uint> _indexs = new List<uint>();
 
         int _minIndex = (int)_coreIndex - (int)_range * 7 - (int)_range;
-        if (_coreIndex % 7 + 1 - _range <= 0) {
+        if ((int)(_coreIndex % 7) + 1 - (int)_range <= 0) {
             _minIndex = (int)(_coreIndex - _coreIndex % 7);
         }
 
