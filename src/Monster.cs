@@ -236,8 +236,8 @@ public class Monster :CharacterBase{
             GameManager.gameBase.GetRole(0).isHit = true;
             animation.AnimPlayOnceAction(monsterInfo.monsterData.n_dead_actID_0, () =>
             {
-                // The boss cleanup runs only if BossDrop reaches _onComplete; when n_Drop_id is 0
-                // BossDrop ends early and this block never runs.
+                // The boss cleanup runs when BossDrop reaches _onComplete; when n_Drop_id is 0
+                // BossDrop calls it at once.
                 mono.StartCoroutine(BossDrop(() => {
 
 
@@ -321,6 +321,10 @@ public class Monster :CharacterBase{
     {
         if (monsterInfo.monsterData.n_Drop_id == 0)
         {
+            if (_onComplete != null)
+            {
+                _onComplete.Invoke();
+            }
             yield break;
         }
 
