@@ -88,7 +88,7 @@ public class MonsterGenerateCtrl {
             {
                 Map.instance.IsLastPartBoss = false;
             }
-            // Kept in a queue so OverGenerate can stop the oldest running part first.
+            // Kept in a list so OverGenerate can stop the running part.
             IEnumerator ie = GenerateOneRoad(t);
             m_ieLst.Add(ie);
             Map.instance.StartCoroutine(ie);
@@ -187,14 +187,17 @@ public class MonsterGenerateCtrl {
     }
 
     /// <summary>
-    /// Stops the oldest queued road coroutine, plus the current special-monster coroutine.
+    /// Stops every queued road coroutine, plus the current special-monster coroutine.
     /// </summary>
     public void OverGenerate()
     {
         if(m_ieLst.Count > 0)
         {
-            Map.instance.StopCoroutine(m_ieLst[0]);
-            m_ieLst.RemoveAt(0);
+            for (int i = 0; i < m_ieLst.Count; i++)
+            {
+                Map.instance.StopCoroutine(m_ieLst[i]);
+            }
+            m_ieLst.Clear();
         }
         if(m_ieSpecialMonster != null)
         {
