@@ -185,6 +185,7 @@ public class PathDatas : MonoBehaviour
                             }
                         }
                     }
+                    PathologicalGames.PoolManager.Pools["QTEPropCreater"].Despawn(qteItemCreater.transform);
                 }
             }
             qteItemCreaters.Clear();
