@@ -80,9 +80,8 @@ public class QTEManager
             Guidance.instance.GuideQteSlideDown();
 
 
-        // A None entry never starts a timer, so nothing calls ResetQTE and it stays at the head of
-        // the queue.
-        if (currentQTE.type == QTEType.None) return;
+        // A None entry never starts a timer, so it is finished at once to let the next QTE start.
+        if (currentQTE.type == QTEType.None) { ResetQTE(); return; }
 
 
         if (currentQTE.type != QTEType.Click)
