@@ -119,8 +119,11 @@ public class QTETrigger : MonoBehaviour
         // Takes a monster from the map and parents it to this trigger, so despawning the trigger
         // carries it too.
         this.qteInfo.monsterCtrl = Map.instance.GetMonster(qteInfo.monsterID, true);
-        this.qteInfo.triggerPoint = this.qteInfo.monsterCtrl.thisTransform;
-        this.qteInfo.monsterCtrl.thisTransform.parent = myTransform;
+        if (this.qteInfo.monsterCtrl != null)
+        {
+            this.qteInfo.triggerPoint = this.qteInfo.monsterCtrl.thisTransform;
+            this.qteInfo.monsterCtrl.thisTransform.parent = myTransform;
+        }
 
         if (datas != null && qteInfo.monsterCtrl != null)
         {
