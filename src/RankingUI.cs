@@ -79,9 +79,9 @@ public class RankingUI
         // The panel springs to y 210 on each open, so the list always starts at the top.
         SpringPanel.Begin(MainViewObj, new Vector3(0f, 210f), 8f);
         WrapContent.SortBasedOnScrollMovement();
-        // MaxIndex is fixed at 2, so the list scrolls across three slots at most;
+        // MaxIndex follows rankList, so the list scrolls across every entry;
         // RankingInitialize hides any slot beyond rankList.
-        WrapContent.MaxIndex = 2;
+        WrapContent.MaxIndex = m_rankInfo.rankList.Length - 1;
         if (WrapContent.onInitializeItem == null)
         {
             WrapContent.mFirstTime = true;
