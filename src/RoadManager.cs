@@ -68,11 +68,11 @@ public class RoadManager : MonoBehaviour
     {
         sceneData = data;
         // A sceneId1 of 0 means a random scene. The int Random.Range excludes its upper bound,
-        // giving 1..currentRoads.Count.
+        // giving 1..roads.Count - 1.
         currentRoadIndex = data.sceneId1;
         if (currentRoadIndex == 0)
         {
-            currentRoadIndex = Random.Range(minSceneIndex, currentRoads.Count + 1);
+            currentRoadIndex = Random.Range(minSceneIndex, roads.Count);
         }
 
         // Scene 1 reuses the pre-placed static roads. Any other scene hides them and builds three
