@@ -64,7 +64,7 @@ public class RoleCtrl : MonoBehaviour
         {
             BullteCtrl _bullte = other.GetComponent<BullteCtrl>();
             // A bullet's collider may sit on a child object, so the parent is searched as well.
-            if (_bullte == null) _bullte = other.GetComponentInChildren<BullteCtrl>();
+            if (_bullte == null) _bullte = other.GetComponentInParent<BullteCtrl>();
             if (_bullte != null)
             {
                 // The hero's own bullets never hit the hero.
