@@ -85,7 +85,10 @@ namespace ServerSimulation
 							}
 							return packageMessage;
 						}
-						else
+					}
+					for (int i = 0; i < needvalues.Length; i++)
+					{
+						PlayerSimpleInfo info=needtypes[i];
 						{
 							// The price is applied as a negative delta to that currency.
 							player = ParkourManager.getPlayerManager().setPlayerSimpleField(info,player,-needvalues[i]);
