@@ -184,8 +184,8 @@ namespace ServerSimulation
             PackageMessage package = new PackageMessage();
             DateTime nowTime = DateTime.Now;
             // This stamps LastSign and advances TotalSign before the reward is given. The early
-            // return for full power therefore keeps that advance but does not bump
-            // FIRST_ROUND_SIGN.
+            // return for full power therefore keeps that advance and bumps FIRST_ROUND_SIGN
+            // with it.
             updatePlayerSignIn(signin, nowTime);
             if (getType == GeneralConstant.COIN)
             {
@@ -225,6 +225,7 @@ namespace ServerSimulation
                     dataSend = result;
                     message = new MessageBase(type, dataSend);
                     package.addMessage(message);
+                    player.persistenceData[PersistenceDataKeyConstant.FIRST_ROUND_SIGN]++;
                     return JsonMapper.ToJson(package);
                 }
             }
@@ -363,9 +364,9 @@ namespace ServerSimulation
             {
                 endDay = 7;
             }
-            TimeSpan time = DateTime.Now.Subtract(end);
-            // TimeSpan.Days counts whole elapsed days from the exact stored time, not calendar
-            // days.
+            TimeSpan time = DateTime.Now.Date.Subtract(end.Date);
+            // TimeSpan.Days counts calendar days between the two dates, ignoring the time of
+            // day.
             if (time.Days <= 7 - endDay)
             {
                 result = false;
@@ -516,6 +517,7 @@ namespace ServerSimulation
                         }
                         else
                         {
+                            player.energyCan = player.energyCan + cost;
                             type = MessageType.ERROR;
                             S2cErrorMessage result = new S2cErrorMessage(ErrorMessageConstant.POWER_FULL);
                             dataSend = result;

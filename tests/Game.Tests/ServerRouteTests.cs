@@ -111,6 +111,14 @@ public class ServerRouteTests
         Assert.Equal(1, Player.persistenceData[PersistenceDataKeyConstant.FIRST_ROUND_SIGN]);
         Assert.Equal(ErrorMessageConstant.ALREADY_SIGN_IN, Error(Send(new C2S_SignIn())));
         Assert.Equal(500, Player.coins);
+
+        // the first round's fifth day gives power: with power full it is refused, and still counted as a first-round day
+        Player.SignIn.TotalSign = 4;
+        Player.persistenceData[PersistenceDataKeyConstant.FIRST_ROUND_SIGN] = 4;
+        Player.SignIn.LastSign = DateTime.Now.AddDays(-1).ToString();
+        Player.power = Player.maxPower;
+        Assert.Contains(Send(new C2S_SignIn()), m => m.msgType == CustomMessageType.ERROR_MSG);
+        Assert.Equal(5, Player.persistenceData[PersistenceDataKeyConstant.FIRST_ROUND_SIGN]);
     }
 
     [Fact]
