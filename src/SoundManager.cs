@@ -19,6 +19,7 @@ public class SoundManager
     AudioSource m_asBGMusic;
     // 辅助类,用于在API中启动协同程序
     MonoBehaviour m_mono;
+    private class CoroutineRunner : MonoBehaviour { }
     // 用于管理所有音源的结构
     List<SoundRefection> m_lstSound = new List<SoundRefection>();
     #endregion
@@ -44,9 +45,9 @@ public class SoundManager
         UnityEngine.Object.DontDestroyOnLoad(goBGMusic);
         m_asBGMusic = goBGMusic.AddComponent<AudioSource>();
         m_asBGMusic.loop = true;
-        // A plain MonoBehaviour is added only so this non-component class can start and stop
-        // coroutines.
-        m_mono = goBGMusic.AddComponent<MonoBehaviour>();
+        // An empty MonoBehaviour subclass is added only so this non-component class can start and
+        // stop coroutines.
+        m_mono = goBGMusic.AddComponent<CoroutineRunner>();
     }
     #endregion
     #region Instance
@@ -327,13 +328,12 @@ public class SoundManager
     /// <param name="soundID">Sound I.</param>
     public void StopLoopSound(int soundID)
     {
-        // This lookup does not prune destroyed sources, so a stale entry with a matching ID can be
-        // hit.
+        // This lookup does not prune destroyed sources; it skips them.
         int nFindSoundID = -1;
         // 判断当前音效ID是否在循环中
         for (int i = 0; i < m_lstSound.Count; i++)
         {
-            if (m_lstSound[i].m_dwSoundID == soundID)
+            if (m_lstSound[i].m_dwSoundID == soundID && m_lstSound[i].m_asSound)
             {
 
                 nFindSoundID = i;
