@@ -95,8 +95,7 @@ public class TaskAndAchievementUI
 
     /// <summary>
     /// During the guided play, CheckTask decides which tab opens: 1 keeps the current view, any
-    /// other non-zero value switches to achievements. AchieveBtn does nothing if that tab is
-    /// already active.
+    /// other non-zero value switches to achievements.
     /// </summary>
     public void ShowUp()
     {
@@ -109,7 +108,8 @@ public class TaskAndAchievementUI
             }
             else
             {
-                AchieveBtn();
+                ViewType = eViewType.Achievement;
+                Init();
             }
         }
         else
