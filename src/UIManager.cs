@@ -205,6 +205,7 @@ public class UIManager : MonoBehaviour
     public static int CurrTime;
     private static DateTime _time;
     private static int lastTime;
+    private Coroutine energyCountDown;
     public void EnergyTimeDown()
     {
         // Hides the countdown widget first; it is shown again below only if time is still left.
@@ -217,12 +218,18 @@ public class UIManager : MonoBehaviour
         // Seconds left until stamina refills, taken from the player data.
         CurrTime = CoreDataManager.PlayerInfoData.countDown;
 
-        // StopCoroutine is given a new iterator here, not the one started earlier, so a countdown
-        // that is already running is not stopped by this call.
-        StopCoroutine(EnergyRecoveryCountDown());
+        // Stops the countdown started earlier, if one is still running.
+        if (energyCountDown != null)
+        {
+            StopCoroutine(energyCountDown);
+            energyCountDown = null;
+        }
         if (CurrTime <= 0)
         {
-            (UIManager.GetUI<MainSceneTopUI>().ItemManager)["Label_EnergyTimeDown"] = string.Empty;
+            if (UIManager.isContian<MainSceneTopUI>() && UIManager.GetUI<MainSceneTopUI>().ItemManager != null)
+            {
+                (UIManager.GetUI<MainSceneTopUI>().ItemManager)["Label_EnergyTimeDown"] = string.Empty;
+            }
             return;
         }
 
@@ -234,7 +241,7 @@ public class UIManager : MonoBehaviour
         // Stores an absolute end time, so the countdown follows the wall clock even if the 0.3
         // second waits run late.
         _time = DateTime.Now.AddSeconds(CurrTime);
-        StartCoroutine(EnergyRecoveryCountDown());
+        energyCountDown = StartCoroutine(EnergyRecoveryCountDown());
     }
 
     static IEnumerator EnergyRecoveryCountDown()
