@@ -94,6 +94,7 @@ public class WarnManager
             ShowUpNoClose(_Description, _event);
             return;
         }
+        ResetCloseBtn();
         (m_uiItemManager["Obj_CloseBtn"] as GameObject).SetActive(true);
         (m_uiItemManager["Obj_ToDo"] as GameObject).GetComponent<UIEventTrigger>().onClick.Clear();
 
@@ -115,6 +116,7 @@ public class WarnManager
 
     public void ShowUp(string _Description, EventDelegate _event,string _closeBtn)
     {
+        ResetCloseBtn();
         (m_uiItemManager["Obj_Title"] as GameObject).SetActive(false);
 
         (m_uiItemManager["Obj_CloseBtn"] as GameObject).SetActive(true);
@@ -140,6 +142,7 @@ public class WarnManager
 
     public void ShowUp(string _Description, string _label01, string _label02, EventDelegate _event01, EventDelegate _event02)
     {
+        ResetCloseBtn();
         (m_uiItemManager["Obj_Title"] as GameObject).SetActive(false);
         (m_uiItemManager["Obj_CloseBtn"] as GameObject).SetActive(true);
         (m_uiItemManager["Obj_Btn01"] as GameObject).GetComponent<UIEventTrigger>().onClick.Clear();
@@ -208,6 +211,7 @@ public class WarnManager
 
     public void ShowUpConfirm(string _Description, string _label01, string _label02, EventDelegate _event01, EventDelegate _event02)
     {
+        ResetCloseBtn();
         (m_uiItemManager["Obj_Title"] as GameObject).SetActive(true);
         (m_uiItemManager["Obj_CloseBtn"] as GameObject).SetActive(true);
         (m_uiItemManager["Obj_Btn01"] as GameObject).GetComponent<UIEventTrigger>().onClick.Clear();
@@ -242,6 +246,7 @@ public class WarnManager
 
     public void ShowUpConfirm(string _Description, EventDelegate _event, string _closeBtn)
     {
+        ResetCloseBtn();
         (m_uiItemManager["Obj_Title"] as GameObject).SetActive(true);
 
         (m_uiItemManager["Obj_CloseBtn"] as GameObject).SetActive(true);
@@ -295,6 +300,16 @@ public class WarnManager
         {
             m_uiItemManager["Btn_ToDo"] = _event;
         }
+    }
+
+    private void ResetCloseBtn()
+    {
+        (m_uiItemManager["Obj_CloseBtn"] as GameObject).GetComponent<UIEventTrigger>().onClick.Clear();
+        m_uiItemManager["Btn_Close"] = new EventDelegate(() =>
+        {
+            Time.timeScale = 1;
+            Hide();
+        });
     }
 
     public void Hide()
