@@ -1,4 +1,4 @@
-// The menu jobs of issue 7, clicked through the running MainScene as the start builds it, reading the shown figures.
+// The menu jobs, clicked through the running MainScene as the start builds it, reading the shown figures.
 // A new player is first led into the tutorial; the menu is reached the plainest way the code offers: the developer
 // console (ServerTest scene) sends game/getRookiePackage {"rookie":11}, the request the tutorial's last step sends.
 using System;
@@ -96,7 +96,7 @@ public class MenuJobTests
     }
 
     [Fact]
-    public void J02EmptyDeviceIdIsRefused()
+    public void EmptyDeviceIdIsRefused()
     {
         Harness.Start(device: "");
         Harness.Login();
@@ -105,7 +105,7 @@ public class MenuJobTests
     }
 
     [Fact]
-    public void J04AboutFromTheLoginScreen()
+    public void AboutFromTheLoginScreen()
     {
         Harness.Start();
         EngineHost.LoadScene(1);
@@ -118,7 +118,7 @@ public class MenuJobTests
     }
 
     [Fact]
-    public void J05HeroCarouselPicksAnOwnedHero()
+    public void HeroCarouselPicksAnOwnedHero()
     {
         Login();
         Click("Btn_Battle");  // endless, with the owned hero
@@ -138,7 +138,7 @@ public class MenuJobTests
     }
 
     [Fact]
-    public void J05RecruitFromTheCarouselShowsTheNewHero()
+    public void RecruitFromTheCarouselShowsTheNewHero()
     {
         Login();
         Recharge(2, 10003);
@@ -151,7 +151,7 @@ public class MenuJobTests
     }
 
     [Fact]
-    public void J06TopBarShowsThePlayerAndTheStaminaCountdown()
+    public void TopBarShowsThePlayerAndTheStaminaCountdown()
     {
         Login();
         Assert.Equal(new[] { "小玩家", "780", "500", "10", "50", "50", "4" },
@@ -166,7 +166,7 @@ public class MenuJobTests
     }
 
     [Fact]
-    public void J09DailySignIn()
+    public void DailySignIn()
     {
         Login();
         Click("Btn_SignIn");
@@ -181,7 +181,7 @@ public class MenuJobTests
     }
 
     [Fact]
-    public void J09SignInAfterTheFirstWeekTakesThisWeeksRound()
+    public void SignInAfterTheFirstWeekTakesThisWeeksRound()
     {
         Login();
         // the first week's seven sign-ins done, the last a week ago
@@ -198,7 +198,7 @@ public class MenuJobTests
     }
 
     [Fact]
-    public void J10MakeUpSignInNeedsALaterRound()
+    public void MakeUpSignInNeedsALaterRound()
     {
         Login();
         Click("Btn_SignIn", "Btn_SignIn", "Btn_ToDo", "Btn_SignIn");
@@ -207,7 +207,7 @@ public class MenuJobTests
     }
 
     [Fact]
-    public void J11StoryMapAndLevelDetails()
+    public void StoryMapAndLevelDetails()
     {
         Login();
         Click("Btn_Start");
@@ -223,7 +223,7 @@ public class MenuJobTests
     }
 
     [Fact]
-    public void J12StarTotalReward()
+    public void StarTotalReward()
     {
         Login();
         Click("Btn_Start", "Btn_GetReward");
@@ -239,7 +239,7 @@ public class MenuJobTests
     }
 
     [Fact]
-    public void J13BuyBuffsBeforeARun()
+    public void BuyBuffsBeforeARun()
     {
         Login();
         Click("Btn_Start", "Btn_Select 0", "Btn_Start", "Btn_Get 1", "Btn_Get 3");
@@ -252,7 +252,7 @@ public class MenuJobTests
     }
 
     [Fact]
-    public void J14BuyTheRandomBuff()
+    public void BuyTheRandomBuff()
     {
         Login();
         Click("Btn_SignIn", "Btn_SignIn", "Btn_Close", "Btn_Close");
@@ -265,7 +265,7 @@ public class MenuJobTests
     }
 
     [Fact]
-    public void J23HeroRoster()
+    public void HeroRoster()
     {
         Login();
         Click("Btn_Heros");
@@ -279,7 +279,7 @@ public class MenuJobTests
     }
 
     [Fact]
-    public void J24RecruitAHero()
+    public void RecruitAHero()
     {
         Login();
         Click("Btn_Heros", "Btn_Right", "Btn_Buy");
@@ -292,7 +292,7 @@ public class MenuJobTests
     }
 
     [Fact]
-    public void J25LevelUpAndLevelAll()
+    public void LevelUpAndLevelAll()
     {
         Login();
         Click("Btn_Heros", "Btn_Buy");
@@ -313,7 +313,7 @@ public class MenuJobTests
     }
 
     [Fact]
-    public void J26StarUp()
+    public void StarUp()
     {
         Login();
         Recharge(4, 10005);
@@ -359,7 +359,7 @@ public class MenuJobTests
     }
 
     [Fact]
-    public void J27BagAndSell()
+    public void BagAndSell()
     {
         Login();
         Click("Btn_Bag", "Btn_Item");
@@ -374,7 +374,7 @@ public class MenuJobTests
     }
 
     [Fact]
-    public void J29BuyCoins()
+    public void BuyCoinsWithEnergyCans()
     {
         Login();
         Click("Btn_Store", "Btn_Coin");
@@ -387,7 +387,7 @@ public class MenuJobTests
     }
 
     [Fact]
-    public void J30BuyStamina()
+    public void BuyStamina()
     {
         Login();
         Click("Btn_Store", "Btn_Manual", "Btn_Get");
@@ -396,7 +396,7 @@ public class MenuJobTests
     }
 
     [Fact]
-    public void J33VipPrivilegesAndGifts()
+    public void VipPrivilegesAndGifts()
     {
         Login();
         Click("Btn_Store", "Btn_Recharge", "Btn_Privilege");
@@ -413,7 +413,7 @@ public class MenuJobTests
     }
 
     [Fact]
-    public void J35TopUpPromptThenTheRetriedPurchase()
+    public void TopUpPromptThenTheRetriedPurchase()
     {
         Login();
         Click("Btn_Start", "Btn_Select 0", "Btn_Start", "Btn_Get 1", "Btn_Get 1");
@@ -428,7 +428,7 @@ public class MenuJobTests
     }
 
     [Fact]
-    public void J36TasksAndAchievements()
+    public void TasksAndAchievements()
     {
         Login();
         Click("Btn_SignIn", "Btn_SignIn", "Btn_Close", "Btn_Close", "Btn_Task");
@@ -443,7 +443,7 @@ public class MenuJobTests
     }
 
     [Fact]
-    public void J37Activities()
+    public void Activities()
     {
         Login();
         Click("Btn_Activity", "Btn_Get 1");
@@ -458,7 +458,7 @@ public class MenuJobTests
     }
 
     [Fact]
-    public void J38LeaderboardFromTheLoginData()
+    public void LeaderboardFromTheLoginData()
     {
         Login();
         UIManager.GetUI<RankingUI>().ShowUp();  // no button opens it; its data comes with the login
@@ -470,7 +470,7 @@ public class MenuJobTests
     }
 
     [Fact]
-    public void J39MusicAndSoundSwitchesAreKeptForTheNextStart()
+    public void MusicAndSoundSwitchesAreKeptForTheNextStart()
     {
         Login();
         AudioSource music = GameObject.Find("BackGroundMusic").GetComponent<AudioSource>();
@@ -491,7 +491,7 @@ public class MenuJobTests
     }
 
     [Fact]
-    public void J41ComplaintHotline()
+    public void ComplaintHotline()
     {
         Login();
         Click("Btn_Complain", "Btn_Phone");
@@ -501,7 +501,7 @@ public class MenuJobTests
     }
 
     [Fact]
-    public void J46BackgroundOrEscapePausesARun()
+    public void BackgroundOrEscapePausesARun()
     {
         Login();
         Click("Btn_Start", "Btn_Select 0", "Btn_Start", "Btn_Sure");
@@ -518,7 +518,7 @@ public class MenuJobTests
     }
 
     [Fact]
-    public void J47TapOnTheMenuShowsTheTapEffect()
+    public void TapOnTheMenuShowsTheTapEffect()
     {
         Login();
         Do("click Btn_Setting");
