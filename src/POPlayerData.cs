@@ -67,6 +67,7 @@ public class POPlayerData
         this.nickName = "小玩家";
         this.energyCan = 0;
         this.coins = 0;
+        this.money = 0;
         this.maxPower = ServerSetting.MAX_LEVEL;
         this.power = maxPower;
         recoveryTime = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
