@@ -20,13 +20,7 @@ public class WarnManager
 
         SuerBtn = m_uiItemManager["Obj_ToDo"] as GameObject;
 
-        m_uiItemManager["Btn_Close"] = new EventDelegate(() =>
-        {
-            // The game may be paused while the dialog is open; closing always restores normal
-            // time.
-            Time.timeScale = 1;
-            Hide();
-        });
+        ResetCloseBtn();
 
         // The dialog starts hidden; nothing here activates it again, so showing relies on the
         // scale effect or callers.
@@ -307,6 +301,8 @@ public class WarnManager
         (m_uiItemManager["Obj_CloseBtn"] as GameObject).GetComponent<UIEventTrigger>().onClick.Clear();
         m_uiItemManager["Btn_Close"] = new EventDelegate(() =>
         {
+            // The game may be paused while the dialog is open; closing always restores normal
+            // time.
             Time.timeScale = 1;
             Hide();
         });
