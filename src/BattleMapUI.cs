@@ -272,6 +272,9 @@ public class BattleMapUI
 		{
 			UIManager.GetUI<BattleDetailInfoUI>().CanFight=true;
 		}
+		// A detail view already open for another level is closed first, so it shows the level
+		// CanFight was set for.
+		UIManager.GetUI<BattleDetailInfoUI>().Hide ();
 		UIManager.GetUI<BattleDetailInfoUI>().ShowUp ();
 	}
 	//返回能领取的关卡星星奖励

@@ -127,9 +127,9 @@ public abstract class CharacterBase : ObjectBase
             if (isCritical())
             {
                 type = NumericalType.Critical;
-                // A crit replaces the value computed above, using the base attack only; example:
+                // A crit multiplies the value computed above, skill bonus included; example:
                 // attack 200 and crit damage 15000 give 300.
-                _attackRange = _attack * _critlDamage / 10000;
+                _attackRange = _attackRange * _critlDamage / 10000;
             }
             else
             {

@@ -93,10 +93,10 @@ public class FieldParser
                         for (int i = 0; i < lines.Length && i < infos.Length; i++)
                         {
                             FieldInfo info = infos[i];
-                            if (info != null)
+                            // Convert.ChangeType parses with the invariant culture; an empty cell
+                            // leaves a numeric field at its default.
+                            if (info != null && (lines[i] != string.Empty || info.FieldType == typeof(string)))
                             {
-                                // Convert.ChangeType parses with the invariant culture, and an empty
-                                // cell throws for numeric fields.
                                 info.SetValue(instance, Convert.ChangeType(lines[i], info.FieldType, System.Globalization.CultureInfo.InvariantCulture));
                             }
                         }
@@ -199,7 +199,7 @@ public class FieldParser
 						for (int i = 0; i < lines.Length && i < infos.Length; i++)
 						{
 							FieldInfo info = infos[i];
-							if (info != null)
+							if (info != null && (lines[i] != string.Empty || info.FieldType == typeof(string)))
 							{
 								info.SetValue(instance, Convert.ChangeType(lines[i], info.FieldType, System.Globalization.CultureInfo.InvariantCulture));
 							}

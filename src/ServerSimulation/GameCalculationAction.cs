@@ -159,8 +159,8 @@ namespace ServerSimulation
                 StaticVipData vipData = vipMap[player.vipLevel];
                 int vipExpBonus = vipData.expPercent;
                 int vipCoinBonus = vipData.goldPercent;
-                scorefinnal = scorefinnal * (1 + vipExpBonus / ENDLESS_SCENE);
-                itemCoin = itemCoin * (1 + vipCoinBonus / ENDLESS_SCENE);
+                scorefinnal = (int)(scorefinnal * (1 + (float)vipExpBonus / ENDLESS_SCENE));
+                itemCoin = (int)(itemCoin * (1 + (float)vipCoinBonus / ENDLESS_SCENE));
                 player.dailyData[DailyDataKeyConstant.VIP_FIRST_WIN] = 1;
             }
             
@@ -272,7 +272,7 @@ namespace ServerSimulation
             int vipDown = scene.vipExtraRewardDown;
             int vipUp = scene.vipExtraRewardUp;
             Debug.Log(" up " + vipUp + "   down   " + vipDown);
-            for (int i = vipDown; i < vipUp; i ++) {
+            for (int i = vipDown; i <= vipUp; i ++) {
                 if (score >= rewardMap[i][0].conditionDown) {
                     randomRewards = rewardMap[i];
                 }
@@ -283,7 +283,7 @@ namespace ServerSimulation
             RewardCard vipCard = selectItem(vipBRReward);
             List<StaticBattleRewardData> selectCards = new List<StaticBattleRewardData>();
             Debug.Log("rewardDonw   " + rewardIdDown + "   readwardUP  " + rewardIdUp);
-            for (int i = rewardIdDown; i < rewardIdUp; i++)
+            for (int i = rewardIdDown; i <= rewardIdUp; i++)
             {
 
                 Debug.Log("   i=" + i);
@@ -1030,7 +1030,7 @@ namespace ServerSimulation
                 }
             }else if(starConditionType == GeneralConstant.KILL_ENERMY_TYPE){
                
-                List<EnermyReward> enermyList = gameReturn.enermyList;
+                List<EnermyReward> enermyList = gameReturn.enermyList ?? new List<EnermyReward>();
                 if (starId == 0)
                 {
                     int sum = 0;
@@ -1051,7 +1051,7 @@ namespace ServerSimulation
                     }
                 }
             }else if(starConditionType == GeneralConstant.GET_ITEM){
-                List<ItemReward> itemList = gameReturn.itemList;
+                List<ItemReward> itemList = gameReturn.itemList ?? new List<ItemReward>();
                 foreach (ItemReward item in itemList)
                 {
                     if (item.itemId == starId && item.number >= starConditionNumber)
@@ -1254,15 +1254,15 @@ namespace ServerSimulation
                 packageMessage.addMessage(message);
                 return JsonMapper.ToJson(packageMessage);
             }
+            if (player.cardTemp == null)
+            {
+                return null;
+            }
             Dictionary<PlayerSimpleInfo, int> updateMap = new Dictionary<PlayerSimpleInfo, int>();
             player.energyCan -= addcost;
             updateMap.Add(PlayerSimpleInfo.energyCan, player.energyCan);
 
 
-            if (player.cardTemp == null)
-            {
-                return null;
-            }
             RewardCard[] cards = player.cardTemp;
             S2cBagpackUpdate itemBacks = new S2cBagpackUpdate();
             for (int i = 2; i <= 5; i++) 
@@ -1300,7 +1300,7 @@ namespace ServerSimulation
             POPlayerData player = PersistenceDataManager.Player;
             JsonData jsonData = JsonMapper.ToObject(param);
             int id = (int)jsonData["rookie"];
-            if (id == -1)
+            if (player.rookie == -1)
             {
                 MessageBase messageBase = MessageFactory.buildErrorMessage(ErrorMessageConstant.ROOKIE_FINISH);
                 packageMessage.addMessage(messageBase);

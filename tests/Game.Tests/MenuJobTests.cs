@@ -220,6 +220,12 @@ public class MenuJobTests
         Assert.Equal("第2关", Label("Label_Name"));
         Click("Btn_Start");
         Assert.Equal("关卡未解锁", Said());
+        // another level tapped while the details are open shows and starts that level
+        Click("Btn_ToDo", "Btn_Select 0");
+        Assert.Equal("第1关", Label("Label_Name"));
+        Click("Btn_Start");
+        Assert.True(Shown("MarketViewUI"));
+        Assert.Equal(1, CoreDataManager.Instance.BattleData.id);
     }
 
     [Fact]

@@ -240,6 +240,10 @@ public class ServerRouteTests
         Assert.Equal(1, Player.scene[0]);
         Assert.True(Player.coins >= 1000);
         Assert.Equal(1, Player.items.Find(i => i.itemId == 10003).number);
+        // a request without the kill list counts no kills
+        C2S_GameSettle noKills = Settle(1, 1, 0, 1);
+        noKills.enermyList = null;
+        Assert.Equal(2, Read<BattleSceneStar>(Send(noKills), CustomMessageType.BATTLE_STAR_UPDATE).star);
     }
 
     [Fact]
@@ -248,9 +252,18 @@ public class ServerRouteTests
         Assert.Equal(ErrorMessageConstant.MUTI_CALCU, Error(Send(Settle(10000, 1, 2, 0))));
         Send(new C2S_GameStart(10000));
         List<CustomMessageBase> reply = Send(Settle(10000, 1, 2, 0));
-        Assert.Equal(6, Read<S2C_Cards>(reply, CustomMessageType.GAME_OVER_REWARD_CARD).cards.Count);
-        Assert.True(Read<S2C_FinalScore>(reply, CustomMessageType.GAME_SETTLE).score > 0);
+        List<S2C_RewardCard> cards = Read<S2C_Cards>(reply, CustomMessageType.GAME_OVER_REWARD_CARD).cards;
+        Assert.Equal(6, cards.Count);
+        // the card given comes from the endless level's reward groups, the upper one included
+        Assert.NotEqual(0, cards[0].rewardType);
+        int score = Read<S2C_FinalScore>(reply, CustomMessageType.GAME_SETTLE).score;
+        Assert.True(score > 0);
         Assert.Null(Player.buffList);
+        // a VIP's first endless win of the day adds the VIP table's score percentage
+        Player.vipLevel = 1;
+        Send(new C2S_GameStart(10000));
+        reply = Send(Settle(10000, 1, 2, 0));
+        Assert.Equal(score + score * Data.m_dicStaticVIPData[1].expPercent / 10000, Read<S2C_FinalScore>(reply, CustomMessageType.GAME_SETTLE).score);
     }
 
     [Fact]
@@ -264,6 +277,10 @@ public class ServerRouteTests
         Assert.Contains(reply, m => m.msgType == CustomMessageType.BATTLE_GAME_GETALLCARD);
         Assert.True(Read<S2C_PlayerSimpleInfo>(reply, CustomMessageType.PLAYER_INFO_UPDATE).energyCan >= 5);
         Assert.Null(Player.cardTemp);
+        // the cards are taken: a second claim charges nothing
+        int cans = Player.energyCan;
+        Assert.Null(ServerHandlerManager.Instance.Invoke("game/getAllCards", new C2S_GetGameAllCard(1).GetJsonData()));
+        Assert.Equal(cans, Player.energyCan);
     }
 
     [Fact]
@@ -287,6 +304,8 @@ public class ServerRouteTests
         List<CustomMessageBase> reply = Send(new C2S_GuidanceIndex(GameCalculationAction.ROOKIE_FINSH));
         Assert.Equal(201, Read<S2C_ResultCode>(reply, CustomMessageType.NOVICE_PACKS).resultCode);
         Assert.Equal(10, Read<S2C_PlayerSimpleInfo>(reply, CustomMessageType.PLAYER_INFO_UPDATE).energyCan);
+        Assert.Equal(1, Player.items[0].number);
+        Assert.Equal(ErrorMessageConstant.ROOKIE_FINISH, Error(Send(new C2S_GuidanceIndex(GameCalculationAction.ROOKIE_FINSH))));
         Assert.Equal(1, Player.items[0].number);
         Assert.Equal(ErrorMessageConstant.ROOKIE_FINISH, Error(Send(new C2S_GuidanceIndex(-1))));
     }

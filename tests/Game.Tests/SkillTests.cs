@@ -35,6 +35,18 @@ public class SkillTests
     }
 
     [Fact]
+    public void CriticalHitMultipliesTheSkillBonus()
+    {
+        Role role = Hero();
+        role.characterInfo._critRate = 10000;
+        role.characterInfo._critlDamage = 15000;
+        NumericalType type;
+        StaticSkillProperty bonus = new StaticSkillProperty { e_baseValueType = SkillBaseValueType.FixedValue, n_baseValue = 100 };
+        Assert.Equal((role.characterInfo._attack + 100) * 3 / 2, role.characterInfo.GetAttack(out type, bonus));
+        Assert.Equal(NumericalType.Critical, type);
+    }
+
+    [Fact]
     public void CoinPickupAddsCoins()
     {
         Role role = Hero();

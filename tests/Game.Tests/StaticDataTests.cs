@@ -45,6 +45,8 @@ public class StaticDataTests
             var rows = EVNELOR.FieldParser.Parse<int, StaticRoleStoreData>(Encoding.UTF8.GetBytes("id,roleId\n1,10101\n1,10301\n"));
             Assert.Equal(10101, rows[1].roleId);
             Assert.Contains("Have key : 1", log.ToString());
+            // an empty number cell leaves the field at 0
+            Assert.Equal(0, EVNELOR.FieldParser.Parse<int, StaticRoleStoreData>(Encoding.UTF8.GetBytes("id,roleId\n2,\n"))[2].roleId);
         }
         finally
         {
